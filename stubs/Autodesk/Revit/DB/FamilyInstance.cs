@@ -1,0 +1,11 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    public class FamilyInstance : Element
+    {
+        public FamilySymbol Symbol { get => Document?.GetElement(TypeId) as FamilySymbol; set => TypeId = value.Id; }
+        public Element Host { get; set; }
+        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+        public XYZ HandOrientation { get; set; } = XYZ.BasisX;
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+using System;
+
+namespace Autodesk.Revit.DB
+{
+    /// <summary>Keeps its status; the stand-in does not undo on RollBack.</summary>
+    public class Transaction : IDisposable
+    {
+        private readonly Document document;
+        private TransactionStatus status = TransactionStatus.Uninitialized;
+        public Transaction(Document document) { this.document = document; }
+        public Transaction(Document document, string name) : this(document) { Name = name; }
+        public string Name { get; set; }
+        public TransactionStatus Start() { return Start(Name); }
+        public TransactionStatus Start(string name)
+        {
+            if (status == TransactionStatus.Started) throw new Exceptions.InvalidOperationException("The transaction has already been started.");
+            Name = name; document.OpenTransactions++;
+            return status = TransactionStatus.Started;
+        }
+        public TransactionStatus Commit() => End(TransactionStatus.Committed);
+        public TransactionStatus RollBack() => End(TransactionStatus.RolledBack);
+        private TransactionStatus End(TransactionStatus result)
+        {
+            if (status != TransactionStatus.Started) throw new Exceptions.InvalidOperationException("The transaction has not been started.");
+            document.OpenTransactions--;
+            return status = result;
+        }
+        public TransactionStatus GetStatus() => status;
+        public bool HasStarted() => status == TransactionStatus.Started;
+        public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
+        public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
+    }
+}

@@ -1,0 +1,25 @@
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
+using MyClass;
+using Xunit;
+
+namespace ProjectPub_Rev.Tests
+{
+    public class SelectionFilterTests
+    {
+        [Fact]
+        public void BeamFilterPicksOnlyFraming()
+        {
+            var doc = new Document();
+            var beam = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralFraming) });
+            var column = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
+            var ui = new UIDocument(doc);
+            ui.Selection.Picks.Enqueue(new Element[] { column, beam });
+            var picked = ui.Selection.PickObjects(ObjectType.Element, new MyBeamSelectionFilter(doc));
+            Assert.Equal(new[] { beam.Id }, new[] { picked[0].ElementId });
+            Assert.Single(picked);
+            Assert.Throws<Autodesk.Revit.Exceptions.OperationCanceledException>(() => ui.Selection.PickObject(ObjectType.Element));
+        }
+    }
+}
