@@ -3069,17 +3069,17 @@ namespace MyProjectInfo
 
                 // The column counts use the column's own spacing limits HDistL and BDistL, not the
                 // wall limits.
-                var dist = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.H2 / ColumnEle1.HDistL)));
+                var dist0 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.H2 / ColumnEle1.HDistL)));
                 var dist3 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.H4 / ColumnEle1.HDistL)));
-                var num = dist + dist3 + 2;
+                var num = dist0 + dist3 + 2;
                 var bool2 = true;
                 while (bool2)
                 {
                     if (Math.PI*correbarnum1*correbarnum1*0.25*num>= ColumnEle1.BAs&&Math.PI*correbarnum1*correbarnum1*0.25*(num*2-2)>=(ColumnEle1.BAs*2+ ColumnEle1.HAs*2- ColumnEle1.CorAs*4+B2)/2)
                     {
-                        // num starts at dist + dist3 + 2, so this condition always holds and the
+                        // num starts at dist0 + dist3 + 2, so this condition always holds and the
                         // spacing search always runs.
-                        if (num + 2 > dist + dist3)
+                        if (num + 2 > dist0 + dist3)
                         {
                             var dist2 = 5;
                             while (dist2 < 200)
@@ -3103,15 +3103,15 @@ namespace MyProjectInfo
                     num++;
                 }
 
-                dist = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B1 / ColumnEle1.BDistL)));
+                dist0 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B1 / ColumnEle1.BDistL)));
                 dist3= Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B3 / ColumnEle1.BDistL)));
-                num = dist + dist3 + 2;
+                num = dist0 + dist3 + 2;
                 bool2 = true;
                 while (bool2)
                 {
                     if (Math.PI*correbarnum1*correbarnum1*0.25*num>=ColumnEle1.HAs&&Math.PI*correbarnum1*correbarnum1*0.25*(num*2-2)>=(ColumnEle1.BAs*2+ ColumnEle1.HAs*2- ColumnEle1.CorAs*4+B2)/2)
                     {
-                        if (num + 2 > dist + dist3)
+                        if (num + 2 > dist0 + dist3)
                         {
                             var dist2 = 5;
                             while (dist2 < 200)

@@ -6,7 +6,7 @@ namespace MyProjectInfo
     /// <summary>
     /// 模型构件对象
     /// </summary>
-    public class CSimMemRein
+    public partial class CSimMemRein
     {
         #region 属性
         /// <summary>

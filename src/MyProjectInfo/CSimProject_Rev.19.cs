@@ -683,7 +683,7 @@ namespace MyProjectInfo
                                             // A column that matches but lacks the parameter is
                                             // skipped silently. It still counts as matched, so it
                                             // does not appear in the unmapped report.
-                                            TheStr = Floor_Rev[k].Column_Rev[j].ColumnElement.GetParameters("计算配筋_BIMI").FirstOrDefault();
+                                            TheStr = Floor_Rev[k].Column_Rev[j].ColumnElement.GetParameters("计算配筋_TORBELOR").FirstOrDefault();
                                         if (TheStr != null)//当前视口下无此参数，跳过此构件
                                         {
                                             string TheString = null;
@@ -740,7 +740,7 @@ namespace MyProjectInfo
                                     if (MathCal.IfCanMapp(Floor[m].Wall[n], Floor_Rev[k].Wall_Rev[j]) == true)
                                     {
                                         Parameter TheStr = null;
-                                            TheStr = Floor_Rev[k].Wall_Rev[j].WallElement.GetParameters("计算配筋_BIMI").FirstOrDefault();
+                                            TheStr = Floor_Rev[k].Wall_Rev[j].WallElement.GetParameters("计算配筋_TORBELOR").FirstOrDefault();
                                         if (TheStr != null)//当前视口下无此参数，跳过此构件
                                         {
                                             string TheString = null;

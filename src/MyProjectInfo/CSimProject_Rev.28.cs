@@ -257,9 +257,9 @@ namespace MyProjectInfo
                     int overlapCount = 0;
                     foreach (var element in wallList)
                     {
-                        // First() throws if a wall has no "模型ID_BIMI" parameter, so every Revit
+                        // First() throws if a wall has no "模型ID_TORBELOR" parameter, so every Revit
                         // wall must carry it.
-                        if (element.GetParameters("模型ID_BIMI").First().AsInteger() == Floor_Rev[1].Wall_Rev[i].ModelId)
+                        if (element.GetParameters("模型ID_TORBELOR").First().AsInteger() == Floor_Rev[1].Wall_Rev[i].ModelId)
                         {
 							if (element.Name.Contains("剪力墙"))
 							{
@@ -299,7 +299,7 @@ namespace MyProjectInfo
 										overlapCount++;
 										// First() throws if the parameter is absent. A null string
 										// value skips the update.
-										string str1 = element.GetParameters("计算配筋_BIMI").First().AsString();//从已有计算控制参数中获取计算配筋
+										string str1 = element.GetParameters("计算配筋_TORBELOR").First().AsString();//从已有计算控制参数中获取计算配筋
 										if (str1 != null)
 										{
 											//通过转换从参数值中获取编辑的数组内容

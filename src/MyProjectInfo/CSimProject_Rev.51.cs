@@ -22,12 +22,9 @@ using MyAutoCad;
 
 namespace MyProjectInfo
 {
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
         //public被访问，属性，数据项  声明  
-        public CSimFloor_Rev[] Floor_Rev;//楼层信息
-        public int FloorNum_Rev;//楼层数
-        public MyWindows.TheWindows MyWinPro;
 
         #region "获取剪力墙信息"
         /// <summary>

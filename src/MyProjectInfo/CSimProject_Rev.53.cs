@@ -12,15 +12,8 @@ namespace MyProjectInfo
     /// (TableWidth, TableHeight) and the anchor points of the web sketch (Pt_DB) and the two flange
     /// sketches (Pt_DF1, Pt_DF2).
     /// </summary>
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {        
-        /// <summary>
-        /// Indexed from 1 by the loop below, so slot 0 is never read and the array length must
-        /// exceed FloorNum_Rev.
-        /// </summary>
-        public CSimFloor_Rev[] Floor_Rev;
-        public int FloorNum_Rev;
-
         /// <summary>
         /// Only members whose TypeName matches one of the shape strings below are touched; any
         /// other type keeps its frame and points unchanged. A frame dimension is only ever

@@ -13,20 +13,8 @@ using PubConflict;
 
 namespace MyProjectInfo
 {
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
-        Autodesk.Revit.UI.ExternalCommandData CommandData;
-
-        //几何绘图平面
-        public CSimFloor_Rev[] Floor;
-        public int FloorNum;
-        public CSimFloor_Rev[] Floor_Rev;
-
-        public ElementId[] FamilySymId_P;
-
-        public TheWindows MyWinPro;
-
-        public List<ErrorOrWarningInfo> ImportErrorInfo;
 
 
         public void DrawToPlane(Document Doc)
