@@ -1,0 +1,10 @@
+namespace MyClass
+{
+    /// <summary>
+    /// 截取点，CutCode为所交线的构件编码
+    /// </summary>
+    public class CutPoint : CMyPoint
+    {
+        public string CutCode = "";
+    }
+}
