@@ -1,14 +1,7 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Visual;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using GMAP1;
-using MyAPP;
-using MyRebarModel;
-using MyRebarModel.CmdFactory;
-using MyWindow;
 using System;
 using System.Linq;
 using System.Windows.Forms;
