@@ -6,10 +6,8 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
 
 using PubConflict;
-using MyGeometry;
 
 namespace MyClass
 {

@@ -3,10 +3,8 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using Autodesk.Revit.DB.Structure;
 using MyProjectInfo;
 using MyClass;
-using Cal_Interface;
 
 namespace MyMath
 {

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 
-using ETABS_INTERFACE;
-using MyDataInfo;
 
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using MyClass;
-using CommonUtility;
 using MyProjectInfo;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;

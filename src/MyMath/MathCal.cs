@@ -1,6 +1,5 @@
 using Autodesk.Revit.DB;
 using MyClass;
-using MyGeoModel;
 using MyProjectInfo;
 using System;
 

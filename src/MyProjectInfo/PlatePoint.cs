@@ -1,7 +1,5 @@
 using System;
 using Autodesk .Revit.DB ;
-using Autodesk.Revit.DB.Structure;
-using DataAccess;
 namespace MyProjectInfo
 {
     public class PlatePoint

@@ -13,5 +13,13 @@ namespace Autodesk.Revit.DB
         public double Distance(XYZ point) => Project(point).Distance;
         public Curve Clone() => CreateTransformed(Transform.Identity);
         public double ApproximateLength => Length;
+        /// <summary>Points along the curve: the two ends of a line, 16 chords of any other curve.</summary>
+        public System.Collections.Generic.IList<XYZ> Tessellate()
+        {
+            int n = this is Line ? 1 : 16;
+            var points = new System.Collections.Generic.List<XYZ>();
+            for (int i = 0; i <= n; i++) points.Add(Evaluate((double)i / n, true));
+            return points;
+        }
     }
 }

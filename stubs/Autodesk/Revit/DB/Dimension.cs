@@ -1,0 +1,10 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    public class Dimension : Element
+    {
+        public Curve Curve { get; set; }
+        public DimensionSegmentArray Segments { get; } = new DimensionSegmentArray();
+        public ReferenceArray References { get; } = new ReferenceArray();
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    public class DimensionSegment
+    {
+        public XYZ Origin { get; set; }
+        public double? Value { get; set; }
+        public XYZ TextPosition { get; set; }
+    }
+}
