@@ -7,11 +7,8 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using System.IO;
 using System.Windows.Forms;
-using DataAccess;
 using MyProjectInfo;
 using System.Windows.Media.Animation;
-using DEF_TABLE001;
-using ETABS_INTERFACE;
 
 
 

@@ -11,5 +11,6 @@ namespace Autodesk.Revit.DB
         OST_StructuralColumns = -2001330,
         OST_StructuralFraming = -2001320,
         OST_DetailComponents = -2002000,
+        OST_RevisionClouds = -2006060,
     }
 }

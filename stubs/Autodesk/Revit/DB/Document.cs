@@ -43,6 +43,9 @@ namespace Autodesk.Revit.DB
         }
         public ICollection<ElementId> Delete(ICollection<ElementId> ids) => ids.ToList().SelectMany(Delete).ToList();
         public void Regenerate() { }
+        internal readonly List<FailureMessage> postedFailures = new List<FailureMessage>();
+        /// <summary>Posts a failure to the open transaction; its Commit hands it to the failures preprocessor.</summary>
+        public void PostFailure(FailureMessage failure) { postedFailures.Add(failure); }
         internal bool IsBound(string name, Category category) => boundParameters.Contains(name);
     }
 }

@@ -18,7 +18,18 @@ namespace Autodesk.Revit.DB
             Name = name; document.OpenTransactions++;
             return status = TransactionStatus.Started;
         }
-        public TransactionStatus Commit() => End(TransactionStatus.Committed);
+        private FailureHandlingOptions failureOptions = new FailureHandlingOptions();
+        public FailureHandlingOptions GetFailureHandlingOptions() => failureOptions;
+        public void SetFailureHandlingOptions(FailureHandlingOptions options) { failureOptions = options; }
+        /// <summary>Failures posted since Start go to the preprocessor; a roll-back answer, or errors left unresolved, roll back.</summary>
+        public TransactionStatus Commit()
+        {
+            if (status != TransactionStatus.Started || document.postedFailures.Count == 0) return End(TransactionStatus.Committed);
+            var accessor = new FailuresAccessor(document.postedFailures);
+            document.postedFailures.Clear();
+            FailureProcessingResult result = failureOptions.Preprocessor?.PreprocessFailures(accessor) ?? FailureProcessingResult.Continue;
+            return End(result == FailureProcessingResult.ProceedWithRollBack || accessor.HasErrors ? TransactionStatus.RolledBack : TransactionStatus.Committed);
+        }
         public TransactionStatus RollBack() => End(TransactionStatus.RolledBack);
         private TransactionStatus End(TransactionStatus result)
         {

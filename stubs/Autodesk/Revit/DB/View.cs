@@ -11,5 +11,8 @@ namespace Autodesk.Revit.DB
         public XYZ UpDirection { get; set; } = XYZ.BasisY;
         public XYZ RightDirection { get; set; } = XYZ.BasisX;
         public XYZ Origin { get; set; } = XYZ.Zero;
+        private readonly System.Collections.Generic.Dictionary<ElementId, OverrideGraphicSettings> overrides = new System.Collections.Generic.Dictionary<ElementId, OverrideGraphicSettings>();
+        public void SetElementOverrides(ElementId elementId, OverrideGraphicSettings settings) { overrides[elementId] = settings; }
+        public OverrideGraphicSettings GetElementOverrides(ElementId elementId) => overrides.TryGetValue(elementId, out var o) ? o : new OverrideGraphicSettings();
     }
 }

@@ -10,5 +10,12 @@ namespace Autodesk.Revit.UI
         public Selection.Selection Selection { get; }
         public View ActiveView { get => Document.ActiveView; set => Document.ActiveView = value; }
         public void RefreshActiveView() { }
+        private readonly System.Collections.Generic.List<UIView> openViews = new System.Collections.Generic.List<UIView>();
+        /// <summary>The views opened so far; the active view is always among them.</summary>
+        public System.Collections.Generic.IList<UIView> GetOpenUIViews()
+        {
+            if (ActiveView != null && !openViews.Exists(v => v.ViewId == ActiveView.Id)) openViews.Add(new UIView(ActiveView.Id));
+            return openViews.ToArray();
+        }
     }
 }

@@ -1,0 +1,17 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    /// <summary>The failures of a transaction being committed; resolving or deleting one takes it off the list.</summary>
+    public class FailuresAccessor
+    {
+        private readonly List<FailureMessageAccessor> messages;
+        internal FailuresAccessor(IEnumerable<FailureMessage> failures) { messages = failures.Select(f => new FailureMessageAccessor(f)).ToList(); }
+        public IList<FailureMessageAccessor> GetFailureMessages() => messages.ToList();
+        public void ResolveFailure(FailureMessageAccessor failure) { messages.Remove(failure); }
+        public void DeleteWarning(FailureMessageAccessor failure) { if (failure.GetSeverity() == FailureSeverity.Warning) messages.Remove(failure); }
+        internal bool HasErrors => messages.Any(m => m.GetSeverity() >= FailureSeverity.Error);
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    /// <summary>The overrides a view shows an element with; a new one overrides nothing.</summary>
+    public class OverrideGraphicSettings
+    {
+        public Color ProjectionLineColor { get; private set; }
+        public Color CutFillColor { get; private set; }
+        public Color ProjectionFillColor { get; private set; }
+        public OverrideGraphicSettings SetProjectionLineColor(Color color) { ProjectionLineColor = color; return this; }
+        public OverrideGraphicSettings SetCutFillColor(Color color) { CutFillColor = color; return this; }
+        public OverrideGraphicSettings SetProjectionFillColor(Color color) { ProjectionFillColor = color; return this; }
+    }
+}

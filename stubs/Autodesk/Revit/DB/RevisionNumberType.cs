@@ -1,0 +1,10 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    public enum RevisionNumberType
+    {
+        None = 0,
+        Numeric = 1,
+        Alphanumeric = 2,
+    }
+}
