@@ -4,15 +4,9 @@ using System.Collections;
 using System.Linq;
 
 using MyClass;
-using MyForm;
 using MyProjectInfo;
-using MyEnum;
-using MyControl;
-using MyMessageBox;
-using MyCs_Management;
 using MyFunction;
 using MyMath;
-using static MyMessageBox.ErrorMessageBox;
 
 using System.Xml.Serialization;
 
@@ -25,13 +19,11 @@ using System.Management;
 using System.Windows.Controls.Primitives;
 using System.Data.OleDb;
 
-using DataBase;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 
-using Autodesk.Revit.DB.Structure;
 using Application = Autodesk.Revit.ApplicationServices.Application;
 
 

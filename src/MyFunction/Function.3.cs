@@ -1,34 +1,24 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Revit.UI;
-using ETABS;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI.Selection;
 using MyProjectInfo;
-using MyMath.MathCal;
 using Autodesk.Revit.Attributes;
 using MyMath;
-using MyRebarDesignLibrary.Services;
-using MyRebarDesignLibrary.Models;
 using MyClass;
-using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.WPF;
-using MyRebar;
 using System.Windows.Controls.Primitives;
 using System.Xml.Serialization;
 using System.Windows;
 using ProjectPub_Rev;
 using System.Linq.Expressions;
-using MyProjectInfo.Struct.Setting;
-using GuiDB;
-using GuiDB.StructureSetting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.CompilerServices;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace MyFunction
 {
-	public static class Function
+	public static partial class Function
 	{
 		//获取一条cutline与抽筋板相交后端点遮挡情况
 		public static void TheLineCut(CSimSeatInfo_Rev detailEle, ref CutLine cutLine)

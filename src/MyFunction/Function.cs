@@ -4,9 +4,6 @@ using MyProjectInfo;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Plumbing;
-using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Structure.StructuralSections;
 using Autodesk.Revit.UI;
 using System;
 using System.Collections;
@@ -15,7 +12,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
-using DotNetMath;
 using System.IO;
 using System.Security.Authentication;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
@@ -24,8 +20,6 @@ namespace MyFunction
 {
     static public partial class Function
     {
-        [DllImport("F:\\RevitDev\\x64\\Release\\PKPM_INTERFACE.dll", EntryPoint = "Decrypt", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
-        private static extern IntPtr Decrypt(string secStr, string Key, string CurTime, string Mac, string ProID);
 
         /// <summary>
         /// 创建文件夹
@@ -181,8 +175,8 @@ namespace MyFunction
                     {
                         // Each lookup by name expects the parameter on the element; First throws
                         // when GetParameters returns an empty list.
-                        CurBeam.StLinkUid = Beam.GetParameters("起点连接_BIMI").First().AsString();
-                        CurBeam.EndLinkUid = Beam.GetParameters("终点连接_BIMI").First().AsString();
+                        CurBeam.StLinkUid = Beam.GetParameters("起点连接_TORBELOR").First().AsString();
+                        CurBeam.EndLinkUid = Beam.GetParameters("终点连接_TORBELOR").First().AsString();
                         if (CurBeam.StLinkUid == SourceUid || CurBeam.EndLinkUid == SourceUid)
                         {
                             CurBeam.FamilyName = sym.Family.Name;
@@ -222,7 +216,7 @@ namespace MyFunction
                             // The Z justification is kept as the raw integer Revit stores.
                             CurBeam.ZAlign = Beam.get_Parameter(BuiltInParameter.Z_JUSTIFICATION).AsInteger();
 
-                            string BeamType = Beam.GetParameters("梁段类型_BIMI").First().AsString();
+                            string BeamType = Beam.GetParameters("梁段类型_TORBELOR").First().AsString();
                             // A code not listed here leaves BeamEleType at the record's default
                             // value.
                             if (BeamType == "KL")
@@ -250,14 +244,14 @@ namespace MyFunction
                                 CurBeam.BeamEleType = 3;
                             }
 
-                            CurBeam.IfPj = Beam.GetParameters("配筋关闭_BIMI").First().AsInteger();
+                            CurBeam.IfPj = Beam.GetParameters("配筋关闭_TORBELOR").First().AsInteger();
 
 
                             // IfCorPj is set only when a view is given; otherwise it keeps the
                             // record's default.
                             if (view != null)
                             {
-                                if (Beam.GetParameters("配筋视图_BIMI").First().AsString() == view.UniqueId)
+                                if (Beam.GetParameters("配筋视图_TORBELOR").First().AsString() == view.UniqueId)
                                 {
                                     CurBeam.IfCorPj = true;
                                 }
@@ -271,7 +265,7 @@ namespace MyFunction
                             // but exactly seven entries leaves all seven ids unset.
                             if (ReadType == 1)
                             {
-                                string uids = Beam.GetParameters("关联数据_BIMI").First().AsString();
+                                string uids = Beam.GetParameters("关联数据_TORBELOR").First().AsString();
                                 if (uids != null)
                                 {
                                     string[] TxtStr = uids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -310,7 +304,7 @@ namespace MyFunction
                                     }
                                 }
                             }
-                            CurBeam.LinkPlateUid = Beam.GetParameters("关联楼板_BIMI").First().AsString();
+                            CurBeam.LinkPlateUid = Beam.GetParameters("关联楼板_TORBELOR").First().AsString();
                             // The sizes come from the type, so every instance of one type shares
                             // them; names not listed are ignored.
                             foreach (Autodesk.Revit.DB.Parameter para in fi.Symbol.Parameters)
@@ -410,8 +404,8 @@ namespace MyFunction
             CurBeam.FamilySymId = sym.Id;
 
             // Link ids are read here, before the geometry, but nothing below depends on them.
-            CurBeam.StLinkUid = beam.GetParameters("起点连接_BIMI").First().AsString();
-            CurBeam.EndLinkUid = beam.GetParameters("终点连接_BIMI").First().AsString();
+            CurBeam.StLinkUid = beam.GetParameters("起点连接_TORBELOR").First().AsString();
+            CurBeam.EndLinkUid = beam.GetParameters("终点连接_TORBELOR").First().AsString();
 
             LocationCurve FbLocationLine = fi.Location as LocationCurve;
             CurBeam.IsCyclic = FbLocationLine.Curve.IsCyclic;
@@ -438,7 +432,7 @@ namespace MyFunction
             CurBeam.SecRotate = beam.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_CROSS_SECTION_ROTATION).AsDouble();
             CurBeam.ZAlign = beam.get_Parameter(BuiltInParameter.Z_JUSTIFICATION).AsInteger();
 
-            string BeamType = beam.GetParameters("梁段类型_BIMI").First().AsString();
+            string BeamType = beam.GetParameters("梁段类型_TORBELOR").First().AsString();
             if (BeamType == "KL")
             {
                 CurBeam.BeamEleType = 0;
@@ -464,12 +458,12 @@ namespace MyFunction
                 CurBeam.BeamEleType = 3;
             }
 
-            CurBeam.IfPj = beam.GetParameters("配筋关闭_BIMI").First().AsInteger();
+            CurBeam.IfPj = beam.GetParameters("配筋关闭_TORBELOR").First().AsInteger();
 
 
             if (view != null)
             {
-                if (beam.GetParameters("配筋视图_BIMI").First().AsString() == view.UniqueId)
+                if (beam.GetParameters("配筋视图_TORBELOR").First().AsString() == view.UniqueId)
                 {
                     CurBeam.IfCorPj = true;
                 }
@@ -480,7 +474,7 @@ namespace MyFunction
             }
             if (ReadType == 1)
             {
-                string uids = beam.GetParameters("关联数据_BIMI").First().AsString();
+                string uids = beam.GetParameters("关联数据_TORBELOR").First().AsString();
                 if (uids != null)
                 {
                     string[] TxtStr = uids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -517,7 +511,7 @@ namespace MyFunction
                     }
                 }
             }
-            CurBeam.LinkPlateUid = beam.GetParameters("关联楼板_BIMI").First().AsString();
+            CurBeam.LinkPlateUid = beam.GetParameters("关联楼板_TORBELOR").First().AsString();
             foreach (Autodesk.Revit.DB.Parameter para in fi.Symbol.Parameters)
             {
                 if (para.Definition.Name == "B")

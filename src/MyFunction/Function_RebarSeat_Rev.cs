@@ -1,8 +1,6 @@
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using Autodesk.Revit.DB.Architecture;
 using Transaction = Autodesk.Revit.DB.Transaction;
 using MyFunction;
 using System;

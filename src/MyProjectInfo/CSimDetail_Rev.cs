@@ -9,9 +9,7 @@ using Autodesk.Revit.UI;
 using MyClass;
 using MyMath;
 using System.Windows.Controls;
-using MyTools;
 using MyFunction;
-using BLL;
 
 namespace MyProjectInfo
 {

@@ -15,7 +15,7 @@ namespace MyProjectInfo {
     /// <summary>
     /// 预制板节点数据存储
     /// </summary>
-    public class CSimDetail_Rev : INotifyPropertyChanged
+    public partial class CSimDetail_Rev : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
         private string detailName;
@@ -66,6 +66,7 @@ namespace MyProjectInfo {
         /// 下翻梁列表
         /// </summary>
         public ObservableCollection<CSimDetailWall_Rev> ConcHangerList;
+        public List<CSimDetailSeat_Rev> DetailSeats = new List<CSimDetailSeat_Rev>();
 
 
 
