@@ -1,14 +1,9 @@
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using CAL.NETClasses;
-using MyExtendClass;
-using MyInterface;
 using MyProjectInfo;
-using Public_Funcs;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

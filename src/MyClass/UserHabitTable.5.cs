@@ -7,11 +7,7 @@ using Microsoft.Win32;
 using System.Xml.Serialization;
 using MyFunction;
 using static MyFunction.Function;
-using MyUICommon;
-using MyDataBaseCon;
-using MyExcelFunction;
-using MyStruct;
-using static MyProjectInfo.MyProjectInfo;
+using MyProjectInfo;
 
 namespace MyClass
 {

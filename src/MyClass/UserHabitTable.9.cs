@@ -1,8 +1,4 @@
 using Autodesk.Revit.DB;
-using ETABSv1;
-using MyPublic;
-using MyPublic.Json;
-using MyPublic.TotalData;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

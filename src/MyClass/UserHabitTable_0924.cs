@@ -1,7 +1,6 @@
 using System.Text;
 using System.IO;
 using Autodesk.Revit.UI;
-using The_Application.Models;
 using Autodesk.Revit.DB;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -45,10 +45,10 @@ namespace MyProjectInfo
                         {
                             int State = 0;//梁附近的状态量（0为单根梁没有连接梁；1为左侧有连接梁；2为右侧有连接梁；3为左右均有连接梁）
                             int LinkedBeamNum = 0;//连接梁的索引编号
-                            // The container is passed as out and is replaced by the one
+                            // The container is passed by ref and may be replaced by the one
                             // GetBeamLinkState returns. Any removals made before this call only
                             // survive if that method carries them over.
-                            GetBeamLinkState(indexFloor, indexBeam, out container, out State, out LinkedBeamNum);
+                            GetBeamLinkState(indexFloor, indexBeam, ref container, ref State, ref LinkedBeamNum);
                             // A beam with no linked neighbour becomes a one-beam group with two
                             // nodes. Both outer links are 0, meaning no beam on that side.
                             if (State == 0)
@@ -108,7 +108,7 @@ namespace MyProjectInfo
                                 container.DataDecrease(GetNextIndexBeamNum);
                                 while (OutjdNum != 0)
                                 {
-                                    GetLinkBeamNum(indexFloor, GetNextIndexBeamNum, ref container, GetNextIndexJdNum, out OutjdNum, out OutputNum);
+                                    GetLinkBeamNum(indexFloor, GetNextIndexBeamNum, ref container, GetNextIndexJdNum, ref OutjdNum, ref OutputNum);
                                     Floor[indexFloor].BeamComp[Floor[indexFloor].BeamCompNum].BeamList.Add(GetNextIndexBeamNum);
                                     Floor[indexFloor].Beam[GetNextIndexBeamNum].beamCompIndex = Floor[indexFloor].BeamCompNum;
                                     CSimBeamNode_Rev SimBeamNode = new CSimBeamNode_Rev();
@@ -198,7 +198,7 @@ namespace MyProjectInfo
                                     int OutputNum = 0;
                                     while (OutjdNum != 0)
                                     {
-                                        GetLinkBeamNum(indexFloor, GetNextIndexBeamNum, ref container, GetNextIndexJdNum, out OutjdNum, out OutputNum);
+                                        GetLinkBeamNum(indexFloor, GetNextIndexBeamNum, ref container, GetNextIndexJdNum, ref OutjdNum, ref OutputNum);
                                         // While the next beam is not the starting beam, the walk
                                         // keeps appending nodes as in an open chain.
                                         if (OutjdNum != indexThisBeam)

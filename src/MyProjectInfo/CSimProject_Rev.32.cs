@@ -2,14 +2,9 @@ using System;
 using System.Linq;
 using System.Security.Cryptography;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Visual;
-using Autodesk.Revit.DB.Structure.StructuralSections;
 using System.Windows.Forms;
 using System.Windows;
 using System.Windows.Markup;
-using static MyProjectInfo.PLANE;
-using static MyClass.EtabsDeal_Con;
 
 namespace MyProjectInfo
 {

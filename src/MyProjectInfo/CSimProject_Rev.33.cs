@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using static MyClass.CDataSorter;
 using static MyMath.MathCal;
 using Autodesk.Revit.DB;
 using MyClass;
 using MyMath;
-using MyGapInfo;
-using static MyMath.FormatConversionHelper;
 
 namespace MyProjectInfo
 {

@@ -1,21 +1,12 @@
-using Cal_Interface;
 using MyClass;
-using MyData;
-using MyDB;
 using MyMath;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using static MyData.MyGeneralFunc_Rev;
-using static MyDB.DataBaseGeneralFunc;
-using static MyDB.MyDceDBPub;
-using static MyDB.MyDceDBPub_WPF;
 using static MyMath.MathCal;
 using TH = MyMath.MathCal;
 using TMA = MyMath.MathCal;
-using ETABS_INTERFACE;
-using MyWindows;
 using System.Windows;
 using System.Diagnostics.Eventing.Reader;
 

@@ -1,15 +1,8 @@
-using mySylaria;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using MyClass;
 using MyMath;
-using MyCalSylaria;
-using MyGdbProject;
-using MyDwgOut;
-using static CalBeamLev_Rev.CBeamLevCon;
-using static MyClass.CMyPublicFun;
-using MyPrjKernel;
 using System.Xml.Linq;
 
 namespace MyProjectInfo

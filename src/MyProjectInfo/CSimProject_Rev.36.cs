@@ -3,27 +3,17 @@ using System.Collections.Generic;
 using System.Windows;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
-using ETABSv1;
 using System.Windows.Controls;
-using RVTData_Rev;
-using static MyClass.MyClass;
-using PileDataPublic;
 using Autodesk.Revit.UI.Selection;
-using static GuiDB_Rev.DrawTable;
 namespace MyProjectInfo
 {
     /// <summary>
     /// 这个类，装载基础数据信息，比如，轴线数据信息，柱数据信息等等
     /// </summary>
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
 
-        public CSimFloor_Rev[] Floor;
-        public CSimFloor_Rev[] Floor_Rev;
-        //进度条开启方式
-        public MyWindows.TheWindows MyWinPro;
 
-        public List<ErrorOrWarningInfo> ImportErrorInfo;
 
         /// <summary>
         /// 计算附加横向钢筋（吊筋及附加箍筋）配筋

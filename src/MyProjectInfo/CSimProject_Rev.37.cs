@@ -1,25 +1,10 @@
-using Cal_Post.CommonCnum;
 using MyProjectInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using MyClass;
-using Cal_Post.FloorCnum;
-using AdWindows;
 using System.Windows.Forms;
 using MyMath;
-using Cal_Post.BeamCnum;
-using Cal_Post.SlabCnum;
-using SetGlobal;
-using GuidSetData;
-using MyMath.Vector3;
-using Cal_Interface.Kernel;
-using Cal_Interface.File;
-using Cal_Interface.Struct;
-using GuidDbProcess;
-using GuidDbProcess.BackupSql;
-using GuidDbProcess.MyEntity;
-using Ghost.GlobalData;
 namespace MyProjectInfo
 {
     /// <summary>

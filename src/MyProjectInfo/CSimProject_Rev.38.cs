@@ -8,11 +8,9 @@ using System.Linq;
 namespace MyProjectInfo
 {
 
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
-        public CSimFloor_Rev[] Floor_Rev;             //此工程的楼层信息
 
-        public int PlotWay;                     //绘图方式
 
         /// <summary>
         /// 计算梁构件的构造类型

@@ -3,24 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 
-using MyInterface;
-using MyTrans;
-using Revit.SDK.Samples.TransactionFilterByExternalApplication.CS;
 
-using BeamInfo;
 using MyFunction;
-using MyExtend;
 using static MyProjectInfo.CSimProject_Rev;
 using MyMath;
 using System.Windows;
-using AdWindows;
-using Revit.SDK.Samples.DocumentPreview.CS;
-using MyWinTable;
-using MyDataTable;
 using MyClass;
-using Revit.SDK.Samples.Transaction.CS;
-using MyGuiDataBase;
-using MyRevitEle;
 
 namespace MyProjectInfo
 {

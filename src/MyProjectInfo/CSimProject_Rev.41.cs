@@ -7,20 +7,12 @@ using System.Windows.Media.Media3D;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using MyClass;
-using MyExcelToPdf;
-using MyPubProject;
-using MyWall;
-using MyWinWork;
 using Color = System.Drawing.Color;
 using Line = Autodesk.Revit.DB.Line;
 using System.IO.Ports;
 using System.Windows.Forms;
-using MyCode;
 using Application = Autodesk.Revit.ApplicationServices.Application;
 using System.Diagnostics.Contracts;
-using Autodesk.Revit.UI.Events;
-using MyBeams;
-using MyDBTable;
 using Autodesk.Revit.UI.Selection;
 
 namespace MyProjectInfo

@@ -3,36 +3,23 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using ProBar_REV;
 using MyClass;
 
 using MyMath;
-using MyWindows;
-using MyDraw;
 
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 
-using RevitAPI;
 
 
 namespace MyProjectInfo
 {
     public partial class CSimProject_Rev
     {
-        /// <summary>
-        /// 各区条向实体数组
-        /// </summary>
-        public CSimFloor_Rev[] Floor_Rev = null;
 
 
-        /// <summary>
-        /// 窗体指针
-        /// </summary>
-        public TheWindows MyWinPro;
 
 
         /// <summary>

@@ -8,10 +8,8 @@ using Autodesk.Revit.UI;
 
 namespace MyProjectInfo
 {
-	public class CSimProject_Rev
+	public partial class CSimProject_Rev
 	{
-		public CSimFloor_Rev[] Floor_Rev;
-		public MyWindows.TheWindows MyWinPro;
 
 		public void GetBeamSpanSecAndReun(MyClass.UserHabitTable2 userTable2)
 		{

@@ -5,8 +5,6 @@ using Autodesk.Revit.UI;
 using System.Windows.Forms;
 using MyClass;
 using MyMath;
-using MyProfile;
-using MyRebar;
 namespace MyProjectInfo
 {
     public partial class CSimProject_Rev

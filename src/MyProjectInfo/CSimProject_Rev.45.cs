@@ -1,15 +1,11 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using MyMath;
-using MyWindows;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using GuiDB;
-using MyCAL;
 using MyClass;
-using ProjectPub;
 
 namespace MyProjectInfo
 {

@@ -1,6 +1,4 @@
 using MyClass;
-using MyGeneral;
-using MyWindows;
 using System;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -283,48 +281,48 @@ namespace MyProjectInfo
                                 // raised.
                                 foreach (Parameter Para in Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].BeamSpanElement.Parameters)
                                 {
-                                    if (Para.Definition.Name == "编号_BIMI")//编号
+                                    if (Para.Definition.Name == "编号_TORBELOR")//编号
                                     {
                                         Para.Set(Floor_Rev[1].BeamComp[BeamCompIndex].NumStr.theText);
                                     }
-                                    else if (Para.Definition.Name == "截面_BIMI")//截面
+                                    else if (Para.Definition.Name == "截面_TORBELOR")//截面
                                     {
                                         Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].botText2.theText);
                                     }
-                                    else if (Para.Definition.Name == "箍筋_BIMI")//箍筋
+                                    else if (Para.Definition.Name == "箍筋_TORBELOR")//箍筋
                                     {
                                         Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].botText4.theText);
                                     }
-                                    else if (Para.Definition.Name == "分段数据_BIMI")
+                                    else if (Para.Definition.Name == "分段数据_TORBELOR")
                                     {
                                         Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].SubStriiStr);
                                     }
-                                    else if (Para.Definition.Name == "附加箍筋吊筋_BIMI")
+                                    else if (Para.Definition.Name == "附加箍筋吊筋_TORBELOR")
                                     {
                                         Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].AddStriiStr);
                                     }
-                                    else if (Para.Definition.Name == "起始端负筋_BIMI")//起始端负筋
+                                    else if (Para.Definition.Name == "起始端负筋_TORBELOR")//起始端负筋
                                     {
                                         // Only the first line of each top-bar text is stored.
                                         Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].beamText3.theStr[0]);
                                     }
-                                    else if (Para.Definition.Name == "上部通长筋_BIMI")//上部通长筋
+                                    else if (Para.Definition.Name == "上部通长筋_TORBELOR")//上部通长筋
                                     {
                                         Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].beamText2.theStr[0]);
                                     }
-                                    else if (Para.Definition.Name == "终止端负筋_BIMI")//终止端负筋
+                                    else if (Para.Definition.Name == "终止端负筋_TORBELOR")//终止端负筋
                                     {
                                         Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].beamText4.theStr[0]);
                                     }
-                                    else if (Para.Definition.Name == "下部纵筋_BIMI")
+                                    else if (Para.Definition.Name == "下部纵筋_TORBELOR")
                                     {
                                         Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].botText1.theText);
                                     }
-                                    else if (Para.Definition.Name == "腰筋_BIMI")
+                                    else if (Para.Definition.Name == "腰筋_TORBELOR")
                                     {
                                         Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].botText3.theText);
                                     }
-                                    else if (Para.Definition.Name == "标高高差_BIMI")
+                                    else if (Para.Definition.Name == "标高高差_TORBELOR")
                                     {
                                         Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].botText5.theText);
                                     }
@@ -336,47 +334,47 @@ namespace MyProjectInfo
                                 {
                                     foreach (Parameter Para in Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].beamEles[j1].BeamEleElement.Parameters)
                                     {
-                                        if (Para.Definition.Name == "编号_BIMI")//编号
+                                        if (Para.Definition.Name == "编号_TORBELOR")//编号
                                         {
                                             Para.Set(Floor_Rev[1].BeamComp[BeamCompIndex].NumStr.theText);
                                         }
-                                        else if (Para.Definition.Name == "截面_BIMI")//截面
+                                        else if (Para.Definition.Name == "截面_TORBELOR")//截面
                                         {
                                             Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].botText2.theText);
                                         }
-                                        else if (Para.Definition.Name == "箍筋_BIMI")//箍筋
+                                        else if (Para.Definition.Name == "箍筋_TORBELOR")//箍筋
                                         {
                                             Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].botText4.theText);
                                         }
-                                        else if (Para.Definition.Name == "分段数据_BIMI")
+                                        else if (Para.Definition.Name == "分段数据_TORBELOR")
                                         {
                                             Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].SubStriiStr);
                                         }
-                                        else if (Para.Definition.Name == "附加箍筋吊筋_BIMI")
+                                        else if (Para.Definition.Name == "附加箍筋吊筋_TORBELOR")
                                         {
                                             Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].AddStriiStr);
                                         }
-                                        else if (Para.Definition.Name == "起始端负筋_BIMI")//起始端负筋
+                                        else if (Para.Definition.Name == "起始端负筋_TORBELOR")//起始端负筋
                                         {
                                             Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].beamText3.theStr[0]);
                                         }
-                                        else if (Para.Definition.Name == "上部通长筋_BIMI")//上部通长筋
+                                        else if (Para.Definition.Name == "上部通长筋_TORBELOR")//上部通长筋
                                         {
                                             Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].beamText2.theStr[0]);
                                         }
-                                        else if (Para.Definition.Name == "终止端负筋_BIMI")//终止端负筋
+                                        else if (Para.Definition.Name == "终止端负筋_TORBELOR")//终止端负筋
                                         {
                                             Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].beamText4.theStr[0]);
                                         }
-                                        else if (Para.Definition.Name == "下部纵筋_BIMI")
+                                        else if (Para.Definition.Name == "下部纵筋_TORBELOR")
                                         {
                                             Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].botText1.theText);
                                         }
-                                        else if (Para.Definition.Name == "腰筋_BIMI")
+                                        else if (Para.Definition.Name == "腰筋_TORBELOR")
                                         {
                                             Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].botText3.theText);
                                         }
-                                        else if (Para.Definition.Name == "标高高差_BIMI")
+                                        else if (Para.Definition.Name == "标高高差_TORBELOR")
                                         {
                                             Para.Set(Floor_Rev[1].BeamSpan_Rev[BeamSpanIndex].botText5.theText);
                                         }

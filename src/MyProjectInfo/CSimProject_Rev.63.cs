@@ -237,12 +237,12 @@ namespace MyProjectInfo
         /// where this span does and runs within 30 degrees of this span's direction, in either
         /// sense. This means the two members continue nearly in line through that beam.
         /// </summary>
-        public bool CheckBeamSpanLink_beam(int beamSpanIndex, bool bl)//bl为true代表检测梁起点的梁联动，否则是梁终点的梁联动
+        public bool CheckBeamSpanLink_beam(int beamSpanIndex, bool stWithEnd = false)//stWithEnd为true代表检测梁起点的梁联动，否则是梁终点的梁联动
         {
             // The limit is in degrees, so it must use the same unit that GetAng returns.
             double minAng = 30;
             bool planeLink = false;//节点处于同一直线上
-            if (bl == true)//检测节点的梁联动
+            if (stWithEnd == true)//检测节点的梁联动
             {
                 if (Floor_Rev[1].BeamSpan_Rev[beamSpanIndex].StBeamNum > 0)
                 {
@@ -318,11 +318,11 @@ namespace MyProjectInfo
         /// Candidate spans come from the wall's BeamList, and the crossing points lie on the wall
         /// line.
         /// </summary>
-        public bool CheckBeamSpanLink_wall(int beamSpanIndex, bool bl)//bl为true代表检测梁起点的墙联动，否则是梁终点的墙联动
+        public bool CheckBeamSpanLink_wall(int beamSpanIndex, bool stWithEnd = false)//stWithEnd为true代表检测梁起点的墙联动，否则是梁终点的墙联动
         {
             double minAng = 30;
             bool planeLink = false;//节点处于同一直线上
-            if (bl == true)//检测节点的墙联动
+            if (stWithEnd == true)//检测节点的墙联动
             {
                 // Only StWallNum is looked at here. StTWallNum, which GetBeamSpanCutLine uses for
                 // the same end, is never checked.

@@ -1,24 +1,13 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI.Selection;
-using AdWindows;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Autodesk.Revit.DB.Structure;
 using MyClass;
 using System.Data.OleDb;
-using Autodesk.Revit.DB.Visual;
 using System.Windows;
-using MyRebar;
-using MyWindows;
-using MyPublicClass;
-using MyPrimaryClass;
 using System.Resources;
-using ETABS_INTERFACE_DNX;
-using MyAttribute;
-using StruPro_Conv_Rev;
-using Cal_Interface;
 
 namespace MyProjectInfo
 {

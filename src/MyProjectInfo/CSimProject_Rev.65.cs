@@ -8,20 +8,14 @@ using System.Windows;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
-using MyProject;
-using MyProject.Model;
-using MyProject.Dlg;
 
 using MyMath;
 using MyClass;
-using MyAutoCAD;
-using MyRevit;
 
 namespace MyProjectInfo
 {
-	public class CSimProject_Rev
+	public partial class CSimProject_Rev
 	{
-		public CSimFloor_Rev[] Floor_Rev;
 
         /// <summary>
         /// Fills StPt/EndPt on each stirrup sub-zone of the span, measured along StirrSubLine.
@@ -343,8 +337,8 @@ namespace MyProjectInfo
                         if (dist < beamSpan.B)
                         {
 
-                            double textW = Floor_Rev[1].BeamSpan_Rev[index].beamText1.CalTextHeight1(1, theView.Scale);
-                            leaderHeigh = Math.Max(leaderHeigh, (int)textW);
+                            double textH = Floor_Rev[1].BeamSpan_Rev[index].beamText1.CalTextHeight1(1, theView.Scale);
+                            leaderHeigh = Math.Max(leaderHeigh, (int)textH);
                         }
                     }
                     if (Floor_Rev[1].BeamSpan_Rev[index].beamText2.strPt != null

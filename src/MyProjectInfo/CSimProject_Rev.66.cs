@@ -2,7 +2,6 @@ using Autodesk.Revit.UI;
 using MyClass;
 using MyFunction;
 using MyMath;
-using MySelection;
 using System;
 using System.Linq;
 using System.Windows;
@@ -15,9 +14,8 @@ namespace MyProjectInfo
     /// <summary>
     /// 为Revit任务服务的工程
     /// </summary>
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
-        public CSimFloor_Rev[] Floor_Rev;//每层资料
 
         /// 演进版！修改配筋标注位置， 已解决！
         /// Revise the rebar label position(Update version)

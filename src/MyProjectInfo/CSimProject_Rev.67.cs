@@ -3,29 +3,19 @@ using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using ETABSv1;
 using MyClass;
 using MyMath;
-using RevitCal;
-using RevitDetail;
-using RevitOp;
-using RevitTest;
-using MyDataClass;
-using RevitObject;
 using MyProjectInfo;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.Attributes;
-using RevitModel;
 using System.Windows.Controls;
 using System.Resources;
-using MyConstant;
 using System.Linq;
 
 namespace MyProjectInfo
 {
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
-        public CSimFloor_Rev[] Floor_Rev;
 
         /// <summary>
         /// Returns 1 when seats, spans and neighbour texts match in the same order, 2 when they

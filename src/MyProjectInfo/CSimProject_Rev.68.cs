@@ -16,7 +16,6 @@ using Label = System.Windows.Controls.Label;
 using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 using MyMath;
 using MyFunction;
-using ETABS_INTERFACE;
 using System.Drawing;
 
 namespace MyProjectInfo

@@ -5,14 +5,9 @@ using System.Windows.Forms;
 using Autodesk.Revit;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
-using ETABS_INTERFACE;
 using MyClass;
-using TableGroup;
 using MyMath;
 
-using static ThridPartyAPI.MyFunc;
-using static PrjData.PrjFunc;
 
 
 namespace MyProjectInfo
