@@ -6,5 +6,12 @@ namespace Autodesk.Revit.Creation
     {
         public Document(Autodesk.Revit.DB.Document document) { Owner = document; }
         internal Autodesk.Revit.DB.Document Owner { get; }
+        /// <summary>A line-based instance of the symbol in the view (detail or annotation family).</summary>
+        public Autodesk.Revit.DB.FamilyInstance NewFamilyInstance(Autodesk.Revit.DB.Line line, Autodesk.Revit.DB.FamilySymbol symbol, Autodesk.Revit.DB.View specView)
+        {
+            var instance = new Autodesk.Revit.DB.FamilyInstance { Category = symbol.Category, TypeId = symbol.Id, Location = new Autodesk.Revit.DB.LocationCurve(line) };
+            if (specView.GenLevel != null) instance.LevelId = specView.GenLevel.Id;
+            return Owner.AddElement(instance);
+        }
     }
 }
