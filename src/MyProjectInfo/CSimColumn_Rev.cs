@@ -44,14 +44,17 @@ namespace MyProjectInfo
         public int Asx;
         public int Asy;
         public double Rs;
+        public double Rsv;
         public int Asv;
         public int Asv0;
         public int Asvj;
         public double v;
+        public double ex;
+        public double ey;
         public int ColumnFloorType;//楼层位置
         //Revit
         public double ZuAngle;//转角（弧度）
-        public FamilyInstance ColumnElement;
+        public Element ColumnElement;
         public ElementId FamilySymId;
         public ElementId fsyId;
         public string FamilyName;

@@ -41,7 +41,7 @@ namespace MyProjectInfo
         //Revit
         public ElementId levelId_Rev;
         public Level level_Rev;
-        public ViewPlan view_Rev;
+        public View view_Rev;
         public List<View> views_Rev = new List<View>();
         public int ColumnNum_Rev;
         public CSimColumn_Rev[] Column_Rev;

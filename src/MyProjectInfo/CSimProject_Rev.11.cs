@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace MyProjectInfo
 {
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
         //在程序启动后执行特定操作
         public void ThreadMethod()
@@ -13,10 +13,6 @@ namespace MyProjectInfo
             System.Threading.Thread.Sleep(1000);//休眠1s 到目前为止工程其实并没有被创建出来
             MyFunction.MouseFlag.SetOk();
         }
-        public CSimFloor_Rev[] Floor;//全部层
-        public int FloorNum;
-        public int ModelId_Rev;//用于将我所创建的构件和用户手动输入的墙柱梁板区别开
-        public List<CSimSection_Rev> WallSection; //所有墙的类型
         /// <summary>
         /// 创建墙
         /// </summary>

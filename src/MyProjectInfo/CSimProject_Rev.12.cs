@@ -10,7 +10,6 @@ using System.Linq;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.PointClouds;
 
 namespace MyProjectInfo
 {

@@ -1,13 +1,8 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Analysis;
-using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.UI;
 using MyClass;
-using MyDefine;
 using MyMath;
-using MySpace;
-using MyPathFun;
 using MyWindows;
 using System;
 using System.Collections.Generic;
@@ -19,16 +14,8 @@ using View = Autodesk.Revit.DB.View;
 
 namespace MyProjectInfo
 {
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
-        public CSimFloor_Rev[] Floor;
-        public int FloorNum;
-        public int ModelId_Rev;
-        public CSimFloor_Rev[] Floor_Rev;
-        public TheWindows MyWinPro;
-        public List<CSimEleCategory_Rev> ZuCategory;
-        public List<CSimEleCategory_Rev> BeamCategory;
-        public List<CSimEleCategory_Rev> WallCategory;
 
         //创建一个柱
         public void CreateColumn_Rev(Document Doc,int FloorNum, int ColumnNum)

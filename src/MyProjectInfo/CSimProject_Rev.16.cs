@@ -4,16 +4,11 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Linq;
 using Autodesk.Revit.DB;
-using MyIfc;
 using MyMath;
 using System.Windows.Documents;
 using System.Windows;
 using Autodesk.Revit.DB.Structure;
-using static ETABSv1.cSection;
 using System.Numerics;
-using static ETABSv1.cFrame;
-using static ProjectPub_Rev.MainWindow;
-using ETABSv1;
 using Autodesk.Revit.Creation;
 using MyClass;
 using Category = Autodesk.Revit.DB.Category;
@@ -25,15 +20,9 @@ using Category = Autodesk.Revit.DB.Category;
 
 namespace MyProjectInfo
 {
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
-        public CSimFloor_Rev[] Floor;//用于存储每个层的信息的数据
-        public int FloorNum;//表示层的数量
 
-        public int ModelId_Rev;
-        public CSimFloor_Rev[] Floor_Rev;
-        public List<CSimSection_Rev> BeamSection;
-        public List<CSimNotStanSec_Rev> BeamNotStanSec;
 
         /// <summary>
         /// Places one beam span in the document from imported data and writes its model id,

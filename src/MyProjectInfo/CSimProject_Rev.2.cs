@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using ETABS;
 using MyMath;
 using MyWindows;
 using MyWindows2;
@@ -14,7 +13,7 @@ namespace MyProjectInfo
     /// <summary>
     /// 项目信息类
     /// </summary>
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
         /// <summary>
         /// Reads the whole export in one forward pass, so the sections must appear in this order:

@@ -1,5 +1,3 @@
-using MyData_Rev;
-using MyDataCAL_Rev2;
 using MyMath;
 using MyProjectInfo;
 using System;
@@ -12,13 +10,9 @@ namespace MyProjectInfo
     /// elements and columns, are walked from index 1 up to their counts, so index 0 of those arrays
     /// is never visited by these loops.
     /// </summary>
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
-        public CSimNode_Rev[] Node;
-        public int NodeNum;
 
-        public CSimFloor_Rev[] Floor;
-        public int FloorNum;
 
 
 

@@ -9,17 +9,13 @@ using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Forms;
 using Autodesk;
-using Cal_Interface;
 using System.Xaml;
 using System.Windows.Media.Media3D;
-using ETABS_INTERFACE;
 
-using MyCode;
 using Autodesk.Revit.Creation;
 using Document = Autodesk.Revit.DB.Document;
 using Application = Autodesk.Revit.ApplicationServices.Application;
 using System.Runtime.InteropServices.ComTypes;
-using MyEntity;
 using System.Windows.Documents;
 
 namespace MyProjectInfo

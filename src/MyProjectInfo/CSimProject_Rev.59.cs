@@ -1,6 +1,5 @@
 using System;
 using MyClass;
-using MyData;
 
 namespace MyProjectInfo
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EnvInfo;
 using MyClass;
 using MyMath;
 using MyWindows;
@@ -16,15 +15,8 @@ namespace MyProjectInfo
     /// <summary>
     /// 工程信息类-2021.11.21添加
     /// </summary>
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
-        public CSimTotalInfo_Rev TotalInfo;
-        public CSimFloor_Rev[] Floor;
-        public int FloorNum;
-        public int ModelId_Rev;
-        public CSimFloor_Rev[] Floor_Rev;
-        public CSimNode_Rev[] Node_Rev;
-        public TheWindows MyWinPro;
         /// <summary>
         /// 在Revit中生成各层视图和标高
         /// </summary>

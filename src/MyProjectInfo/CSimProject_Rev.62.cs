@@ -4,17 +4,12 @@ using MyMath;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
-using ETABSv1;
 using System.Windows.Media.Media3D;
 using System.Windows;
 using System.Windows.Controls;
 using System.IO.MemoryMappedFiles;
 using System.Runtime.CompilerServices;
 
-using MyJsonRevitComm;
-using CRevitElement;
-using IETABS;
-using RevitInfo;
 
 namespace MyProjectInfo
 {

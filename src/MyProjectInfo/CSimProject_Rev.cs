@@ -2,9 +2,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Autodesk.Revit.DB.Plumbing;
-using Autodesk.Revit.DB.Mechanical;
-using Autodesk.Revit.DB.Electrical;
 using Autodesk.Revit.UI.Selection;
 using System;
 using System.Windows;
@@ -16,7 +13,7 @@ using Xaml = System.Windows.Markup.XamlReader;
 
 namespace MyProjectInfo
 {
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
         private ExternalCommandData CommandData;
         public CSimTotalInfo_Rev TotalInfo;

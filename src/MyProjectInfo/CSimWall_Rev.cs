@@ -46,6 +46,7 @@ namespace MyProjectInfo
         public double Ash;
         public double Rsh;
         public double Rwv;
+        public double aa;
         public double Uc;//轴压比
         public double UcMax;
         public double StAs;
