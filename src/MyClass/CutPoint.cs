@@ -1,4 +1,6 @@
-namespace MyClass
+using MyClass;
+
+namespace MyProjectInfo
 {
     /// <summary>
     /// 截取点，CutCode为所交线的构件编码

@@ -161,6 +161,7 @@ namespace MyFunction
             return family;
         }
 
+        private static string encryptKey;
         public static string Encrypt(string str)
         {
             // 把Key字符串转换为字节数组

@@ -542,6 +542,7 @@ namespace MyFunction
             return CurBeam;
         }
 
+        private static string softPath;
         /// <summary>
         /// Install folder of the add-in, worked out once and cached for later calls.
         /// </summary>
@@ -586,6 +587,13 @@ namespace MyFunction
             revitVersion = application.VersionNumber;
             date = SoftPath + "\\RevitPlugIn" + commandData.Application.Application.VersionNumber;//API所在文件夹
             return date;
+        }
+        /// <summary>
+        /// 安装文件夹的规则（同 GetBIMIPath）
+        /// </summary>
+        public static string GetTORBELORPath(ExternalCommandData commandData)
+        {
+            return GetBIMIPath(commandData);
         }
         /// <summary>
         /// Same folder rule, with the version given as text and appended unchanged.

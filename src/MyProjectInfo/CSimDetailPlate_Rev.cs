@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using Autodesk.Revit.DB;
 using MyMath;
+using MyClass;
 
 
 

@@ -1,4 +1,6 @@
 // Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+using Autodesk.Revit.DB;
+
 namespace Autodesk.Revit.Creation
 {
     /// <summary>Creates elements in its document.</summary>
@@ -6,5 +8,32 @@ namespace Autodesk.Revit.Creation
     {
         public Document(Autodesk.Revit.DB.Document document) { Owner = document; }
         internal Autodesk.Revit.DB.Document Owner { get; }
+        /// <summary>A floor on the level; each profile curve becomes a sketch model line that goes with the floor.</summary>
+        public Floor NewFloor(CurveArray profile, FloorType floorType, Level level, bool structural)
+        {
+            var floor = Owner.AddElement(new Floor { TypeId = floorType.Id, LevelId = level.Id, Category = Category.GetCategory(Owner, BuiltInCategory.OST_Floors) });
+            floor.get_Parameter(BuiltInParameter.LEVEL_PARAM).Set(level.Id);
+            floor.get_Parameter(BuiltInParameter.STRUCTURAL_REFERENCE_LEVEL_PARAM).Set(level.Id);
+            floor.Add(new Parameter("启用分析模型")).Set(structural ? 1 : 0);
+            foreach (Curve curve in profile)
+                Owner.AddElement(new ModelLine { Location = new LocationCurve(curve), LevelId = level.Id, SketchOwner = floor });
+            return floor;
+        }
+        public DetailCurve NewDetailCurve(View view, Curve geometryCurve) =>
+            Owner.AddElement(new DetailCurve { View = view, Location = new LocationCurve(geometryCurve), Category = Category.GetCategory(Owner, BuiltInCategory.OST_Lines) });
+        /// <summary>A line-based instance in a view; it carries the parameters of its type.</summary>
+        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationCurve(line));
+        /// <summary>A point-based instance in a view; it carries the parameters of its type.</summary>
+        public FamilyInstance NewFamilyInstance(XYZ origin, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationPoint(origin));
+        private FamilyInstance NewInstance(FamilySymbol symbol, Location location)
+        {
+            var instance = new FamilyInstance { Location = location, Category = symbol.Category };
+            instance.CopyParametersFrom(symbol);
+            instance = Owner.AddElement(instance);
+            instance.Symbol = symbol;
+            return instance;
+        }
+        public Dimension NewDimension(View view, Line line, ReferenceArray references) =>
+            Owner.AddElement(new Dimension { View = view, Curve = line, References = references, Category = Category.GetCategory(Owner, BuiltInCategory.OST_Dimensions) });
     }
 }

@@ -34,6 +34,7 @@ namespace Autodesk.Revit.DB
         }
         private XYZ At(double angle) => Center + XDirection * (Radius * Math.Cos(angle)) + YDirection * (Radius * Math.Sin(angle));
         public override XYZ GetEndPoint(int index) => At(index == 0 ? startAngle : endAngle);
+        public override bool IsCyclic => true;
         public override double Length => Radius * (endAngle - startAngle);
         public override XYZ Evaluate(double parameter, bool normalized) => At(normalized ? startAngle + parameter * (endAngle - startAngle) : startAngle + parameter / Radius);
         public override Curve CreateTransformed(Transform t) => new Arc { Center = t.OfPoint(Center), Radius = Radius, startAngle = startAngle, endAngle = endAngle, XDirection = t.OfVector(XDirection), YDirection = t.OfVector(YDirection), Normal = t.OfVector(Normal) };

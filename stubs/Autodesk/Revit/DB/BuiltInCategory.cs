@@ -6,6 +6,8 @@ namespace Autodesk.Revit.DB
         INVALID = -1,
         OST_Walls = -2000011,
         OST_Floors = -2000032,
+        OST_Lines = -2000051,
+        OST_Dimensions = -2000260,
         OST_Levels = -2000240,
         OST_Grids = -2000220,
         OST_StructuralColumns = -2001330,

@@ -12,6 +12,7 @@ namespace Autodesk.Revit.DB
             [BuiltInCategory.OST_Walls] = "墙", [BuiltInCategory.OST_Floors] = "楼板", [BuiltInCategory.OST_Levels] = "标高",
             [BuiltInCategory.OST_Grids] = "轴网", [BuiltInCategory.OST_StructuralColumns] = "结构柱",
             [BuiltInCategory.OST_StructuralFraming] = "结构框架", [BuiltInCategory.OST_DetailComponents] = "详图项目",
+            [BuiltInCategory.OST_Lines] = "线", [BuiltInCategory.OST_Dimensions] = "尺寸标注",
             [BuiltInCategory.OST_RevisionClouds] = "云线批注",
         };
         private Category(BuiltInCategory id) { Id = new ElementId((int)id); Name = names.TryGetValue(id, out string n) ? n : id.ToString(); BuiltInCategory = id; }

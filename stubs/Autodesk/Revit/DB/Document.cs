@@ -35,12 +35,44 @@ namespace Autodesk.Revit.DB
         public Element GetElement(Reference reference) => reference == null ? null : GetElement(reference.ElementId);
         public ICollection<ElementId> Delete(ElementId id)
         {
-            if (id == null || !elements.Remove(id.IntegerValue)) return new List<ElementId>();
+            if (id == null || !elements.TryGetValue(id.IntegerValue, out Element removed)) return new List<ElementId>();
+            elements.Remove(id.IntegerValue);
+            if (OpenTransactions > 0) deletedInTransaction.Add(removed);
             var deleted = new List<ElementId> { id };
             foreach (Element hosted in elements.Values.OfType<FamilyInstance>().Where(f => f.Host != null && f.Host.Id == id).ToList())
                 deleted.AddRange(Delete(hosted.Id));
+            foreach (Element sketch in elements.Values.OfType<CurveElement>().Where(c => c.SketchOwner != null && c.SketchOwner.Id == id).ToList())
+                deleted.AddRange(Delete(sketch.Id));
             return deleted;
         }
+        /// <summary>Elements deleted inside open transactions, so that RollBack can put them back.</summary>
+        internal readonly List<Element> deletedInTransaction = new List<Element>();
+        internal void Restore(Element element) { elements[element.Id.IntegerValue] = element; }
+        private Settings settings;
+        public Settings Settings => settings ?? (settings = new Settings(this));
+        private BindingMap parameterBindings;
+        public BindingMap ParameterBindings => parameterBindings ?? (parameterBindings = new BindingMap(this));
+        /// <summary>.rfa files are not read: the loaded family is named after the file and has one type of that name.</summary>
+        public bool LoadFamily(string filename, IFamilyLoadOptions familyLoadOptions, out Family family)
+        {
+            string name = System.IO.Path.GetFileNameWithoutExtension(filename.Replace('\\', '/'));
+            family = elements.Values.OfType<Family>().FirstOrDefault(f => f.Name == name);
+            if (family != null) return false;
+            family = AddElement(new Family { Name = name });
+            AddElement(new FamilySymbol { Family = family, Name = name, FamilyName = name });
+            return true;
+        }
+        public bool LoadFamily(string filename, out Family family) => LoadFamily(filename, null, out family);
+        /// <summary>Loads the family named after the file, if needed, and gives its type of the name asked for.</summary>
+        public bool LoadFamilySymbol(string filename, string name, IFamilyLoadOptions familyLoadOptions, out FamilySymbol symbol)
+        {
+            LoadFamily(filename, familyLoadOptions, out Family family);
+            symbol = elements.Values.OfType<FamilySymbol>().FirstOrDefault(s => s.Family == family && s.Name == name);
+            if (symbol != null) return false;
+            symbol = AddElement(new FamilySymbol { Family = family, Name = name, FamilyName = family.Name });
+            return true;
+        }
+        public bool LoadFamilySymbol(string filename, string name, out FamilySymbol symbol) => LoadFamilySymbol(filename, name, null, out symbol);
         public ICollection<ElementId> Delete(ICollection<ElementId> ids) => ids.ToList().SelectMany(Delete).ToList();
         public void Regenerate() { }
         internal readonly List<FailureMessage> postedFailures = new List<FailureMessage>();

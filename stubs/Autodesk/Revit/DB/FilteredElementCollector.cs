@@ -19,6 +19,7 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector(Document document, ICollection<ElementId> ids) { items = ids.Select(document.GetElement).Where(e => e != null); }
         private FilteredElementCollector Narrow(Func<Element, bool> test) { items = items.Where(test).ToList(); return this; }
         public FilteredElementCollector OfClass(Type type) => Narrow(type.IsInstanceOfType);
+        public FilteredElementCollector WherePasses(ElementFilter filter) => Narrow(filter.PassesFilter);
         public FilteredElementCollector OfCategory(BuiltInCategory category) => Narrow(e => e.Category != null && e.Category.BuiltInCategory == category);
         public FilteredElementCollector OfCategoryId(ElementId id) => OfCategory((BuiltInCategory)id.IntegerValue);
         public FilteredElementCollector WhereElementIsNotElementType() => Narrow(e => !(e is ElementType));

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    /// <summary>Keeps its status; the stand-in does not undo on RollBack.</summary>
+    /// <summary>Keeps its status; RollBack puts back only the elements deleted in the transaction.</summary>
     public class Transaction : IDisposable
     {
         private readonly Document document;
@@ -15,7 +15,7 @@ namespace Autodesk.Revit.DB
         public TransactionStatus Start(string name)
         {
             if (status == TransactionStatus.Started) throw new Exceptions.InvalidOperationException("The transaction has already been started.");
-            Name = name; document.OpenTransactions++;
+            Name = name; document.OpenTransactions++; deletedMark = document.deletedInTransaction.Count;
             return status = TransactionStatus.Started;
         }
         private FailureHandlingOptions failureOptions = new FailureHandlingOptions();
@@ -30,11 +30,23 @@ namespace Autodesk.Revit.DB
             FailureProcessingResult result = failureOptions.Preprocessor?.PreprocessFailures(accessor) ?? FailureProcessingResult.Continue;
             return End(result == FailureProcessingResult.ProceedWithRollBack || accessor.HasErrors ? TransactionStatus.RolledBack : TransactionStatus.Committed);
         }
-        public TransactionStatus RollBack() => End(TransactionStatus.RolledBack);
+        private int deletedMark;
+        /// <summary>Puts back the elements deleted since Start; other changes are not undone.</summary>
+        public TransactionStatus RollBack()
+        {
+            if (status == TransactionStatus.Started)
+            {
+                var list = document.deletedInTransaction;
+                for (int i = list.Count - 1; i >= deletedMark; i--) document.Restore(list[i]);
+                list.RemoveRange(deletedMark, list.Count - deletedMark);
+            }
+            return End(TransactionStatus.RolledBack);
+        }
         private TransactionStatus End(TransactionStatus result)
         {
             if (status != TransactionStatus.Started) throw new Exceptions.InvalidOperationException("The transaction has not been started.");
             document.OpenTransactions--;
+            if (document.OpenTransactions == 0) document.deletedInTransaction.Clear();
             return status = result;
         }
         public TransactionStatus GetStatus() => status;

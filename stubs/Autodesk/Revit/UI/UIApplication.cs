@@ -10,6 +10,9 @@ namespace Autodesk.Revit.UI
         public UIApplication(Autodesk.Revit.ApplicationServices.Application application) { Application = application; }
         public Autodesk.Revit.ApplicationServices.Application Application { get; }
         public UIDocument ActiveUIDocument { get; set; }
+        /// <summary>The commands posted; Revit would run them after the current command ends.</summary>
+        public List<RevitCommandId> PostedCommands { get; } = new List<RevitCommandId>();
+        public void PostCommand(RevitCommandId commandId) { PostedCommands.Add(commandId); }
         /// <summary>Runs the handlers of the raised events, as Revit does when it is next idle.</summary>
         public int RunRaisedEvents()
         {

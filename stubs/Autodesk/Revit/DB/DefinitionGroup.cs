@@ -1,0 +1,10 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    public class DefinitionGroup
+    {
+        internal DefinitionGroup(string name) { Name = name; }
+        public string Name { get; }
+        public Definitions Definitions { get; } = new Definitions();
+    }
+}

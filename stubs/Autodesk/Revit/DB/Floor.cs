@@ -1,0 +1,9 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    /// <summary>A floor; its sketch lines are model lines of the document that go with it.</summary>
+    public class Floor : Element
+    {
+        public FloorType FloorType => Document?.GetElement(TypeId) as FloorType;
+    }
+}
