@@ -22,12 +22,13 @@ namespace Autodesk.Revit.Creation
         public DetailCurve NewDetailCurve(View view, Curve geometryCurve) =>
             Owner.AddElement(new DetailCurve { View = view, Location = new LocationCurve(geometryCurve), Category = Category.GetCategory(Owner, BuiltInCategory.OST_Lines) });
         /// <summary>A line-based instance in a view; it carries the parameters of its type.</summary>
-        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationCurve(line));
+        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationCurve(line), specView);
         /// <summary>A point-based instance in a view; it carries the parameters of its type.</summary>
-        public FamilyInstance NewFamilyInstance(XYZ origin, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationPoint(origin));
-        private FamilyInstance NewInstance(FamilySymbol symbol, Location location)
+        public FamilyInstance NewFamilyInstance(XYZ origin, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationPoint(origin), specView);
+        private FamilyInstance NewInstance(FamilySymbol symbol, Location location, View specView)
         {
             var instance = new FamilyInstance { Location = location, Category = symbol.Category };
+            if (specView?.GenLevel != null) instance.LevelId = specView.GenLevel.Id;
             instance.CopyParametersFrom(symbol);
             instance = Owner.AddElement(instance);
             instance.Symbol = symbol;

@@ -5,8 +5,9 @@ namespace Autodesk.Revit.DB
     public class Dimension : Element
     {
         public View View { get; internal set; }
-        public Curve Curve { get; internal set; }
-        public ReferenceArray References { get; internal set; }
+        public Curve Curve { get; set; }
+        public DimensionSegmentArray Segments { get; } = new DimensionSegmentArray();
+        public ReferenceArray References { get; internal set; } = new ReferenceArray();
         public int NumberOfSegments => References.Size > 1 ? References.Size - 1 : 0;
     }
 }

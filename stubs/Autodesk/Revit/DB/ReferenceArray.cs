@@ -6,11 +6,11 @@ namespace Autodesk.Revit.DB
 {
     public class ReferenceArray : IEnumerable<Reference>
     {
-        private readonly List<Reference> references = new List<Reference>();
-        public void Append(Reference reference) { references.Add(reference); }
-        public int Size => references.Count;
-        public Reference get_Item(int index) => references[index];
-        public IEnumerator<Reference> GetEnumerator() => references.GetEnumerator();
+        private readonly List<Reference> items = new List<Reference>();
+        public int Size => items.Count;
+        public Reference this[int index] => items[index];
+        public void Append(Reference reference) => items.Add(reference);
+        public IEnumerator<Reference> GetEnumerator() => items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }
