@@ -9,6 +9,7 @@ namespace Autodesk.Revit.DB
         private double startAngle, endAngle;
         private Arc() { }
         public XYZ Center { get; private set; }
+        public override bool IsCyclic => true;
         public double Radius { get; private set; }
         public XYZ Normal { get; private set; }
         public XYZ XDirection { get; private set; }

@@ -15,6 +15,9 @@ namespace Autodesk.Revit.DB
             [BuiltInCategory.OST_RevisionClouds] = "云线批注",
         };
         private Category(BuiltInCategory id) { Id = new ElementId((int)id); Name = names.TryGetValue(id, out string n) ? n : id.ToString(); BuiltInCategory = id; }
+        private Category(string name) { Id = ElementId.InvalidElementId; Name = name; BuiltInCategory = BuiltInCategory.INVALID; }
+        /// <summary>A category that no BuiltInCategory names: a DWG file's own, or one of its layers.</summary>
+        internal static Category Create(string name) => new Category(name);
         public ElementId Id { get; }
         public string Name { get; }
         public BuiltInCategory BuiltInCategory { get; }

@@ -43,6 +43,17 @@ namespace Autodesk.Revit.DB
         }
         public ICollection<ElementId> Delete(ICollection<ElementId> ids) => ids.ToList().SelectMany(Delete).ToList();
         public void Regenerate() { }
+        /// <summary>Links a DWG into a view: a CADLinkType for the file and its ImportInstance, named and categorised by the file name. The drawing's curves are added with ImportInstance.AddCurve.</summary>
+        public bool Link(string file, DWGImportOptions options, View pDBView, out ElementId elementId)
+        {
+            string name = file.Substring(file.LastIndexOf('\\') + 1);
+            var type = AddElement(new CADLinkType { Path = file, Name = name });
+            var import = AddElement(new ImportInstance { TypeId = type.Id, Category = Category.Create(name), OwnerViewId = pDBView.Id, LevelId = pDBView.GenLevel?.Id ?? ElementId.InvalidElementId });
+            import.Name = name;
+            import.Add(new Parameter("名称")).Set(name);
+            elementId = import.Id;
+            return true;
+        }
         internal readonly List<FailureMessage> postedFailures = new List<FailureMessage>();
         /// <summary>Posts a failure to the open transaction; its Commit hands it to the failures preprocessor.</summary>
         public void PostFailure(FailureMessage failure) { postedFailures.Add(failure); }

@@ -29,6 +29,9 @@ namespace Autodesk.Revit.DB
         public Parameter get_Parameter(BuiltInParameter id) => parameters.FirstOrDefault(p => p.BuiltIn == id) ?? Add(new Parameter(id));
         public Parameter get_Parameter(Definition definition) => LookupParameter(definition.Name);
         public virtual BoundingBoxXYZ get_BoundingBox(View view) => null;
+        public virtual GeometryElement get_Geometry(Options options) => null;
+        public virtual GeometryObject GetGeometryObjectFromReference(Reference reference) => null;
+        public bool IsHidden(View view) => view.IsElementHidden(Id);
         internal void CopyParametersFrom(Element source)
         {
             parameters = new List<Parameter>();

@@ -21,6 +21,7 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector OfClass(Type type) => Narrow(type.IsInstanceOfType);
         public FilteredElementCollector OfCategory(BuiltInCategory category) => Narrow(e => e.Category != null && e.Category.BuiltInCategory == category);
         public FilteredElementCollector OfCategoryId(ElementId id) => OfCategory((BuiltInCategory)id.IntegerValue);
+        public FilteredElementCollector WherePasses(ElementFilter filter) => Narrow(filter.PassesFilter);
         public FilteredElementCollector WhereElementIsNotElementType() => Narrow(e => !(e is ElementType));
         public FilteredElementCollector WhereElementIsElementType() => Narrow(e => e is ElementType);
         public IList<Element> ToElements() => items.ToList();

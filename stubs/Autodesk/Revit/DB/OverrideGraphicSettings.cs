@@ -7,6 +7,8 @@ namespace Autodesk.Revit.DB
         public Color ProjectionLineColor { get; private set; }
         public Color CutFillColor { get; private set; }
         public Color ProjectionFillColor { get; private set; }
+        public bool Halftone { get; private set; }
+        public OverrideGraphicSettings SetHalftone(bool halftone) { Halftone = halftone; return this; }
         public OverrideGraphicSettings SetProjectionLineColor(Color color) { ProjectionLineColor = color; return this; }
         public OverrideGraphicSettings SetCutFillColor(Color color) { CutFillColor = color; return this; }
         public OverrideGraphicSettings SetProjectionFillColor(Color color) { ProjectionFillColor = color; return this; }

@@ -12,6 +12,12 @@ namespace Autodesk.Revit.DB
         public XYZ RightDirection { get; set; } = XYZ.BasisX;
         public XYZ Origin { get; set; } = XYZ.Zero;
         private readonly System.Collections.Generic.Dictionary<ElementId, OverrideGraphicSettings> overrides = new System.Collections.Generic.Dictionary<ElementId, OverrideGraphicSettings>();
+        private readonly System.Collections.Generic.HashSet<ElementId> hidden = new System.Collections.Generic.HashSet<ElementId>();
+        public void HideElements(System.Collections.Generic.ICollection<ElementId> elementIds) { hidden.UnionWith(elementIds); }
+        public void UnhideElements(System.Collections.Generic.ICollection<ElementId> elementIds) { hidden.ExceptWith(elementIds); }
+        internal bool IsElementHidden(ElementId id) => hidden.Contains(id);
+        /// <summary>The stand-in keeps no category overrides: a category shows as drawn.</summary>
+        public OverrideGraphicSettings GetCategoryOverrides(ElementId categoryId) => new OverrideGraphicSettings();
         public void SetElementOverrides(ElementId elementId, OverrideGraphicSettings settings) { overrides[elementId] = settings; }
         public OverrideGraphicSettings GetElementOverrides(ElementId elementId) => overrides.TryGetValue(elementId, out var o) ? o : new OverrideGraphicSettings();
     }
