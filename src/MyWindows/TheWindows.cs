@@ -35,6 +35,17 @@ namespace MyWindows
         }
 
         /// <summary>
+        /// 以Revit主窗口为父窗口显示；取不到主窗口句柄时（句柄为0）不设父窗口
+        /// </summary>
+        public new void Show(IWin32Window Owner)
+        {
+            if (Owner == null || Owner.Handle == System.IntPtr.Zero)
+                base.Show();
+            else
+                base.Show(Owner);
+        }
+
+        /// <summary>
         /// 设置进度：Value为百分数（0~100），IfShow为是否显示进度条，Str为当前步骤的文字
         /// </summary>
         public void ProSet(int Value, bool IfShow, string Str)
