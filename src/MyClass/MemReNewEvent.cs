@@ -72,14 +72,14 @@ namespace MyClass
                             {
                                 trans.Start();
                                 {
-                                    // The element must carry the 更新关闭_BIMI parameter. If it is
+                                    // The element must carry the 更新关闭_TORBELOR parameter. If it is
                                     // missing, First() throws, the catch runs and picking stops.
-                                    if (ele.GetParameters("更新关闭_BIMI").First().AsInteger() == 1)
+                                    if (ele.GetParameters("更新关闭_TORBELOR").First().AsInteger() == 1)
                                     {
                                         // Value 1 means locked. Unlocking sets it to 0 and
                                         // replaces the override with ogs, which holds no
                                         // overrides, so the default look returns.
-                                        ele.GetParameters("更新关闭_BIMI").First().Set(0);
+                                        ele.GetParameters("更新关闭_TORBELOR").First().Set(0);
                                         doc.ActiveView.SetElementOverrides(ele.Id,ogs);
                                     }
                                     else
@@ -87,7 +87,7 @@ namespace MyClass
                                         // Locking sets the value to 1, colours lines and cut fill
                                         // magenta (255, 0, 255), and records the element in
                                         // EleList so mode 2 can reset its colour later.
-                                        ele.GetParameters("更新关闭_BIMI").First().Set(1);
+                                        ele.GetParameters("更新关闭_TORBELOR").First().Set(1);
                                         OverrideGraphicSettings ogs1 = new OverrideGraphicSettings();
                                         Color color1 = new Autodesk.Revit.DB.Color(255, 0, 255);
                                         ogs1.SetProjectionLineColor(color1);

@@ -1,19 +1,12 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using ClassLibrary3;
 using MyClass;
 using MyMath;
 using MyProjectInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Autodesk.Revit.DB.Architecture;
-using MyWindow;
-using MyHelper;
 using System.Windows.Documents;
-using MyExecutor;
-using Autodesk.Revit.DB.Plumbing;
-using static MyClass.Fsy_MaglevTrainStation;
 using System.Management;
 
 namespace MyFunction

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using MyMath;
 using MyClass;
-using MyCollection;
-using MyWPF;
 using MyWindows;
 using MyProjectInfo;
 
