@@ -1,7 +1,7 @@
 // Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
 namespace Autodesk.Revit.DB
 {
-    public abstract class Curve
+    public abstract class Curve : GeometryObject
     {
         public abstract XYZ GetEndPoint(int index);
         public abstract double Length { get; }

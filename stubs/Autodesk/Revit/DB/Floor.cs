@@ -4,6 +4,8 @@ namespace Autodesk.Revit.DB
     /// <summary>A floor; its sketch lines are model lines of the document that go with it.</summary>
     public class Floor : Element
     {
-        public FloorType FloorType => Document?.GetElement(TypeId) as FloorType;
+        public FloorType FloorType { get => Document?.GetElement(TypeId) as FloorType; set => TypeId = value.Id; }
+        /// <summary>A floor's name is its type's name, as in Revit.</summary>
+        public override string Name { get => FloorType?.Name ?? base.Name; set => base.Name = value; }
     }
 }
