@@ -1292,7 +1292,7 @@ namespace MyProjectInfo
                                     PlatePoint V2 = PLArr[k].StP - PLArr[k].EndP;
                                     // Skips the join when the two pieces would run back over each
                                     // other instead of continuing.
-                                    if (V1 * V2 < 0)
+                                    if (V1 * V2 > 0)
                                     {
                                         continue;
                                     }
@@ -1306,7 +1306,7 @@ namespace MyProjectInfo
                                 {
                                     PlatePoint V1 = PLArr[j].StP - PLArr[j].EndP;
                                     PlatePoint V2 = PLArr[k].EndP - PLArr[k].StP;
-                                    if (V1 * V2 < 0)
+                                    if (V1 * V2 > 0)
                                     {
                                         continue;
                                     }
@@ -1319,7 +1319,7 @@ namespace MyProjectInfo
                                 {
                                     PlatePoint V1 = PLArr[j].EndP - PLArr[j].StP;
                                     PlatePoint V2 = PLArr[k].StP - PLArr[k].EndP;
-                                    if (V1 * V2 < 0)
+                                    if (V1 * V2 > 0)
                                     {
                                         continue;
                                     }
@@ -1330,7 +1330,7 @@ namespace MyProjectInfo
                                 {
                                     PlatePoint V1 = PLArr[j].EndP - PLArr[j].StP;
                                     PlatePoint V2 = PLArr[k].EndP - PLArr[k].StP;
-                                    if (V1 * V2 < 0)
+                                    if (V1 * V2 > 0)
                                     {
                                         continue;
                                     }

@@ -1,0 +1,78 @@
+using MyProjectInfo;
+using Xunit;
+
+namespace ProjectPub_Rev.Tests
+{
+    public class Part1PlateLineTests
+    {
+        static PlatePoint P(double x, double y) => new PlatePoint(x, y, 0);
+        static PlateLine L(double x1, double y1, double x2, double y2) => new PlateLine(P(x1, y1), P(x2, y2));
+
+        static void AssertLine(PlateLine l, double x1, double y1, double x2, double y2)
+        {
+            Assert.Equal(x1, l.StP.x, 6); Assert.Equal(y1, l.StP.y, 6);
+            Assert.Equal(x2, l.EndP.x, 6); Assert.Equal(y2, l.EndP.y, 6);
+        }
+
+        [Fact]
+        public void MergeJoinsCollinearPiecesThatContinueButNotOnesThatFoldBack()
+        {
+            // 0→5 and 5→10 continue each other: one edge 0→10; the edge on x = 0 stays apart.
+            var arr = new[] { L(0, 0, 5, 0), L(0, 3, 0, 6), L(5, 0, 10, 0) };
+            PlateLine.MergePlineArray(ref arr);
+            Assert.Equal(2, arr.Length);
+            AssertLine(arr[0], 0, 0, 10, 0);
+            AssertLine(arr[1], 0, 3, 0, 6);
+
+            // Meeting start to start (5←0 and 5→10) is a continuation too: the far end 10 replaces 5.
+            arr = new[] { L(5, 0, 0, 0), L(5, 0, 10, 0) };
+            PlateLine.MergePlineArray(ref arr);
+            Assert.Single(arr);
+            AssertLine(arr[0], 10, 0, 0, 0);
+
+            // 5→3 runs back over 0→5: no join, nothing is shortened.
+            arr = new[] { L(0, 0, 5, 0), L(5, 0, 3, 0) };
+            PlateLine.MergePlineArray(ref arr);
+            Assert.Equal(2, arr.Length);
+            AssertLine(arr[0], 0, 0, 5, 0);
+        }
+
+        [Fact]
+        public void SubPointSplitsOnlyAtInnerPointsOnTheLine()
+        {
+            var arr = new[] { L(0, 0, 10, 0) };
+            // (1,0) lies within 2 of the start, (5,3) is off the line: neither splits.
+            PlateLine.subPoint(ref arr, new[] { P(4, 0), P(1, 0), P(5, 3) });
+            Assert.Equal(2, arr.Length);
+            AssertLine(arr[0], 0, 0, 4, 0);
+            AssertLine(arr[1], 4, 0, 10, 0);
+        }
+
+        [Fact]
+        public void InsertInPointArrayKeepsOrderAndSkipsNearAndFarPoints()
+        {
+            var pts = new[] { P(0, 0), P(10, 0) };
+            PlateLine.InsertInPointArry(ref pts, P(4, 0));
+            PlateLine.InsertInPointArry(ref pts, P(7, 0));
+            PlateLine.InsertInPointArry(ref pts, P(4.5, 0)); // within 1 of 4
+            PlateLine.InsertInPointArry(ref pts, P(12, 0)); // more than 1 beyond the span
+            Assert.Equal(new[] { 0.0, 4, 7, 10 }, System.Array.ConvertAll(pts, p => p.x));
+        }
+
+        [Fact]
+        public void IntersectionAndSideOfLine()
+        {
+            var x = PlateLine.GetIntersection(L(0, 0, 2, 2), L(0, 2, 2, 0));
+            Assert.Equal(1, x.x, 9); Assert.Equal(1, x.y, 9);
+            // Vertical against sloped: x = 3 on y = 0.5x + 1 gives (3, 2.5).
+            x = PlateLine.GetIntersection(L(3, -5, 3, 5), L(0, 1, 2, 2));
+            Assert.Equal(3, x.x, 9); Assert.Equal(2.5, x.y, 9);
+            Assert.Null(PlateLine.GetIntersection(L(0, 0, 0, 5), L(1, 0, 1, 5)));
+
+            var line = L(0, 0, 10, 0);
+            Assert.Equal(-1, PlateLine.Relation(line, P(5, 1)));
+            Assert.Equal(1, PlateLine.Relation(line, P(5, -1)));
+            Assert.Equal(0, PlateLine.Relation(line, P(20, 0.01)));
+        }
+    }
+}
