@@ -1,0 +1,84 @@
+using MyProjectInfo;
+using Xunit;
+
+namespace ProjectPub_Rev.Tests
+{
+    /// <summary>Rules of the shear-wall edge members (CSimMemRein) under the default WALL001001.</summary>
+    public class Part4EdgeMemberTests
+    {
+        // L member, legs 200 thick: B1 = H1 = 200, B2 = H2 = 400; wall 1 (R leg) needs 1000 mm², wall 2 (D leg) 800 mm².
+        private static CSimWallMemberType_Rev LType() =>
+            new CSimWallMemberType_Rev { TypeName = "L字形_平面", B1 = 200, B2 = 400, H1 = 200, H2 = 400 };
+
+        private static CSimMemRein LRein(double ash1 = 0)
+        {
+            var rein = new CSimMemRein();
+            foreach (var (ele, asv, ash) in new[] { (rein.WallEle1, 1000.0, ash1), (rein.WallEle2, 800.0, 0.0) })
+            {
+                ele.IfUse = true; ele.Nfw = 2; ele.Rcw = 40; ele.Uc = 0.3; ele.Fy = 360; ele.Fyv = 360; ele.Fyw = 360;
+                ele.As = asv; ele.Ash = ash;
+            }
+            return rein;
+        }
+
+        [Fact]
+        public void LMemberBarsFollowRatioCornerAndLegAreas()
+        {
+            var rein = LRein();
+            rein.GetMemRein(LType(), new WALL001001());
+            // 4 corner + 4 + 4 leg bars over (600·200 + 200·400) = 200000 mm²; grade 2 ordinary member needs 0.6 %:
+            // 12·π/4·12² = 1357 mm² = 0.68 % > 0.6 %, so the general diameter is 12.
+            Assert.Equal(200000, rein.ToConcArea);
+            Assert.Equal(0.006, rein.MemVerRatio);
+            Assert.Equal(12, rein.VerDia);
+            // corner: 4·π/4·d² ≥ 1000 + 800 first at d = 25 (1963 mm²)
+            Assert.Equal(4, rein.Cor1.CorNum);
+            Assert.Equal(25, rein.VerDia_C);
+            // D leg: one pair (400/201 → 1 row) of 25 covers 800 mm² (982) and equals the corner: it joins the corner
+            Assert.Equal(1, rein.VerRow_CD);
+            Assert.Equal(0, rein.VerRow_D);
+            // R leg: one pair needs d ≥ 25.2 for 1000 mm²: 28, kept as its own group
+            Assert.Equal(1, rein.VerRow_R);
+            Assert.Equal(28, rein.VerDia_R);
+            // 12 bars: 6 of 25 (corner + the D pair), 2 of 28, the other 4 of the general 12
+            Assert.Equal("4$12+6$25+2$28", rein.VerReinStr);
+            Assert.Null(rein.WarnInfo);
+        }
+
+        [Fact]
+        public void LMemberStirrupsReachVolumeRatio()
+        {
+            var rein = LRein();
+            var type = LType();
+            rein.GetMemStirrup(type, new WALL001001(), new CSimTotalInfo_Rev());
+            // core (540·140 + 140·400) = 131600 mm²; grade 2, Uc 0.3 ≤ 0.4: λv 0.12, C40 fc 19.1, fyv 360
+            Assert.Equal(131600, rein.CoreConcArea);
+            Assert.Equal(0.12 * 19.1 / 360, rein.MemV, 10);
+            // hoop 2440 mm, ties 280 mm (edge 30): Φ6 fails at 100; Φ8 hoop with Φ6 ties at 150 gives 0.00661 ≥ 0.00637
+            Assert.Equal(2440, rein.Len1);
+            Assert.Equal(280, rein.Len3);
+            Assert.Equal(6, rein.StirDia);
+            Assert.Equal(150, rein.StirDist);
+            Assert.Equal(8, rein.StirDia_H);
+            Assert.Equal(150, rein.StirDist_H);
+        }
+
+        [Fact]
+        public void LegStirrupsGrowForWallShearSteelOrWarn()
+        {
+            // Leg R has 2 legs (ceil(100/201)+1); Φ8@150 gives 67 mm² per 100 mm, short of 100: Φ8@100 gives 100.5
+            var rein = LRein(ash1: 100);
+            rein.GetMemStirrup(LType(), new WALL001001(), new CSimTotalInfo_Rev());
+            Assert.Equal(8, rein.StirDia_H);
+            Assert.Equal(100, rein.StirDist_H);
+            Assert.Equal(150, rein.StirDist_B);
+            Assert.Null(rein.WarnInfo);
+
+            // Even Φ12@100 (226) is short of 1000: the leg keeps Φ8@150 and the member is flagged
+            var over = LRein(ash1: 1000);
+            over.GetMemStirrup(LType(), new WALL001001(), new CSimTotalInfo_Rev());
+            Assert.Equal(150, over.StirDist_H);
+            Assert.Equal("箍筋配筋过大，请核对！", over.WarnInfo);
+        }
+    }
+}
