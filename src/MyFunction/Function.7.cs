@@ -2,8 +2,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using ETABS_INTERFACE;
-using MyAITools;
 using MyClass;
 using MyMath;
 using MyProjectInfo;

@@ -55,6 +55,7 @@ namespace MyProjectInfo
         public int EdgeWallNum_Rev;//边缘构件墙肢
         public CSimWall_Rev[] EdgeWall_Rev;
         public int CommonWallNum_Rev;
+        public CSimCommonMember_Rev[] CommonWall_Rev;//普通墙身
         public int WallMemberNum_Rev;
         public int ShadeMemberNum_Rev;
         public CSimShadeMember_Rev[] ShadeMember_Rev;

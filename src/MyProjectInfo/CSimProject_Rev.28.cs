@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MyClass;
 using MyMath;
-using MyBanlance;
-using ETABSv1;
 using Microsoft.Win32;
 using System.Collections;
 
@@ -16,7 +14,6 @@ using Autodesk.Revit.UI.Selection;
 using Microsoft.CSharp;
 using Microsoft.VisualBasic;
 using System.Management;
-using Autodesk.Windows;
 
 namespace MyProjectInfo
 {

@@ -1,6 +1,4 @@
 using Autodesk.Revit.UI;
-using MySap2000;
-using MyWall;
 using System;
 using System.Collections.Generic;
 using Autodesk.Revit.UI.Selection;

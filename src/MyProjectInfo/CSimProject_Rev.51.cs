@@ -6,18 +6,11 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.Attributes;
-using Autodesk.Revit.DB.Analysis;
-using Autodesk.Revit.DB.Plumbing;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Windows;
-using Frame;//SPoint
-using CDapingReinforcement;
-using ProjectInfo;
-using COMExcel;
-using MyAutoCad;
 
 
 namespace MyProjectInfo

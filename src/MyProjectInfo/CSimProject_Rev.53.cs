@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 
 using MyMath;
-using MyDataBaseAccess;
 using MyProjectInfo;
 
 namespace MyProjectInfo

@@ -2,12 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Management;
-using MyArm;
-using Cal_Interface;
-using MyCalModel;
-using MyShape;
-using MyLibrary;
-using MyRevitClass;
 using MyClass;
 
 using Autodesk.Revit.Attributes;
@@ -17,8 +11,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.ApplicationServices;
 
-using ETABS_INTERFACE;
-using GuiDB;
 
 namespace MyProjectInfo
 {

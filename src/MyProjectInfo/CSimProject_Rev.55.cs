@@ -5,9 +5,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 
 using MyWindows;
-using MyCalculate;
 using MyMath;
-using ConstraintUI;
 
 using PubConflict;
 

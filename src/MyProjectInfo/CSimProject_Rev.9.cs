@@ -9,7 +9,6 @@ namespace MyProjectInfo
     using MyClass;
     using MyFunction;
     using MyMath;
-    using MyTool;
     using Autodesk.Revit.UI.Selection;
 
     public partial class CSimProject_Rev
