@@ -22,7 +22,12 @@ namespace Autodesk.Revit.Creation
         public DetailCurve NewDetailCurve(View view, Curve geometryCurve) =>
             Owner.AddElement(new DetailCurve { View = view, Location = new LocationCurve(geometryCurve), Category = Category.GetCategory(Owner, BuiltInCategory.OST_Lines) });
         /// <summary>A line-based instance in a view; it carries the parameters of its type.</summary>
-        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationCurve(line));
+        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView)
+        {
+            FamilyInstance instance = NewInstance(symbol, new LocationCurve(line));
+            if (specView.GenLevel != null) instance.LevelId = specView.GenLevel.Id;
+            return instance;
+        }
         /// <summary>A point-based instance in a view; it carries the parameters of its type.</summary>
         public FamilyInstance NewFamilyInstance(XYZ origin, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationPoint(origin));
         private FamilyInstance NewInstance(FamilySymbol symbol, Location location)
