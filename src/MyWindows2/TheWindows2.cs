@@ -41,9 +41,16 @@ namespace MyWindows2
 
         private void ResList_Click(object sender, System.EventArgs e)
         {
-            int index = resList.SelectedIndex;
-            if (index == -1)
+            if (resList.SelectedIndex == -1)
                 return;
+            ShowCheck(resList.SelectedIndex);
+        }
+
+        /// <summary>
+        /// 把第index条检查结果交给ExecuteEvent，请求Revit缩放到该处并画云线
+        /// </summary>
+        public void ShowCheck(int index)
+        {
             exeEvent.TheCheck = checkRes[index];
             exEvent.Raise();
         }
