@@ -4,5 +4,6 @@ namespace Autodesk.Revit.DB
     /// <summary>A line style, known by its name.</summary>
     public class GraphicsStyle : Element
     {
+        public Category GraphicsStyleCategory { get; internal set; }
     }
 }
