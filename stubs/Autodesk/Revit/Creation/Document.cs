@@ -13,5 +13,11 @@ namespace Autodesk.Revit.Creation
             if (specView.GenLevel != null) instance.LevelId = specView.GenLevel.Id;
             return Owner.AddElement(instance);
         }
+        public Autodesk.Revit.DB.FamilyInstance NewFamilyInstance(Autodesk.Revit.DB.XYZ location, Autodesk.Revit.DB.FamilySymbol symbol, Autodesk.Revit.DB.View specView)
+        {
+            // A family placed in a view is an annotation symbol.
+            var instance = new Autodesk.Revit.DB.AnnotationSymbol { Category = symbol.Category, TypeId = symbol.Id, Location = new Autodesk.Revit.DB.LocationPoint(location) };
+            return Owner.AddElement(instance);
+        }
     }
 }
