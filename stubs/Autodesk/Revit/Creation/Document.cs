@@ -23,11 +23,13 @@ namespace Autodesk.Revit.Creation
             Owner.AddElement(new DetailCurve { View = view, Location = new LocationCurve(geometryCurve), Category = Category.GetCategory(Owner, BuiltInCategory.OST_Lines) });
         /// <summary>A line-based instance in a view; it carries the parameters of its type.</summary>
         public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationCurve(line), specView);
-        /// <summary>A point-based instance in a view; it carries the parameters of its type.</summary>
-        public FamilyInstance NewFamilyInstance(XYZ origin, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationPoint(origin), specView);
-        private FamilyInstance NewInstance(FamilySymbol symbol, Location location, View specView)
+        /// <summary>A point-based instance in a view (an annotation symbol); it carries the parameters of its type.</summary>
+        public FamilyInstance NewFamilyInstance(XYZ origin, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationPoint(origin), specView, new AnnotationSymbol());
+        private FamilyInstance NewInstance(FamilySymbol symbol, Location location, View specView, FamilyInstance instance = null)
         {
-            var instance = new FamilyInstance { Location = location, Category = symbol.Category };
+            instance = instance ?? new FamilyInstance();
+            instance.Location = location;
+            instance.Category = symbol.Category;
             if (specView?.GenLevel != null) instance.LevelId = specView.GenLevel.Id;
             instance.CopyParametersFrom(symbol);
             instance = Owner.AddElement(instance);
