@@ -67,13 +67,13 @@ namespace MyProjectInfo
                             Floor[FloorNum].Wall[WallNum].WallElement = Autodesk.Revit.DB.Wall.Create(Doc, line, Floor[FloorNum].Wall[WallNum].midWallTypeId, Floor[FloorNum].levelId_Rev, 200, 0, true, true);
                         }
 
-                        // First() throws when the wall type lacks the shared parameter 模型ID_BIMI.
+                        // First() throws when the wall type lacks the shared parameter 模型ID_TORBELOR.
                         // Every created wall is tagged with ModelId_Rev so it can be told apart
                         // from walls the user drew.
-                        Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
+                        Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
                         // The location line is set back to key reference 0 after creation.
                         Floor[FloorNum].Wall[WallNum].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM).Set(0);
-                        Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("砼等级_BIMI").First().Set(Floor[FloorNum].Wall[WallNum].Rcw.ToString());
+                        Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("砼等级_TORBELOR").First().Set(Floor[FloorNum].Wall[WallNum].Rcw.ToString());
                         Autodesk.Revit.DB.Parameter para = Floor[FloorNum].Wall[WallNum].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT);
                         // The base constraint is the level of the floor below, so FloorNum must be
                         // at least 1. With FloorNum 0, Floor[-1] throws.
@@ -105,8 +105,8 @@ namespace MyProjectInfo
                             // with Normal giving its facing. The profile sets the height, so no
                             // 200 ft height is passed here.
                             Floor[FloorNum].Wall[WallNum].WallElement = Autodesk.Revit.DB.Wall.Create(Doc, Floor[FloorNum].Wall[WallNum].CurveRect, WallSection[Floor[FloorNum].Wall[WallNum].WallSec - 1].WallId, Floor[FloorNum].levelId_Rev, true, Floor[FloorNum].Wall[WallNum].Normal);
-                            Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
-                            Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("砼等级_BIMI").First().Set(Floor[FloorNum].Wall[WallNum].Rcw.ToString());
+                            Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
+                            Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("砼等级_TORBELOR").First().Set(Floor[FloorNum].Wall[WallNum].Rcw.ToString());
 
                             Floor[FloorNum].Wall[WallNum].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM).Set(0);
                             Autodesk.Revit.DB.Parameter para = Floor[FloorNum].Wall[WallNum].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT);
@@ -170,8 +170,8 @@ namespace MyProjectInfo
                     // Arc walls have no try around them and skip opening cutting entirely, so any
                     // WallHoleList on an arc wall is ignored.
                     Floor[FloorNum].Wall[WallNum].WallElement = Autodesk.Revit.DB.Wall.Create(Doc, arc, WallSection[Floor[FloorNum].Wall[WallNum].WallSec - 1].WallId, Floor[FloorNum].levelId_Rev, 200, 0, true, true);
-                    Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
-                    Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("砼等级_BIMI").First().Set(Floor[FloorNum].Wall[WallNum].Rcw.ToString());
+                    Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
+                    Floor[FloorNum].Wall[WallNum].WallElement.GetParameters("砼等级_TORBELOR").First().Set(Floor[FloorNum].Wall[WallNum].Rcw.ToString());
                     Floor[FloorNum].Wall[WallNum].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM).Set(0);
                     Floor[FloorNum].Wall[WallNum].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT).Set(Floor[FloorNum - 1].levelId_Rev);
                     Floor[FloorNum].Wall[WallNum].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_HEIGHT_TYPE).Set(Floor[FloorNum].levelId_Rev);
@@ -197,8 +197,8 @@ namespace MyProjectInfo
                         // Each segment uses its own WallTypeId. Its concrete grade and top offset
                         // still come from the parent wall's Rcw and Stz.
                         Floor[FloorNum].Wall[WallNum].SimpWalls[i].WallElement = Autodesk.Revit.DB.Wall.Create(Doc, line, Floor[FloorNum].Wall[WallNum].SimpWalls[i].WallTypeId, Floor[FloorNum].levelId_Rev, 200, 0, true, true);
-                        Floor[FloorNum].Wall[WallNum].SimpWalls[i].WallElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
-                        Floor[FloorNum].Wall[WallNum].SimpWalls[i].WallElement.GetParameters("砼等级_BIMI").First().Set(Floor[FloorNum].Wall[WallNum].Rcw.ToString());
+                        Floor[FloorNum].Wall[WallNum].SimpWalls[i].WallElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
+                        Floor[FloorNum].Wall[WallNum].SimpWalls[i].WallElement.GetParameters("砼等级_TORBELOR").First().Set(Floor[FloorNum].Wall[WallNum].Rcw.ToString());
                         Floor[FloorNum].Wall[WallNum].SimpWalls[i].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM).Set(0);
                         Autodesk.Revit.DB.Parameter para = Floor[FloorNum].Wall[WallNum].SimpWalls[i].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT);
                         para.Set(Floor[FloorNum - 1].levelId_Rev);
@@ -216,8 +216,8 @@ namespace MyProjectInfo
                     Autodesk.Revit.DB.XYZ end = new Autodesk.Revit.DB.XYZ(Floor[FloorNum].Wall[WallNum].SimpWalls[SimpWallIndex].endPt.x / 304.8, Floor[FloorNum].Wall[WallNum].SimpWalls[SimpWallIndex].endPt.y / 304.8, endz);
                     Autodesk.Revit.DB.Line line = Autodesk.Revit.DB.Line.CreateBound(start, end);
                     Floor[FloorNum].Wall[WallNum].SimpWalls[SimpWallIndex].WallElement = Autodesk.Revit.DB.Wall.Create(Doc, line, Floor[FloorNum].Wall[WallNum].SimpWalls[SimpWallIndex].WallTypeId, Floor[FloorNum].levelId_Rev, 200, 0, true, true);
-                    Floor[FloorNum].Wall[WallNum].SimpWalls[SimpWallIndex].WallElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
-                    Floor[FloorNum].Wall[WallNum].SimpWalls[SimpWallIndex].WallElement.GetParameters("砼等级_BIMI").First().Set(Floor[FloorNum].Wall[WallNum].Rcw.ToString());
+                    Floor[FloorNum].Wall[WallNum].SimpWalls[SimpWallIndex].WallElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
+                    Floor[FloorNum].Wall[WallNum].SimpWalls[SimpWallIndex].WallElement.GetParameters("砼等级_TORBELOR").First().Set(Floor[FloorNum].Wall[WallNum].Rcw.ToString());
 
                     Floor[FloorNum].Wall[WallNum].SimpWalls[SimpWallIndex].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM).Set(0);
                     Autodesk.Revit.DB.Parameter para = Floor[FloorNum].Wall[WallNum].SimpWalls[SimpWallIndex].WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT);
@@ -273,9 +273,9 @@ namespace MyProjectInfo
                             theWall.WallElement = Autodesk.Revit.DB.Wall.Create(Doc, line, theWall.midWallTypeId, Floor[FloorNum].levelId_Rev, 200, 0, true, true);
                         }
 
-                        theWall.WallElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
+                        theWall.WallElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
                         theWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM).Set(0);
-                        theWall.WallElement.GetParameters("砼等级_BIMI").First().Set(theWall.Rcw.ToString());
+                        theWall.WallElement.GetParameters("砼等级_TORBELOR").First().Set(theWall.Rcw.ToString());
                         Autodesk.Revit.DB.Parameter para = theWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT);
                         para.Set(Floor[FloorNum-1].levelId_Rev);
                         Autodesk.Revit.DB.Parameter para1 = theWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_HEIGHT_TYPE);
@@ -293,8 +293,8 @@ namespace MyProjectInfo
                             // tell a created wall from a failed one except by checking
                             // theWall.WallElement.
                             theWall.WallElement = Autodesk.Revit.DB.Wall.Create(Doc, theWall.CurveRect, WallSection[theWall.WallSec - 1].WallId, Floor[FloorNum].levelId_Rev, true, theWall.Normal);
-                            theWall.WallElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
-                            theWall.WallElement.GetParameters("砼等级_BIMI").First().Set(theWall.Rcw.ToString());
+                            theWall.WallElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
+                            theWall.WallElement.GetParameters("砼等级_TORBELOR").First().Set(theWall.Rcw.ToString());
                             theWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM).Set(0);
                             Autodesk.Revit.DB.Parameter para = theWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT);
                             para.Set(Floor[FloorNum - 1].levelId_Rev);
@@ -340,8 +340,8 @@ namespace MyProjectInfo
                     Autodesk.Revit.DB.XYZ end = new Autodesk.Revit.DB.XYZ(endx, endy, endz);
                     Autodesk.Revit.DB.Arc arc = Autodesk.Revit.DB.Arc.Create(end, start, theWall.PtOnArc);
                     theWall.WallElement = Autodesk.Revit.DB.Wall.Create(Doc, arc, WallSection[theWall.WallSec - 1].WallId, Floor[FloorNum].levelId_Rev, 200, 0, true, true);
-                    theWall.WallElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
-                    theWall.WallElement.GetParameters("砼等级_BIMI").First().Set(theWall.Rcw.ToString());
+                    theWall.WallElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
+                    theWall.WallElement.GetParameters("砼等级_TORBELOR").First().Set(theWall.Rcw.ToString());
                     theWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM).Set(0);
                     theWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT).Set(Floor[FloorNum - 1].levelId_Rev);
                     theWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_HEIGHT_TYPE).Set(Floor[FloorNum].levelId_Rev);
@@ -365,10 +365,10 @@ namespace MyProjectInfo
             Autodesk.Revit.DB.XYZ end = new Autodesk.Revit.DB.XYZ(simpWall.endPt.x / 304.8, simpWall.endPt.y / 304.8, simpWall.endPt.z / 304.8);
             Autodesk.Revit.DB.Line line = Autodesk.Revit.DB.Line.CreateBound(start, end);
             simpWall.WallElement = Autodesk.Revit.DB.Wall.Create(Doc, line, simpWall.WallTypeId, Floor[FloorNum].levelId_Rev, 200, 0, true, true);
-            simpWall.WallElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
+            simpWall.WallElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
             // The concrete grade is always written as "C30", because a simplified segment has no
             // Rcw of its own.
-            simpWall.WallElement.GetParameters("砼等级_BIMI").First().Set("C30");
+            simpWall.WallElement.GetParameters("砼等级_TORBELOR").First().Set("C30");
             simpWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM).Set(0);
             Autodesk.Revit.DB.Parameter para = simpWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT);
             para.Set(Floor[FloorNum - 1].levelId_Rev);
@@ -380,6 +380,35 @@ namespace MyProjectInfo
             para2.Set((simpWall.stPt.z  - Floor[FloorNum].FloorLev+5.0)/ 304.8);
             Autodesk.Revit.DB.Parameter para3 = simpWall.WallElement.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_OFFSET);
             para3.Set(0.05 / 3.048);
+        }
+            /// <summary>
+        /// 用差异标记（线族）在楼层首个视图中标出电算新增的墙，B为墙厚；弧墙不标
+        /// </summary>
+        public void CreateWallSimp(Autodesk.Revit.DB.Document Doc, CSimWall_Rev wall, Autodesk.Revit.DB.FamilySymbol Fs, int FloorNum)
+        {
+            if (Math.Abs(wall.HArc) < 0.1)
+            {
+                Autodesk.Revit.DB.Line wallLine = Autodesk.Revit.DB.Line.CreateBound(new Autodesk.Revit.DB.XYZ(wall.Stx / 304.8, wall.Sty / 304.8,
+                        Floor_Rev[FloorNum].views_Rev[0].GenLevel.Elevation),
+                    new Autodesk.Revit.DB.XYZ(wall.Endx / 304.8, wall.Endy / 304.8, Floor_Rev[FloorNum].views_Rev[0].GenLevel.Elevation));
+                Autodesk.Revit.DB.FamilyInstance ins = Doc.Create.NewFamilyInstance(wallLine, Fs, Floor_Rev[FloorNum].views_Rev[0]);
+                ins.GetParameters("B").First().Set(wall.B / 304.8);
+            }
+        }
+
+        /// <summary>
+        /// 同上，标出墙的一段
+        /// </summary>
+        public void CreateWallSimp(Autodesk.Revit.DB.Document Doc, MyClass.CMySimpWall simpWall, Autodesk.Revit.DB.FamilySymbol Fs, int FloorNum)
+        {
+            if (Math.Abs(simpWall.HArc) < 0.1)
+            {
+                Autodesk.Revit.DB.Line wallLine = Autodesk.Revit.DB.Line.CreateBound(new Autodesk.Revit.DB.XYZ(simpWall.stPt.x / 304.8, simpWall.stPt.y / 304.8,
+                        Floor_Rev[FloorNum].views_Rev[0].GenLevel.Elevation),
+                    new Autodesk.Revit.DB.XYZ(simpWall.endPt.x / 304.8, simpWall.endPt.y / 304.8, Floor_Rev[FloorNum].views_Rev[0].GenLevel.Elevation));
+                Autodesk.Revit.DB.FamilyInstance ins = Doc.Create.NewFamilyInstance(wallLine, Fs, Floor_Rev[FloorNum].views_Rev[0]);
+                ins.GetParameters("B").First().Set(simpWall.B / 304.8);
+            }
         }
     }
 }

@@ -461,9 +461,9 @@ namespace MyProjectInfo
                 Parameter pl = e.get_Parameter(BuiltInParameter.FAMILY_LEVEL_PARAM); // 基于楼层的“族与类型”属性
                 if (pl.AsElementId() == LevelId)
                 {
-                    // Every matched element must have the 模型ID_BIMI parameter, because First() is
+                    // Every matched element must have the 模型ID_TORBELOR parameter, because First() is
                     // taken without a check.
-                    if (e.GetParameters("模型ID_BIMI").First().AsInteger() == ModelId)
+                    if (e.GetParameters("模型ID_TORBELOR").First().AsInteger() == ModelId)
                     {
                         Doc.Delete(e.Id);
                     }
@@ -485,7 +485,7 @@ namespace MyProjectInfo
                 Parameter pl = e.get_Parameter(BuiltInParameter.SCHEDULE_LEVEL_PARAM); // 基于楼层的“族与类型”属性
                 if (pl.AsElementId() == LevelId)
                 {
-                    if (e.GetParameters("模型ID_BIMI").First().AsInteger() == ModelId)
+                    if (e.GetParameters("模型ID_TORBELOR").First().AsInteger() == ModelId)
                     {
                         Doc.Delete(e.Id);
                     }
@@ -505,7 +505,7 @@ namespace MyProjectInfo
                     // structural walls. Other walls on the level are left alone.
                     if (e.Name.Contains("剪力墙") || e.Name.Contains("人防墙") || e.Name.Contains("挡土墙"))
                     {
-                        if (e.GetParameters("模型ID_BIMI").First().AsInteger() == ModelId)
+                        if (e.GetParameters("模型ID_TORBELOR").First().AsInteger() == ModelId)
                         {
                             Doc.Delete(e.Id);
                         }
@@ -531,7 +531,7 @@ namespace MyProjectInfo
                 Parameter pl = e.get_Parameter(BuiltInParameter.FAMILY_LEVEL_PARAM); // 基于楼层的“族与类型”属性
                 if (pl.AsElementId() == OldLevelId)
                 {
-                    if (e.GetParameters("模型ID_BIMI").First().AsInteger() == ModelId)
+                    if (e.GetParameters("模型ID_TORBELOR").First().AsInteger() == ModelId)
                     {
                         pl.Set(NewLevelId);
                     }
@@ -539,7 +539,7 @@ namespace MyProjectInfo
                 Parameter ptl = e.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM); // 基于楼层的“族与类型”属性
                 if (ptl.AsElementId() == OldLevelId)
                 {
-                    if (e.GetParameters("模型ID_BIMI").First().AsInteger() == ModelId)
+                    if (e.GetParameters("模型ID_TORBELOR").First().AsInteger() == ModelId)
                     {
                         ptl.Set(NewLevelId);
                     }
@@ -557,7 +557,7 @@ namespace MyProjectInfo
                 {
                     if (e.Name.Contains("剪力墙") || e.Name.Contains("人防墙") || e.Name.Contains("挡土墙"))
                     {
-                        if (e.GetParameters("模型ID_BIMI").First().AsInteger() == ModelId)
+                        if (e.GetParameters("模型ID_TORBELOR").First().AsInteger() == ModelId)
                         {
                             pl.Set(NewLevelId);
                         }
@@ -571,7 +571,7 @@ namespace MyProjectInfo
                 {
                     if (e.Name.Contains("剪力墙") || e.Name.Contains("人防墙") || e.Name.Contains("挡土墙"))
                     {
-                        if (e.GetParameters("模型ID_BIMI").First().AsInteger() == ModelId)
+                        if (e.GetParameters("模型ID_TORBELOR").First().AsInteger() == ModelId)
                         {
                             ptl.Set(NewLevelId);
                         }
@@ -599,7 +599,7 @@ namespace MyProjectInfo
                 Parameter pl = e.get_Parameter(BuiltInParameter.SCHEDULE_LEVEL_PARAM); // 基于楼层的“族与类型”属性
                 if (pl.AsElementId() == OldLevelId)
                 {
-                    if (e.GetParameters("模型ID_BIMI").First().AsInteger() == ModelId)
+                    if (e.GetParameters("模型ID_TORBELOR").First().AsInteger() == ModelId)
                     {
                         Parameter ps = e.GetParameters("起点标高偏移").First();
                         Parameter pe = e.GetParameters("终点标高偏移").First();
@@ -622,7 +622,7 @@ namespace MyProjectInfo
 
             foreach (Element e in coList)
             {
-                if (e.GetParameters("模型ID_BIMI").First().AsInteger() == ModelId)
+                if (e.GetParameters("模型ID_TORBELOR").First().AsInteger() == ModelId)
                 {
                     // LEVEL_PARAM is the floor's level. The floor's own offset is not changed.
                     e.get_Parameter(BuiltInParameter.LEVEL_PARAM).Set(NewLevelId);

@@ -58,11 +58,11 @@ namespace MyProjectInfo
                Floor[FloorNum].Column[ColumnNum].ColumnElement = Doc.Create.NewFamilyInstance(ptStart, newfmsym, levelField, Autodesk.Revit.DB.Structure.StructuralType.Column);
               // Fails if the family has no parameter with this name, because First() throws on an
               // empty result. The same holds for the concrete-grade parameter set below.
-              Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("模型ID_BIMI").First().Set(this.ModelId_Rev);
+              Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("模型ID_TORBELOR").First().Set(this.ModelId_Rev);
                 Floor[FloorNum].Column[ColumnNum].ColumnElement.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_BOTTOM_OFFSET).Set(0);
                Floor[FloorNum].Column[ColumnNum].ColumnElement.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_TOP_OFFSET).Set(0);
 
-                Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("砼等级_BIMI").First().Set(Floor[FloorNum].Column[ColumnNum].Rcc.ToString());
+                Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("砼等级_TORBELOR").First().Set(Floor[FloorNum].Column[ColumnNum].Rcc.ToString());
                // Reloads the element by its id after the parameters are set; the rotation and the
                // level parameters below act on this fresh reference.
                Floor[FloorNum].Column[ColumnNum].ColumnElement = Doc.GetElement(Floor[FloorNum].Column[ColumnNum].ColumnElement.Id);
@@ -114,11 +114,11 @@ namespace MyProjectInfo
                 {
                     Autodesk.Revit.DB.Line axis = Autodesk.Revit.DB.Line.CreateBound(ptEnd, ptStart);
                     Floor[FloorNum].Column[ColumnNum].ColumnElement = Doc.Create.NewFamilyInstance(axis, newfmsym, levelField, StructuralType.Column);
-                     Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("模型ID_BIMI").First().Set(this.ModelId_Rev);
+                     Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("模型ID_TORBELOR").First().Set(this.ModelId_Rev);
                     Floor[FloorNum].Column[ColumnNum].ColumnElement.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_BOTTOM_OFFSET).Set(0);
                     Floor[FloorNum].Column[ColumnNum].ColumnElement.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_TOP_OFFSET).Set(0);
                    
-                    Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("砼等级_BIMI").First().Set(Floor[FloorNum].Column[ColumnNum].Rcc.ToString());
+                    Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("砼等级_TORBELOR").First().Set(Floor[FloorNum].Column[ColumnNum].Rcc.ToString());
                     
                     // Slope of the brace against the horizontal plane, in degrees: asin of the
                     // height difference over the length. Example: a rise of 3 over a length of 6
@@ -172,9 +172,9 @@ namespace MyProjectInfo
                     // Near-flat braces are created with StructuralType.Beam, so only the bottom
                     // offset is cleared; the top offset and the cut style are not set for them.
                     Floor[FloorNum].Column[ColumnNum].ColumnElement = Doc.Create.NewFamilyInstance(axis, newfmsym, levelField,StructuralType.Beam);
-                     Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("模型ID_BIMI").First().Set(this.ModelId_Rev);
+                     Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("模型ID_TORBELOR").First().Set(this.ModelId_Rev);
                     Floor[FloorNum].Column[ColumnNum].ColumnElement.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_BOTTOM_OFFSET).Set(0);
-                    Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("砼等级_BIMI").First().Set(Floor[FloorNum].Column[ColumnNum].Rcc.ToString());
+                    Floor[FloorNum].Column[ColumnNum].ColumnElement.GetParameters("砼等级_TORBELOR").First().Set(Floor[FloorNum].Column[ColumnNum].Rcc.ToString());
                     
                 }
 
@@ -220,11 +220,11 @@ namespace MyProjectInfo
             if (Column.IfBrace == 0)
             {
                 Column.ColumnElement = Doc.Create.NewFamilyInstance(ptStart, newfmsym, levelField, Autodesk.Revit.DB.Structure.StructuralType.Column);
-                Column.ColumnElement.GetParameters("模型ID_BIMI").First().Set(this.ModelId_Rev);
+                Column.ColumnElement.GetParameters("模型ID_TORBELOR").First().Set(this.ModelId_Rev);
                 Column.ColumnElement.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_BOTTOM_OFFSET).Set(0);
                 Column.ColumnElement.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_TOP_OFFSET).Set(0);
 
-                Column.ColumnElement.GetParameters("砼等级_BIMI").First().Set(Column.Rcc.ToString());
+                Column.ColumnElement.GetParameters("砼等级_TORBELOR").First().Set(Column.Rcc.ToString());
                 Column.ColumnElement = Doc.GetElement(Column.ColumnElement.Id);
 
                 //创建实例后才会生成真实的族类型，
@@ -265,11 +265,11 @@ namespace MyProjectInfo
                 {
                     Autodesk.Revit.DB.Line axis = Autodesk.Revit.DB.Line.CreateBound(ptEnd, ptStart);
                     Column.ColumnElement = Doc.Create.NewFamilyInstance(axis, newfmsym, levelField, StructuralType.Column);
-                    Column.ColumnElement.GetParameters("模型ID_BIMI").First().Set(this.ModelId_Rev);
+                    Column.ColumnElement.GetParameters("模型ID_TORBELOR").First().Set(this.ModelId_Rev);
                     Column.ColumnElement.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_BOTTOM_OFFSET).Set(0);
                     Column.ColumnElement.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_TOP_OFFSET).Set(0);
 
-                    Column.ColumnElement.GetParameters("砼等级_BIMI").First().Set(Column.Rcc.ToString());
+                    Column.ColumnElement.GetParameters("砼等级_TORBELOR").First().Set(Column.Rcc.ToString());
 
                     double angle = Math.Asin(Math.Abs(ptEnd.Z - ptStart.Z) / MathCal.CalDist(ptEnd, ptStart, true));
                     angle = angle * 180 / Math.PI;
@@ -316,9 +316,9 @@ namespace MyProjectInfo
                 {
                     Autodesk.Revit.DB.Line axis = Autodesk.Revit.DB.Line.CreateBound(ptEnd, ptStart);
                     Column.ColumnElement = Doc.Create.NewFamilyInstance(axis, newfmsym, levelField, StructuralType.Beam);
-                    Column.ColumnElement.GetParameters("模型ID_BIMI").First().Set(this.ModelId_Rev);
+                    Column.ColumnElement.GetParameters("模型ID_TORBELOR").First().Set(this.ModelId_Rev);
                     Column.ColumnElement.get_Parameter(BuiltInParameter.STRUCTURAL_COLUMN_BOTTOM_OFFSET).Set(0);
-                    Column.ColumnElement.GetParameters("砼等级_BIMI").First().Set(Column.Rcc.ToString());
+                    Column.ColumnElement.GetParameters("砼等级_TORBELOR").First().Set(Column.Rcc.ToString());
                 }
 
             }
@@ -411,7 +411,7 @@ namespace MyProjectInfo
                         if (Floor[floorId].Column[ColumnId].IfBrace == 0)
                         {
                             beam  = Doc.Create.NewFamilyInstance(ptStart, newfmsym, levelField,  StructuralType.Column);
-                            beam.GetParameters("模型ID_BIMI").First().Set(this.ModelId_Rev);
+                            beam.GetParameters("模型ID_TORBELOR").First().Set(this.ModelId_Rev);
                             Floor[floorId].Column[ColumnId].ColumnElement = Doc.GetElement(beam.Id);
                             LocationPoint lp = (beam.Location as LocationPoint);
                             Autodesk.Revit.DB.Line axis = Autodesk.Revit.DB.Line.CreateBound(ptEnd, new XYZ(ptEnd.X, ptEnd.Y, ptEnd.Z + 1));
@@ -449,7 +449,7 @@ namespace MyProjectInfo
                         {                           
                                 Autodesk.Revit.DB.Line axis = Autodesk.Revit.DB.Line.CreateBound(ptEnd, ptStart);
                                 beam = Doc.Create.NewFamilyInstance(axis, newfmsym, levelField, StructuralType.Column);
-                                beam.GetParameters("模型ID_BIMI").First().Set(this.ModelId_Rev);
+                                beam.GetParameters("模型ID_TORBELOR").First().Set(this.ModelId_Rev);
                             Floor[floorId].Column[ColumnId].ColumnElement = Doc.GetElement(beam.Id);
                             LocationPoint lp = (beam.Location as LocationPoint);
                             // In this batch path every brace becomes a slanted column with cut

@@ -325,6 +325,45 @@ namespace MyProjectInfo
         }
 
         /// <summary>
+        /// 创建厚度为B的墙类型，名为"name-B"，以名称含name（剪力墙或混凝土墙）的第一个墙类型为样板；失败时返回null
+        /// </summary>
+        public ElementId CreateWallType_Rev(Document Doc, int B, string name)
+        {
+            ElementId newId = null;
+            using (Transaction transaction = new Transaction(Doc, "创建需要的墙类型"))
+            {
+                transaction.Start();
+
+                FilteredElementCollector FC0 = new FilteredElementCollector(Doc);
+                FC0.OfClass(typeof(WallType));
+                Element[] Elements0 = FC0.ToElements().ToArray();
+
+                WallType MyWallType = null;
+                foreach (Element item in Elements0)
+                {
+                    if (item.Name.Contains(name))
+                    {
+                        MyWallType = item as WallType;
+                        break;
+                    }
+                }
+
+                try
+                {
+                    WallType NewSymbol = MyWallType.Duplicate(name + "-" + B.ToString()) as WallType;
+                    CompoundStructure cs = NewSymbol.GetCompoundStructure();
+                    cs.SetLayerWidth(0, UnitUtils.ConvertToInternalUnits(B, DisplayUnitType.DUT_MILLIMETERS));
+                    NewSymbol.SetCompoundStructure(cs);
+                    newId = NewSymbol.Id;
+                } catch {
+                }
+
+                transaction.Commit();
+            }
+            return newId;
+        }
+
+        /// <summary>
         /// 创建需要的标准板类型
         /// </summary>
         /// <param name="Doc"></param>
@@ -599,7 +638,7 @@ namespace MyProjectInfo
                         Floor FloorTemp = Doc.Create.NewFloor(Floor[i].Plate[j].PlateCurveArr, Temp0, l_ForPlate, true);
                         // The model-id parameter must exist on the floor type. First() throws if
                         // it is absent.
-                        FloorTemp.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
+                        FloorTemp.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
 
                         foreach (Parameter Para in FloorTemp.Parameters)
                         {
@@ -793,14 +832,14 @@ namespace MyProjectInfo
                 (Floor[FloorNum].Plate[PlateNum].PlateElement as Floor).FloorType = Temp0;
                 // The model id and concrete grade parameters must both exist on the element.
                 // First() throws otherwise.
-                Floor[FloorNum].Plate[PlateNum].PlateElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
-                Floor[FloorNum].Plate[PlateNum].PlateElement.GetParameters("砼等级_BIMI").First().Set(Floor[FloorNum].Plate[PlateNum].Rcp.ToString());
+                Floor[FloorNum].Plate[PlateNum].PlateElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
+                Floor[FloorNum].Plate[PlateNum].PlateElement.GetParameters("砼等级_TORBELOR").First().Set(Floor[FloorNum].Plate[PlateNum].Rcp.ToString());
             }
             else
             {
                 Floor[FloorNum].Plate[PlateNum].PlateElement = Doc.Create.NewFloor(Floor[FloorNum].Plate[PlateNum].PlateCurveArr, Temp0, l_ForPlate, true);
-                Floor[FloorNum].Plate[PlateNum].PlateElement.GetParameters("模型ID_BIMI").First().Set(ModelId_Rev);
-                Floor[FloorNum].Plate[PlateNum].PlateElement.GetParameters("砼等级_BIMI").First().Set(Floor[FloorNum].Plate[PlateNum].Rcp.ToString());
+                Floor[FloorNum].Plate[PlateNum].PlateElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
+                Floor[FloorNum].Plate[PlateNum].PlateElement.GetParameters("砼等级_TORBELOR").First().Set(Floor[FloorNum].Plate[PlateNum].Rcp.ToString());
             }
             // This disables the analytical model for both the flat and sloped paths.
             Floor[FloorNum].Plate[PlateNum].PlateElement.get_Parameter(BuiltInParameter.STRUCTURAL_ANALYTICAL_MODEL).Set(0);

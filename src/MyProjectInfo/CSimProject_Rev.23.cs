@@ -17,7 +17,7 @@ namespace MyProjectInfo
     {
         /// <summary>
         /// Adds every structural column whose top level matches a level in Floor_Rev to that level,
-        /// 1-based. When ModelIds is given, only columns whose "模型ID_BIMI" is in the list are
+        /// 1-based. When ModelIds is given, only columns whose "模型ID_TORBELOR" is in the list are
         /// added. Columns whose top level is not among the levels are skipped.
         /// </summary>
         public void GetColumnInfo_Rev(Document Doc, List<int> ModelIds = null, string PlotStr = "")
@@ -45,7 +45,7 @@ namespace MyProjectInfo
                         bool IfCurObjet = false;
                         if(ModelIds!=null)
                         {
-                            int CurModelId = column.GetParameters("模型ID_BIMI").First().AsInteger();
+                            int CurModelId = column.GetParameters("模型ID_TORBELOR").First().AsInteger();
                             for(int k=0;k<ModelIds.Count;k++)
                             {
                                 if(ModelIds[k]== CurModelId)
@@ -401,9 +401,9 @@ namespace MyProjectInfo
                 {
                     if (!element.Name.Contains("挑板"))
                     {
-                        // A floor is kept only when its "模型ID_BIMI" parameter equals ModelId.
+                        // A floor is kept only when its "模型ID_TORBELOR" parameter equals ModelId.
                         // First() throws if a floor does not have that parameter.
-                        if(element.GetParameters("模型ID_BIMI").First().AsInteger() == ModelId)
+                        if(element.GetParameters("模型ID_TORBELOR").First().AsInteger() == ModelId)
                         {
                             B_Floor2.Add(element);
                         }

@@ -162,10 +162,10 @@ namespace MyProjectInfo
                     if (ParaLevel.AsElementId() == Floor_Rev[i].levelId_Rev)
                     {
                         bool IsIn = false;
-                        // Every beam on a matched level must carry the "模型ID_BIMI" parameter;
+                        // Every beam on a matched level must carry the "模型ID_TORBELOR" parameter;
                         // First throws if it is absent. It is read only after the level match, so
                         // beams on unmatched levels need not have it.
-                        int Temp1 = Beam.GetParameters("模型ID_BIMI").First().AsInteger();
+                        int Temp1 = Beam.GetParameters("模型ID_TORBELOR").First().AsInteger();
                         for (int k = 0; k < ModelIds.Count; k++)
                         {
                             if (ModelIds[k] == Temp1)

@@ -73,7 +73,7 @@ namespace MyProjectInfo
                         // index i-1, so Floor must hold FloorNum+1 entries.
                         liBase = UnitUtils.ConvertToInternalUnits(Convert.ToDouble(Floor[i].FloorLev - Floor[i].FloorHigh) / 1000, DisplayUnitType.DUT_METERS);
                         Level lv = Level.Create(Doc, liBase);
-                        lv.GetParameters("模型ID集_BIMI").First().Set(ModelId_Rev.ToString());
+                        lv.GetParameters("模型ID集_TORBELOR").First().Set(ModelId_Rev.ToString());
 
 
 
@@ -166,7 +166,7 @@ namespace MyProjectInfo
                     // above never writes.
                     liBase = UnitUtils.ConvertToInternalUnits(Convert.ToDouble(Floor[FloorNum].FloorLev) / 1000, DisplayUnitType.DUT_METERS);
                     Level lv_ = Level.Create(Doc, liBase);
-                    lv_.GetParameters("模型ID集_BIMI").First().Set(ModelId_Rev.ToString());
+                    lv_.GetParameters("模型ID集_TORBELOR").First().Set(ModelId_Rev.ToString());
                     if (FloorNum == TotalInfo.MBASE)
                     {
                         lv_.Name = (liBase * 0.3047999995367).ToString("F3");

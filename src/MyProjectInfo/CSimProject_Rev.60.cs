@@ -34,7 +34,7 @@ namespace MyProjectInfo
 					// Only levels whose ID-set parameter contains ModelId_Rev as a substring
 					// belong to this model. The check is a plain Contains, so one ID that is a
 					// substring of another will also match.
-					if (parameter.Definition.Name == "模型ID集_BIMI" && parameter.AsString() != null && parameter.AsString().Contains(ModelId_Rev.ToString()))
+					if (parameter.Definition.Name == "模型ID集_TORBELOR" && parameter.AsString() != null && parameter.AsString().Contains(ModelId_Rev.ToString()))
 					{
 						list.Add(item as global::Autodesk.Revit.DB.Level);
 						break;

@@ -702,6 +702,52 @@ namespace MyProjectInfo
         }
 
         /// <summary>
+        /// 取Revit模型中梁跨端部与楼板的关系：关联楼板（LinkPlateUid）中有板的外轮廓盖住梁端
+        /// （梁端在板内，或距板边不超过半个梁宽）时，该端与楼板相连
+        /// </summary>
+        public void GetBeamSpanEndPlateRela(Autodesk.Revit.DB.Document doc)
+        {
+            for (int i = 1; i <= Floor_Rev[1].BeamSpanNum_Rev; i++)
+            {
+                Floor_Rev[1].BeamSpan_Rev[i].StLinkPlate = false;
+                Floor_Rev[1].BeamSpan_Rev[i].EndLinkPlate = false;
+                if (string.IsNullOrEmpty(Floor_Rev[1].BeamSpan_Rev[i].LinkPlateUid))
+                {
+                    continue;
+                }
+                string[] uids = Floor_Rev[1].BeamSpan_Rev[i].LinkPlateUid.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                for (int j = 1; j <= Floor_Rev[1].PlateNum_Rev; j++)
+                {
+                    CSimPlate2_Rev plate = Floor_Rev[1].Plate_Rev[j];
+                    if (plate == null || plate.PlateElement == null || !uids.Contains(plate.PlateElement.UniqueId))
+                    {
+                        continue;
+                    }
+                    for (int e = 0; e < 2; e++)
+                    {
+                        MyClass.CMyPoint pt = Floor_Rev[1].BeamSpan_Rev[i].GetPt(e == 0);
+                        bool link = MyMath.MathCal.IfPtInPolygon(pt, plate.PlatePoint);
+                        foreach (MyClass.CMyLine line in plate.OutLineList)
+                        {
+                            if (MyMath.MathCal.CalDist(line, pt, 0.001) <= Floor_Rev[1].BeamSpan_Rev[i].B / 2.0 + 1)
+                            {
+                                link = true;
+                            }
+                        }
+                        if (link && e == 0)
+                        {
+                            Floor_Rev[1].BeamSpan_Rev[i].StLinkPlate = true;
+                        }
+                        else if (link)
+                        {
+                            Floor_Rev[1].BeamSpan_Rev[i].EndLinkPlate = true;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Records which creatable plates a wall adjoins, counting hits over the wall's middle
         /// nodes and both end nodes.
         /// </summary>
