@@ -10,6 +10,7 @@ using System.Linq;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using View = Autodesk.Revit.DB.View;
 
 namespace MyProjectInfo
 {
