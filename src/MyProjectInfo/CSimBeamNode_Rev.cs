@@ -9,5 +9,13 @@ namespace MyProjectInfo
         public double x;
         public double y;
         public double z;
+        public int NumL;//节点左侧的梁（0为无）
+        public int NumR;//节点右侧的梁（0为无）
+        public int SeatType;//支座类型（0为非支座）
+
+        public MyClass.CMyPoint GetPoint()
+        {
+            return new MyClass.CMyPoint(x, y, z);
+        }
     }
 }

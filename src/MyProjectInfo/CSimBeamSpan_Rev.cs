@@ -38,6 +38,7 @@ namespace MyProjectInfo
         public int StJdNum = 0, EndJdNum = 0;
         public int TheAxisNum = 0;
         public List<int> BeamList = new List<int>();                 // 组成梁跨的计算梁
+        public List<int> MidJdNums = new List<int>();                // 梁跨中间的节点
         public List<CMyExtendNum>[] BeamListArr = null;              // 各计算楼层对应的梁
         public Element BeamSpanElement = null;
         public List<CSimBeamEle_Rev> beamEles = new List<CSimBeamEle_Rev>();
@@ -105,7 +106,7 @@ namespace MyProjectInfo
         public BeamSingleText4 topText2 = new BeamSingleText4();   // 上部通长筋
         public BeamSingleText4 topText3 = new BeamSingleText4();   // 起点支座负筋
         public BeamSingleText4 topText4 = new BeamSingleText4();   // 终点支座负筋
-        public List<CMyBeamSpanSubInfo> beamSpanSubList = new List<CMyBeamSpanSubInfo>();
+        public List<CMyBeamSpanStirrSubInfo> beamSpanSubList = new List<CMyBeamSpanStirrSubInfo>();
         public List<CMyBeamSpanStirrSubInfo> beamSpanStirrSubList = new List<CMyBeamSpanStirrSubInfo>();
         public List<CMyBeamSpanAddStirrInfo> beamSpanAddStirrList = new List<CMyBeamSpanAddStirrInfo>();
         public List<CMyBeamSpanSubInfo> SubStirr_Old = null;

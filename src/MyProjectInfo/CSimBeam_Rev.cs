@@ -12,6 +12,7 @@ namespace MyProjectInfo
         public int StJdNum;
         public int EndJdNum;
         public int BeamSec;//截面序号
+        public MyClass.BeamSpanIndex beamSpanIndex;//所在梁跨
         public double HArc;//弓高
         public double Stx;
         public double Sty;

@@ -40,6 +40,7 @@ namespace MyProjectInfo
         public int[] FloorIndex;//挂接板所在楼层
         public int ShadeMemberNum;
         public int CommonWallNum;
+        public List<MyClass.BeamSpanIndex> BeamSpan = new List<MyClass.BeamSpanIndex>();//节点上的梁跨
         public List<int> BeamSpanFloor = new List<int>();
 
         public CMyPoint GetPoint()

@@ -52,39 +52,39 @@ namespace MyProjectInfo
 										// Where a column sits at the node, the span is measured
 										// from the column face. The far end point gives the
 										// direction for the cross search.
-										pt1 = MyMath.MathCal.GetCross(lineL, Floor[i].Column[Node[num].ZuJd], Floor[i].BeamComp[j].BeamSpanList[k].GetPt(ifSt: false), IfExpand: false);
+										pt1 = MyMath.MathCal.GetCross(lineL, Floor[i].Column[Node[num].ZuJd], Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: false), IfExpand: false);
 									}
 									else if (Node[num].WallNum > 0)
 									{
 										// Wall, multi-beam and free nodes all keep the span's own
 										// end point.
-										pt1 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(ifSt: true);
+										pt1 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: true);
 									}
 									else if (Node[num].BeamNum > 1)
 									{
-										pt1 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(ifSt: true);
+										pt1 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: true);
 									}
 									else
 									{
-										pt1 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(ifSt: true);
+										pt1 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: true);
 									}
 									num = Floor[i].BeamComp[j].BeamSpanList[k].EndJdNum;
 									if (Node[num].ZuJd > 0)
 									{
 										Floor[i].Column[Node[num].ZuJd].GetOutline();
-										pt2 = MyMath.MathCal.GetCross(lineL, Floor[i].Column[Node[num].ZuJd], Floor[i].BeamComp[j].BeamSpanList[k].GetPt(ifSt: true), IfExpand: false);
+										pt2 = MyMath.MathCal.GetCross(lineL, Floor[i].Column[Node[num].ZuJd], Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: true), IfExpand: false);
 									}
 									else if (Node[num].WallNum > 0)
 									{
-										pt2 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(ifSt: false);
+										pt2 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: false);
 									}
 									else if (Node[num].BeamNum > 1)
 									{
-										pt2 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(ifSt: false);
+										pt2 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: false);
 									}
 									else
 									{
-										pt2 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(ifSt: false);
+										pt2 = Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: false);
 									}
 									MyClass.CMyLine cMyLine = new MyClass.CMyLine(pt1, pt2);
 									XYZ xYZ = cMyLine.GetMidPt().ToXYZ();

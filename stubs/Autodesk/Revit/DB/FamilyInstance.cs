@@ -7,5 +7,14 @@ namespace Autodesk.Revit.DB
         public Element Host { get; set; }
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
         public XYZ HandOrientation { get; set; } = XYZ.BasisX;
+        /// <summary>Placement of a point-based instance: its location turned by its rotation about Z.</summary>
+        public Transform GetTransform()
+        {
+            var point = Location as LocationPoint;
+            double r = point != null ? point.Rotation : 0;
+            var t = Transform.CreateRotation(XYZ.BasisZ, r);
+            t.Origin = point != null ? point.Point : XYZ.Zero;
+            return t;
+        }
     }
 }

@@ -7,5 +7,11 @@ namespace Autodesk.Revit.DB
         public XYZ Point { get; set; }
         public double Rotation { get; set; }
         public override bool Move(XYZ translation) { Point = Point + translation; return true; }
+        public override bool Rotate(Line axis, double angle)
+        {
+            Point = Transform.CreateRotationAtPoint(axis.Direction, angle, axis.GetEndPoint(0)).OfPoint(Point);
+            Rotation += angle;
+            return true;
+        }
     }
 }
