@@ -52,7 +52,7 @@ namespace MyProjectInfo
 										// Where a column sits at the node, the span is measured
 										// from the column face. The far end point gives the
 										// direction for the cross search.
-										pt1 = MyMath.MathCal.GetCross(lineL, Floor[i].Column[Node[num].ZuJd], Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: false), IfExpand: false);
+										pt1 = MyMath.MathCal.GetCross(lineL, Floor[i].Column[Node[num].ZuJd], Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: false), bl: false);
 									}
 									else if (Node[num].WallNum > 0)
 									{
@@ -72,7 +72,7 @@ namespace MyProjectInfo
 									if (Node[num].ZuJd > 0)
 									{
 										Floor[i].Column[Node[num].ZuJd].GetOutline();
-										pt2 = MyMath.MathCal.GetCross(lineL, Floor[i].Column[Node[num].ZuJd], Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: true), IfExpand: false);
+										pt2 = MyMath.MathCal.GetCross(lineL, Floor[i].Column[Node[num].ZuJd], Floor[i].BeamComp[j].BeamSpanList[k].GetPt(InNative: true), bl: false);
 									}
 									else if (Node[num].WallNum > 0)
 									{
