@@ -33,22 +33,22 @@ namespace MyFunction
                 int IfCrossLineNum = 0;             //和墙的哪一条边相交
                 if (MyMath.MathCal.IfCross(SeatEle.Line1, DetailPlate.RebarSeat.BaseLine))
                 {
-                    crossPoints.Add(MyMath.MathCal.GetLineCross(SeatEle.Line1, DetailPlate.RebarSeat.BaseLine, accuracy:0.01));
+                    crossPoints.Add(MyMath.MathCal.GetLineCross(SeatEle.Line1, DetailPlate.RebarSeat.BaseLine, allow: 0.01));
                     IfCrossLineNum = 1;
                 }
                 if (MyMath.MathCal.IfCross(SeatEle.Line2, DetailPlate.RebarSeat.BaseLine))
                 {
-                    crossPoints.Add(MyMath.MathCal.GetLineCross(SeatEle.Line2, DetailPlate.RebarSeat.BaseLine, accuracy: 0.01));
+                    crossPoints.Add(MyMath.MathCal.GetLineCross(SeatEle.Line2, DetailPlate.RebarSeat.BaseLine, allow: 0.01));
                     IfCrossLineNum = 2;
                 }
                 if (MyMath.MathCal.IfCross(SeatEle.Line3, DetailPlate.RebarSeat.BaseLine))
                 {
-                    crossPoints.Add(MyMath.MathCal.GetLineCross(SeatEle.Line3, DetailPlate.RebarSeat.BaseLine, accuracy: 0.01));
+                    crossPoints.Add(MyMath.MathCal.GetLineCross(SeatEle.Line3, DetailPlate.RebarSeat.BaseLine, allow: 0.01));
                     IfCrossLineNum = 3;
                 }
                 if (MyMath.MathCal.IfCross(SeatEle.Line4, DetailPlate.RebarSeat.BaseLine))
                 {
-                    crossPoints.Add(MyMath.MathCal.GetLineCross(SeatEle.Line4, DetailPlate.RebarSeat.BaseLine, accuracy: 0.01));
+                    crossPoints.Add(MyMath.MathCal.GetLineCross(SeatEle.Line4, DetailPlate.RebarSeat.BaseLine, allow: 0.01));
                     IfCrossLineNum = 4;
                 }
                 if(crossPoints.Count==1)    //只有一个交点
@@ -56,7 +56,7 @@ namespace MyFunction
                     if(IfCrossLineNum==2)
                     {
                         DetailPlate.RebarSeat.IfExtend = true;
-                        MyClass.CMyPoint p3 = MyMath.MathCal.GetLineCross(SeatEle.Line4, DetailPlate.RebarSeat.BaseLine, accuracy: 0.01);
+                        MyClass.CMyPoint p3 = MyMath.MathCal.GetLineCross(SeatEle.Line4, DetailPlate.RebarSeat.BaseLine, allow: 0.01);
                         DetailPlate.RebarSeat.ExtendLine.Stx = p3.x;
                         DetailPlate.RebarSeat.ExtendLine.Sty = p3.y;
                         DetailPlate.RebarSeat.ExtendLine.Endx = DetailPlate.RebarSeat.BaseLine.Stx;
@@ -66,7 +66,7 @@ namespace MyFunction
                     else if(IfCrossLineNum==4)
                     {
                         DetailPlate.RebarSeat.IfExtend = true;
-                        MyClass.CMyPoint p2 = MyMath.MathCal.GetLineCross(SeatEle.Line2, DetailPlate.RebarSeat.BaseLine, accuracy: 0.01);
+                        MyClass.CMyPoint p2 = MyMath.MathCal.GetLineCross(SeatEle.Line2, DetailPlate.RebarSeat.BaseLine, allow: 0.01);
                         DetailPlate.RebarSeat.ExtendLine.Stx = p2.x;
                         DetailPlate.RebarSeat.ExtendLine.Sty = p2.y;
                         DetailPlate.RebarSeat.ExtendLine.Endx = DetailPlate.RebarSeat.BaseLine.Endx;

@@ -24,8 +24,11 @@ namespace Autodesk.Revit.DB
         public BuiltInCategory BuiltInCategory { get; }
         public static Category GetCategory(Document document, BuiltInCategory id)
         {
-            if (!known.TryGetValue(id, out Category c)) known[id] = c = new Category(id);
-            return c;
+            lock (known)
+            {
+                if (!known.TryGetValue(id, out Category c)) known[id] = c = new Category(id);
+                return c;
+            }
         }
         public static Category GetCategory(Document document, ElementId id) => GetCategory(document, (BuiltInCategory)id.IntegerValue);
     }
