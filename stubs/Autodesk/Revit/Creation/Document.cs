@@ -31,6 +31,7 @@ namespace Autodesk.Revit.Creation
             instance.Location = location;
             instance.Category = symbol.Category;
             if (specView?.GenLevel != null) instance.LevelId = specView.GenLevel.Id;
+            if (specView != null) instance.OwnerViewId = specView.Id;
             instance.CopyParametersFrom(symbol);
             instance = Owner.AddElement(instance);
             instance.Symbol = symbol;

@@ -6,6 +6,7 @@ namespace Autodesk.Revit.DB
     {
         public View View { get; internal set; }
         public Curve Curve { get; set; }
+        public DimensionType DimensionType { get => Document?.GetElement(TypeId) as DimensionType; set => TypeId = value.Id; }
         public DimensionSegmentArray Segments { get; } = new DimensionSegmentArray();
         public ReferenceArray References { get; internal set; } = new ReferenceArray();
         public int NumberOfSegments => References.Size > 1 ? References.Size - 1 : 0;

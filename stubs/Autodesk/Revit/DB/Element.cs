@@ -18,6 +18,8 @@ namespace Autodesk.Revit.DB
         public ElementId TypeId { get; set; } = ElementId.InvalidElementId;
         public Location Location { get; set; }
         public bool Pinned { get; set; }
+        /// <summary>The view that owns a view-specific element (detail and annotation instances).</summary>
+        public ElementId OwnerViewId { get; set; } = ElementId.InvalidElementId;
         public bool IsValidObject => Document != null && Document.GetElement(Id) == this;
         public ParameterSet Parameters => new ParameterSet(parameters);
         public IList<Parameter> GetOrderedParameters() => parameters.ToList();
@@ -25,7 +27,13 @@ namespace Autodesk.Revit.DB
         public virtual ElementId ChangeTypeId(ElementId typeId) { TypeId = typeId; return typeId; }
         public Parameter LookupParameter(string name) => parameters.FirstOrDefault(p => p.Definition.Name == name)
             ?? (Document != null && Document.IsBound(name, Category) ? Add(new Parameter(name)) : null);
-        public IList<Parameter> GetParameters(string name) => parameters.Where(p => p.Definition.Name == name).ToList();
+        /// <summary>The parameters of that name; a shared parameter bound in the document is created on first use, as LookupParameter does.</summary>
+        public IList<Parameter> GetParameters(string name)
+        {
+            List<Parameter> found = parameters.Where(p => p.Definition.Name == name).ToList();
+            if (found.Count == 0 && LookupParameter(name) is Parameter bound) found.Add(bound);
+            return found;
+        }
         public Parameter get_Parameter(BuiltInParameter id) => parameters.FirstOrDefault(p => p.BuiltIn == id) ?? Add(new Parameter(id));
         public Parameter get_Parameter(Definition definition) => LookupParameter(definition.Name);
         public virtual BoundingBoxXYZ get_BoundingBox(View view) => null;

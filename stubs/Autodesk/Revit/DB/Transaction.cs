@@ -11,6 +11,7 @@ namespace Autodesk.Revit.DB
         public Transaction(Document document) { this.document = document; }
         public Transaction(Document document, string name) : this(document) { Name = name; }
         public string Name { get; set; }
+        public void SetName(string name) { Name = name; }
         public TransactionStatus Start() { return Start(Name); }
         public TransactionStatus Start(string name)
         {
