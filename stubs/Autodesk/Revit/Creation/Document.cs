@@ -30,6 +30,7 @@ namespace Autodesk.Revit.Creation
             instance = instance ?? new FamilyInstance();
             instance.Location = location;
             instance.Category = symbol.Category;
+            instance.TypeId = symbol.Id;
             if (specView?.GenLevel != null) instance.LevelId = specView.GenLevel.Id;
             if (specView != null) instance.OwnerViewId = specView.Id;
             instance.CopyParametersFrom(symbol);
