@@ -32,6 +32,7 @@ namespace Autodesk.Revit.Creation
             instance.Category = symbol.Category;
             instance.TypeId = symbol.Id;
             if (specView?.GenLevel != null) instance.LevelId = specView.GenLevel.Id;
+            if (specView != null) instance.OwnerViewId = specView.Id;
             instance.CopyParametersFrom(symbol);
             instance = Owner.AddElement(instance);
             instance.Symbol = symbol;
