@@ -11,5 +11,9 @@ namespace MyProjectInfo
         public double Off_X;
         public double Off_Y;
         public double Off_Z;
+        /// <summary>
+        /// 不可放置构件的区域
+        /// </summary>
+        public System.Collections.Generic.List<MyClass.CMyNotUseBound> NotUseBoundList = new System.Collections.Generic.List<MyClass.CMyNotUseBound>();
     }
 }
