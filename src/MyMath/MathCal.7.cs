@@ -1,7 +1,6 @@
 using MyProjectInfo;
 using System;
 using System.Linq;
-using static MyArms.ArmsCal;
 
 namespace MyMath
 {

@@ -12,5 +12,9 @@ namespace Autodesk.Revit.DB
         public OverrideGraphicSettings SetProjectionLineColor(Color color) { ProjectionLineColor = color; return this; }
         public OverrideGraphicSettings SetCutFillColor(Color color) { CutFillColor = color; return this; }
         public OverrideGraphicSettings SetProjectionFillColor(Color color) { ProjectionFillColor = color; return this; }
+        public ElementId CutFillPatternId { get; private set; } = ElementId.InvalidElementId;
+        public ElementId ProjectionFillPatternId { get; private set; } = ElementId.InvalidElementId;
+        public OverrideGraphicSettings SetCutFillPatternId(ElementId id) { CutFillPatternId = id; return this; }
+        public OverrideGraphicSettings SetProjectionFillPatternId(ElementId id) { ProjectionFillPatternId = id; return this; }
     }
 }

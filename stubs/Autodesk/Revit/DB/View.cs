@@ -20,5 +20,11 @@ namespace Autodesk.Revit.DB
         public OverrideGraphicSettings GetCategoryOverrides(ElementId categoryId) => new OverrideGraphicSettings();
         public void SetElementOverrides(ElementId elementId, OverrideGraphicSettings settings) { overrides[elementId] = settings; }
         public OverrideGraphicSettings GetElementOverrides(ElementId elementId) => overrides.TryGetValue(elementId, out var o) ? o : new OverrideGraphicSettings();
+        private readonly System.Collections.Generic.Dictionary<ElementId, OverrideGraphicSettings> filterOverrides = new System.Collections.Generic.Dictionary<ElementId, OverrideGraphicSettings>();
+        private readonly System.Collections.Generic.Dictionary<ElementId, bool> filterVisibility = new System.Collections.Generic.Dictionary<ElementId, bool>();
+        public void SetFilterOverrides(ElementId filterElementId, OverrideGraphicSettings settings) { filterOverrides[filterElementId] = settings; }
+        public OverrideGraphicSettings GetFilterOverrides(ElementId filterElementId) => filterOverrides.TryGetValue(filterElementId, out var o) ? o : new OverrideGraphicSettings();
+        public void SetFilterVisibility(ElementId filterElementId, bool visible) { filterVisibility[filterElementId] = visible; }
+        public bool GetFilterVisibility(ElementId filterElementId) => !filterVisibility.TryGetValue(filterElementId, out var v) || v;
     }
 }

@@ -1,0 +1,9 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    public class FillPatternElement : Element
+    {
+        public FillPattern FillPattern { get; set; } = new FillPattern();
+        public FillPattern GetFillPattern() => FillPattern;
+    }
+}
