@@ -18,13 +18,13 @@ namespace MyFunction
         /// <param name="type">0：四舍五入；其他：进位（向上取）</param>
         public static double CalTextCorrect(double value, int num, int type)
         {
-            double k = Math.Pow(10, num);
+            // 先按10位小数取整，去掉浮点误差，避免12.3*10=123.00000000000001进位成124
+            double v = Math.Round(value * Math.Pow(10, num), 10);
             if (type == 0)
             {
-                return Math.Round(value * k, MidpointRounding.AwayFromZero) / k;
+                return Math.Round(v, MidpointRounding.AwayFromZero) / Math.Pow(10, num);
             }
-            // 先按10位小数取整，去掉浮点误差，避免12.3*10=123.00000000000001进位成124
-            return Math.Ceiling(Math.Round(value * k, 10)) / k;
+            return Math.Ceiling(v) / Math.Pow(10, num);
         }
 
         /// <summary>
