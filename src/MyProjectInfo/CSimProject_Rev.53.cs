@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
 
 using MyMath;
 using MyProjectInfo;
@@ -444,6 +446,53 @@ namespace MyProjectInfo
                 }
             }
 
+        }
+
+        /// <summary>
+        /// 截面线起点：各边缘构件（首层各墙元素端点中）最上的点 PtTop 与最左的点 PtLeft（毫米）
+        /// </summary>
+        public void GetSectionLineStPoint_Rev()
+        {
+            for (int i = 1; i <= FloorNum_Rev; i++)
+            {
+                for (int j = 1; j <= Floor_Rev[i].WallMemberNum_Rev; j++)
+                {
+                    CSimWallMember_Rev member = Floor_Rev[i].WallMember_Rev[j];
+                    member.PtTop = null;
+                    member.PtLeft = null;
+                    if (member.MemRein.Count == 0)
+                    {
+                        continue;
+                    }
+                    CSimMemRein rein = member.MemRein[0];
+                    foreach (CSimMemWallReinEle ele in new[] { rein.WallEle1, rein.WallEle2, rein.WallEle3, rein.WallEle4, rein.WallEle5, rein.WallEle6, rein.WallEle7, rein.WallEle8, rein.WallEle9 })
+                    {
+                        if (ele.IfUse)
+                        {
+                            foreach (MyClass.CMyPoint pt in new[] { ele.StPt, ele.EndPt })
+                            {
+                                if (member.PtTop == null || pt.y > member.PtTop.y) member.PtTop = pt;
+                                if (member.PtLeft == null || pt.x < member.PtLeft.x) member.PtLeft = pt;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 绘图范围矩形的四个角点（英尺，视图标高处），由首层的模型范围 MinX~MaxX、MinY~MaxY（毫米）得到，逆时针自左下角起
+        /// </summary>
+        public List<XYZ> RecPointList = new List<XYZ>();
+
+        public void GetRecPointList(View view)
+        {
+            RecPointList = new List<XYZ>();
+            double z = view.GenLevel == null ? 0 : view.GenLevel.Elevation;
+            RecPointList.Add(new XYZ(Floor_Rev[1].MinX / 304.8, Floor_Rev[1].MinY / 304.8, z));
+            RecPointList.Add(new XYZ(Floor_Rev[1].MaxX / 304.8, Floor_Rev[1].MinY / 304.8, z));
+            RecPointList.Add(new XYZ(Floor_Rev[1].MaxX / 304.8, Floor_Rev[1].MaxY / 304.8, z));
+            RecPointList.Add(new XYZ(Floor_Rev[1].MinX / 304.8, Floor_Rev[1].MaxY / 304.8, z));
         }
     }
 }
