@@ -80,5 +80,39 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(150, over.StirDist_H);
             Assert.Equal("箍筋配筋过大，请核对！", over.WarnInfo);
         }
+
+        [Theory]
+        // H 600: 8 bars, 120000 mm², grade 1 needs 0.8 %: Φ14; ends need 4·π/4·d² ≥ 2·500: Φ18 over the whole wall (2 rows reach 600/201)
+        [InlineData(600, 500, 18, 0, 0, "8$18")]
+        // H 1500: 18 bars, Φ14 for 0.8 %; 600 rows would be 7 > 2·int_Num6, so 6 rows split 3 + 3 at the ends, 12·π/4·d² ≥ 2000: Φ16
+        [InlineData(1500, 1000, 14, 3, 16, null)]
+        public void StraightMemberTakesOneDiameterOrEndGroups(int h, double As, int verDia, int endRows, int endDia, string text)
+        {
+            var type = new CSimWallMemberType_Rev { TypeName = "一字形_平面", B = 200, H = h };
+            var rein = new CSimMemRein();
+            rein.WallEle1.IfUse = true; rein.WallEle1.Nfw = 1; rein.WallEle1.As = As;
+            rein.GetMemRein(type, new WALL001001());
+            Assert.Equal(verDia, rein.VerDia);
+            Assert.Equal(endRows, rein.VerRow_L);
+            Assert.Equal(endRows, rein.VerRow_R);
+            Assert.Equal(endDia, rein.VerDia_R);
+            if (text != null) Assert.Equal(text, rein.VerReinStr);
+        }
+
+        [Fact]
+        public void CommonWallBarsCoverShearSteelAddingRows()
+        {
+            var plot = new WallPlotFloorInfo { LevelList = { 3.0, 6.0, 9.0 } };
+            // 200 wall: 2 rows; 60 needs Φ8@150 (67.0), Φ8@200 gives only 50.3
+            var wall = new CSimCommonMember_Rev { Width = 200, Ash = 60 };
+            wall.GetCommonWallRein(new WALL001001(), plot);
+            Assert.Equal((2, 8, 150), (wall.HorRow, wall.HorDia, wall.HorDist));
+            Assert.Equal((2, 8, 200), (wall.VerRow, wall.VerDia, wall.VerDist));
+            Assert.Equal("3.000~9.000", wall.Level);
+            // 1000 is beyond 2 rows of Φ16@100 (402): rows grow to 5, where Φ16@100 gives 1005
+            var heavy = new CSimCommonMember_Rev { Width = 200, Ash = 1000 };
+            heavy.GetCommonWallRein(new WALL001001(), plot);
+            Assert.Equal((5, 16, 100), (heavy.HorRow, heavy.HorDia, heavy.HorDist));
+        }
     }
 }
