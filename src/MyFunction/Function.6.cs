@@ -713,22 +713,5 @@ namespace MyFunction
             }
         }
 
-        /// <summary>
-        /// 计算模型是否已导出到Revit：项目中有模型ID为ModelId的构件
-        /// </summary>
-        public static bool IfModelExist(Document doc, int ModelId)
-        {
-            FilteredElementCollector collector = new FilteredElementCollector(doc);
-            foreach (Element e in collector.WhereElementIsNotElementType())
-            {
-                Parameter p = e.GetParameters("模型ID_TORBELOR").FirstOrDefault();
-                if (p != null && p.AsInteger() == ModelId)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
     }
 }
