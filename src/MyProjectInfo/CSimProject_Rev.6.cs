@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EnvInfo;
 using MyClass;
 using MyMath;
 using MyWindows;
@@ -16,15 +15,8 @@ namespace MyProjectInfo
     /// <summary>
     /// 工程信息类-2021.11.21添加
     /// </summary>
-    public class CSimProject_Rev
+    public partial class CSimProject_Rev
     {
-        public CSimTotalInfo_Rev TotalInfo;
-        public CSimFloor_Rev[] Floor;
-        public int FloorNum;
-        public int ModelId_Rev;
-        public CSimFloor_Rev[] Floor_Rev;
-        public CSimNode_Rev[] Node_Rev;
-        public TheWindows MyWinPro;
         /// <summary>
         /// 在Revit中生成各层视图和标高
         /// </summary>
@@ -81,7 +73,7 @@ namespace MyProjectInfo
                         // index i-1, so Floor must hold FloorNum+1 entries.
                         liBase = UnitUtils.ConvertToInternalUnits(Convert.ToDouble(Floor[i].FloorLev - Floor[i].FloorHigh) / 1000, DisplayUnitType.DUT_METERS);
                         Level lv = Level.Create(Doc, liBase);
-                        lv.GetParameters("模型ID集_BIMI").First().Set(ModelId_Rev.ToString());
+                        lv.GetParameters("模型ID集_TORBELOR").First().Set(ModelId_Rev.ToString());
 
 
 
@@ -174,7 +166,7 @@ namespace MyProjectInfo
                     // above never writes.
                     liBase = UnitUtils.ConvertToInternalUnits(Convert.ToDouble(Floor[FloorNum].FloorLev) / 1000, DisplayUnitType.DUT_METERS);
                     Level lv_ = Level.Create(Doc, liBase);
-                    lv_.GetParameters("模型ID集_BIMI").First().Set(ModelId_Rev.ToString());
+                    lv_.GetParameters("模型ID集_TORBELOR").First().Set(ModelId_Rev.ToString());
                     if (FloorNum == TotalInfo.MBASE)
                     {
                         lv_.Name = (liBase * 0.3047999995367).ToString("F3");

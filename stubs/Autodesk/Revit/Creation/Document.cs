@@ -22,17 +22,17 @@ namespace Autodesk.Revit.Creation
         public DetailCurve NewDetailCurve(View view, Curve geometryCurve) =>
             Owner.AddElement(new DetailCurve { View = view, Location = new LocationCurve(geometryCurve), Category = Category.GetCategory(Owner, BuiltInCategory.OST_Lines) });
         /// <summary>A line-based instance in a view; it carries the parameters of its type.</summary>
-        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView)
+        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationCurve(line), specView);
+        /// <summary>A point-based instance in a view (an annotation symbol); it carries the parameters of its type.</summary>
+        public FamilyInstance NewFamilyInstance(XYZ origin, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationPoint(origin), specView, new AnnotationSymbol());
+        private FamilyInstance NewInstance(FamilySymbol symbol, Location location, View specView, FamilyInstance instance = null)
         {
-            FamilyInstance instance = NewInstance(symbol, new LocationCurve(line));
-            if (specView.GenLevel != null) instance.LevelId = specView.GenLevel.Id;
-            return instance;
-        }
-        /// <summary>A point-based instance in a view; it carries the parameters of its type.</summary>
-        public FamilyInstance NewFamilyInstance(XYZ origin, FamilySymbol symbol, View specView) => NewInstance(symbol, new LocationPoint(origin));
-        private FamilyInstance NewInstance(FamilySymbol symbol, Location location)
-        {
-            var instance = new FamilyInstance { Location = location, Category = symbol.Category };
+            instance = instance ?? new FamilyInstance();
+            instance.Location = location;
+            instance.Category = symbol.Category;
+            instance.TypeId = symbol.Id;
+            if (specView?.GenLevel != null) instance.LevelId = specView.GenLevel.Id;
+            if (specView != null) instance.OwnerViewId = specView.Id;
             instance.CopyParametersFrom(symbol);
             instance = Owner.AddElement(instance);
             instance.Symbol = symbol;
