@@ -97,6 +97,14 @@ namespace MyProjectInfo
             }
         }
 
+        /// <summary>
+        /// 梁宽，取自截面表
+        /// </summary>
+        public int GetWidth(System.Collections.Generic.List<CSimSection_Rev> SecList)
+        {
+            return SecList[BeamSec - 1].B;
+        }
+
         public CMyLine GetLine()
         {
             return new CMyLine(new CMyPoint(Stx, Sty, Stz), new CMyPoint(Endx, Endy, Endz));

@@ -42,6 +42,7 @@ namespace MyProjectInfo
         public int CommonWallNum;
         public List<MyClass.BeamSpanIndex> BeamSpan = new List<MyClass.BeamSpanIndex>();//节点上的梁跨
         public List<int> BeamSpanFloor = new List<int>();
+        public List<CMyExtendNum> LinkNodeList = new List<CMyExtendNum>();//相连节点（Num）及其方位角（Ang）
 
         public CMyPoint GetPoint()
         {

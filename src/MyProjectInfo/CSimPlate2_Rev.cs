@@ -17,6 +17,34 @@ namespace MyProjectInfo
         public List<CMyLine> OutLineList = new List<CMyLine>();//外轮廓
         public List<CMyPoint> PlatePoint = new List<CMyPoint>();//角点
         public List<CMyPoint> OutPtList = new List<CMyPoint>();
+        public List<ModelLine> mLines = new List<ModelLine>();//板的边线
+
+        /// <summary>
+        /// 由板的边线得外轮廓
+        /// </summary>
+        public void GetOutline()
+        {
+            OutLineList = new List<CMyLine>();
+            foreach (ModelLine ml in mLines)
+            {
+                XYZ p1 = ml.GeometryCurve.GetEndPoint(0);
+                XYZ p2 = ml.GeometryCurve.GetEndPoint(1);
+                OutLineList.Add(new CMyLine(new CMyPoint(p1.X * 304.8, p1.Y * 304.8), new CMyPoint(p2.X * 304.8, p2.Y * 304.8)));
+            }
+        }
+
+        /// <summary>
+        /// 外轮廓转为Revit线（英尺，标高0）
+        /// </summary>
+        public CurveArray GetCurveArray()
+        {
+            CurveArray curves = new CurveArray();
+            foreach (CMyLine line in OutLineList)
+            {
+                curves.Append(line.ToLine());
+            }
+            return curves;
+        }
 
         /// <summary>
         /// 由外轮廓取角点（各边的起点）

@@ -24,6 +24,7 @@ namespace MyProjectInfo
         /// </summary>
         public bool CanbeCreate = true;
         public XYZ[] OriginNodeLocArr;//角点（毫米）
+        public CurveArray PlateCurveArr;//边界（英尺）
         public PlatePoint[] MdlLocArr;//角点（英尺）
         public PlateLine[] MdlPlateLineArr;//直线边
         public PlateArc[] MdlPlateArcArr;//弧线边

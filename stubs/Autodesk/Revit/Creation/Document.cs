@@ -1,4 +1,5 @@
 // Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.Creation
@@ -19,6 +20,17 @@ namespace Autodesk.Revit.Creation
                 Owner.AddElement(new ModelLine { Location = new LocationCurve(curve), LevelId = level.Id, SketchOwner = floor });
             return floor;
         }
+        /// <summary>A sloped floor on the level; the stand-in keeps the slope as parameters and makes it like NewFloor with the level's first floor type.</summary>
+        public Floor NewSlab(CurveArray profile, Level level, Line slopedArrow, double slope, bool isStructural)
+        {
+            FloorType type = Owner.Elements.OfType<FloorType>().FirstOrDefault();
+            var floor = NewFloor(profile, type, level, isStructural);
+            floor.Add(new Parameter("坡度")).Set(slope);
+            return floor;
+        }
+        /// <summary>A rectangular opening in the wall between two opposite corners.</summary>
+        public Opening NewOpening(Wall wall, XYZ pntStart, XYZ pntEnd) =>
+            Owner.AddElement(new Opening { Host = wall, BoundaryRect = new System.Collections.Generic.List<XYZ> { pntStart, pntEnd }, LevelId = wall.LevelId, Category = wall.Category });
         public DetailCurve NewDetailCurve(View view, Curve geometryCurve) =>
             Owner.AddElement(new DetailCurve { View = view, Location = new LocationCurve(geometryCurve), Category = Category.GetCategory(Owner, BuiltInCategory.OST_Lines) });
         /// <summary>A line-based instance in a view; it carries the parameters of its type.</summary>

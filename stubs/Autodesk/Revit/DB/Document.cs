@@ -9,6 +9,7 @@ namespace Autodesk.Revit.DB
     {
         private readonly SortedDictionary<int, Element> elements = new SortedDictionary<int, Element>();
         internal readonly HashSet<string> boundParameters = new HashSet<string>();
+        internal readonly List<KeyValuePair<int, int>> geometryJoins = new List<KeyValuePair<int, int>>();
         private int nextId = 1000;
         public Document(ApplicationServices.Application application = null)
         {

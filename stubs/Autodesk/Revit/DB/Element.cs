@@ -29,6 +29,7 @@ namespace Autodesk.Revit.DB
         public Parameter get_Parameter(BuiltInParameter id) => parameters.FirstOrDefault(p => p.BuiltIn == id) ?? Add(new Parameter(id));
         public Parameter get_Parameter(Definition definition) => LookupParameter(definition.Name);
         public virtual BoundingBoxXYZ get_BoundingBox(View view) => null;
+        public virtual GeometryElement get_Geometry(Options options) => new GeometryElement(new GeometryObject[0]);
         internal void CopyParametersFrom(Element source)
         {
             parameters = new List<Parameter>();

@@ -4,7 +4,7 @@ namespace Autodesk.Revit.DB
     /// <summary>A wall along its location line; its width is that of its type.</summary>
     public class Wall : Element
     {
-        public WallType WallType => Document?.GetElement(TypeId) as WallType;
+        public WallType WallType { get => Document?.GetElement(TypeId) as WallType; set => TypeId = value.Id; }
         public double Width => WallType?.GetCompoundStructure().GetWidth() ?? 0;
         public static Wall Create(Document document, Curve curve, ElementId wallTypeId, ElementId levelId, double height, double offset, bool flip, bool structural)
         {

@@ -3,5 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public class WallType : HostObjAttributes
     {
+        public double Width => GetCompoundStructure().GetWidth();
     }
 }

@@ -14,5 +14,7 @@ namespace Autodesk.Revit.UI
         /// <summary>The view window's place on the screen; the stand-in's windows are all 1280 by 800 at the origin.</summary>
         public Rectangle GetWindowRectangle() => new Rectangle(0, 0, 1280, 800);
         public IList<XYZ> GetZoomCorners() => new List<XYZ>(corners);
+        /// <summary>Zooms to the whole view; the kept corners are cleared.</summary>
+        public void ZoomToFit() { corners = new List<XYZ>(); }
     }
 }

@@ -1,0 +1,11 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    public enum DisplayUnitType
+    {
+        DUT_METERS,
+        DUT_CENTIMETERS,
+        DUT_MILLIMETERS,
+        DUT_DECIMAL_FEET,
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    /// <summary>Passes the elements that pass both filters.</summary>
+    public class LogicalAndFilter : ElementFilter
+    {
+        private readonly ElementFilter first, second;
+        public LogicalAndFilter(ElementFilter filter1, ElementFilter filter2) { first = filter1; second = filter2; }
+        public override bool PassesFilter(Element element) => first.PassesFilter(element) && second.PassesFilter(element);
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    /// <summary>Geometry options; the stand-in's geometry is the same for all of them.</summary>
+    public class Options
+    {
+        public bool ComputeReferences { get; set; }
+        public ViewDetailLevel DetailLevel { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
+namespace Autodesk.Revit.DB
+{
+    public enum ViewFamily
+    {
+        Invalid,
+        FloorPlan,
+        CeilingPlan,
+        StructuralPlan,
+        ThreeDimensional,
+        Drafting,
+        Section,
+    }
+}
