@@ -154,5 +154,32 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(1.8, a, 9);
             Assert.Equal(2.4, b, 9);
         }
+
+        [Fact]
+        public void CorrAngleInfoSavesAndLoadsBaseLines()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            string model = System.IO.Path.Combine(dir, "m");
+            Assert.False(new CorrAngleInfo(model, "P").LoadData());
+
+            var info = new CorrAngleInfo(model, "P");
+            info.wallBaseLines.Add(new InvAxisLine { LineAng = 30.5, Stx = 0, Sty = 0, Endx = 1000.25, Endy = 577.5 });
+            info.wallBaseLines.Add(new InvAxisLine { LineAng = 90, Stx = -10, Sty = 0, Endx = -10, Endy = 2000 });
+            info.beamBaseLines.Add(new InvAxisLine { LineAng = 0, Stx = 5, Sty = 6, Endx = 7, Endy = 6 });
+            info.SaveData();
+
+            var back = new CorrAngleInfo(model, "P");
+            Assert.True(back.LoadData());
+            Assert.Equal(2, back.wallBaseLines.Count);
+            Assert.Single(back.beamBaseLines);
+            var w = back.wallBaseLines[0];
+            Assert.Equal(new[] { 30.5, 0, 0, 1000.25, 577.5 }, new[] { w.LineAng, w.Stx, w.Sty, w.Endx, w.Endy });
+            w = back.wallBaseLines[1];
+            Assert.Equal(new[] { 90.0, -10, 0, -10, 2000 }, new[] { w.LineAng, w.Stx, w.Sty, w.Endx, w.Endy });
+            var b = back.beamBaseLines[0];
+            Assert.Equal(new[] { 0.0, 5, 6, 7, 6 }, new[] { b.LineAng, b.Stx, b.Sty, b.Endx, b.Endy });
+            System.IO.Directory.Delete(dir, true);
+        }
     }
 }
