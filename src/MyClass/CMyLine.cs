@@ -68,16 +68,7 @@ namespace MyClass
         /// </summary>
         public double GetLineAng()
         {
-            if (Stx == Endx)
-            {
-                return 90.0;
-            }
-            double ang = Math.Atan((Endy - Sty) / (Endx - Stx)) * 180.0 / Math.PI;
-            if (ang < 0)
-            {
-                ang += 180;
-            }
-            return ang == 180 ? 0.0 : ang;
+            return MyMath.MathCal.GetAng(this);
         }
 
         /// <summary>
