@@ -181,5 +181,43 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(new[] { 0.0, 5, 6, 7, 6 }, new[] { b.LineAng, b.Stx, b.Sty, b.Endx, b.Endy });
             System.IO.Directory.Delete(dir, true);
         }
+
+        [Fact]
+        public void ColumnsOfTheModelOnTheLevelAreReadForMatching()
+        {
+            var doc = new Document();
+            var sym = doc.AddElement(new FamilySymbol());
+            var level = new ElementId(500);
+            FamilyInstance Column(Location loc, ElementId baseLevel, int modelId, int closed)
+            {
+                var c = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns), TypeId = sym.Id, Location = loc });
+                c.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(baseLevel);
+                c.Add(new Parameter("模型ID_TORBELOR")).Set(modelId);
+                c.Add(new Parameter("更新关闭_TORBELOR")).Set(closed);
+                return c;
+            }
+            var upright = Column(new LocationPoint(new XYZ(1, 2, 0)) { Rotation = 0.5 }, level, 3, 1);
+            // A slanted column is drawn from its end (bottom) to its start.
+            var slanted = Column(new LocationCurve(Line.CreateBound(new XYZ(10, 0, 0), new XYZ(12, 0, 10))), level, 3, 0);
+            Column(new LocationPoint(new XYZ(5, 5, 0)), level, 4, 0);
+            Column(new LocationPoint(new XYZ(6, 6, 0)), new ElementId(501), 3, 0);
+
+            var all = Function.GetMatchCalModelC(doc, level, 3, null);
+            Assert.Equal(2, all.Count);
+            var c0 = all.Find(m => m.theEle == upright);
+            Assert.Equal(0, c0.IfBrace);
+            Assert.Equal(304.8, c0.Stx, 6); Assert.Equal(609.6, c0.Sty, 6);
+            Assert.Equal(0.5, c0.ZuAngle);
+            Assert.False(c0.ifNew);
+            Assert.Equal(sym.Id, c0.fsyId);
+            var c1 = all.Find(m => m.theEle == slanted);
+            Assert.Equal(1, c1.IfBrace);
+            Assert.Equal(12 * 304.8, c1.Stx, 6); Assert.Equal(10 * 304.8, c1.Endx, 6);
+            Assert.True(c1.ifNew);
+
+            // Only columns with an end in the rectangle (mm): the slanted column's top at x = 3657.6.
+            var rec = new CMyRectangle(P(3600, 100), P(3700, 100), P(3600, -100), P(3700, -100));
+            Assert.Same(slanted, Assert.Single(Function.GetMatchCalModelC(doc, level, 3, rec)).theEle);
+        }
     }
 }
