@@ -19,6 +19,10 @@ namespace MyClass
         {
         }
 
+        public CMyExtendPoint(CMyPoint pt) : base(pt.x, pt.y, pt.z)
+        {
+        }
+
         public CMyExtendPoint(CMyPoint pt, double dist, int num, bool bl = false) : base(pt.x, pt.y, pt.z)
         {
             Dist = dist;

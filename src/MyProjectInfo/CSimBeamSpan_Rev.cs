@@ -61,6 +61,16 @@ namespace MyProjectInfo
         public int StMultNum = 0, EndMultNum = 0;       // 支承梁跨上的构件段序号
         public bool StLinkPlate = false, EndLinkPlate = false;   // 端部与楼板相连
         public string LinkPlateUid = null;
+        /// <summary>
+        /// 与计算模型的匹配状态（-1未匹配）
+        /// </summary>
+        public int ifMatch = -1;
+        /// <summary>
+        /// 构件是否被更新过
+        /// </summary>
+        public bool ifNew = true;
+        public bool ifTwoSide = false;   // 两侧都有楼板
+        public List<MyClass.BeamSpanIndex> HaveExChangeList = new List<MyClass.BeamSpanIndex>();   // 已与之交换过剪切关系的梁跨
         public List<int> LinkBeamList = new List<int>();     // 支承于本跨的梁跨
         public List<bool> LinkBeamPl = new List<bool>();     // 对应梁跨以起点(true)或终点相连
         public List<CMyExtendNum> BeamSpanCrossList = new List<CMyExtendNum>();

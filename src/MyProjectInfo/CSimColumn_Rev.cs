@@ -93,16 +93,16 @@ namespace MyProjectInfo
         public CMyRectangle ColumnRec;
         public CMyCircleBC ColumnCircle;
 
-        public CMyPoint GetPt(bool isSt = true)
+        public CMyPoint GetPt(bool InNative = true)
         {
-            return isSt ? new CMyPoint(Stx, Sty, Stz) : new CMyPoint(Endx, Endy, Endz);
+            return InNative ? new CMyPoint(Stx, Sty, Stz) : new CMyPoint(Endx, Endy, Endz);
         }
 
         /// <summary>
         /// 求柱截面外轮廓：以柱中心为原点，B沿局部x、H沿局部y，按ZuAngle转动；
-        /// Line1下边、Line2右边、Line3上边、Line4左边，首尾相接（逆时针）；返回其包围盒（英尺，Stz至Endz）
+        /// Line1下边、Line2右边、Line3上边、Line4左边，首尾相接（逆时针）；圆柱（IfCircle）另得ColumnCircle，返回false
         /// </summary>
-        public Outline GetOutline()
+        public bool GetOutline()
         {
             double c = Math.Cos(ZuAngle);
             double s = Math.Sin(ZuAngle);
@@ -121,15 +121,7 @@ namespace MyProjectInfo
             {
                 ColumnCircle = new CMyCircleBC(new CMyPoint(Stx, Sty, Stz), B / 2.0);
             }
-            double minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
-            foreach (CMyPoint p in pts)
-            {
-                minX = Math.Min(minX, p.x);
-                minY = Math.Min(minY, p.y);
-                maxX = Math.Max(maxX, p.x);
-                maxY = Math.Max(maxY, p.y);
-            }
-            return new Outline(new XYZ(minX / 304.8, minY / 304.8, Math.Min(Stz, Endz) / 304.8), new XYZ(maxX / 304.8, maxY / 304.8, Math.Max(Stz, Endz) / 304.8));
+            return !IfCircle;
         }
     }
 }

@@ -312,6 +312,35 @@ namespace MyProjectInfo
 
         }
         /// <summary>
+        /// 取标高上属于模型ModelId的板；partRec不为null时只取有角点落在其中的板
+        /// </summary>
+        public void GetPlateInfo_Rev(Document Doc, ElementId LevelId, int FloorNum, int ModelId, MyClass.CMyRectangle partRec)
+        {
+            GetPlateInfo_Rev(Doc, LevelId, FloorNum);
+            List<CSimPlate2_Rev> kept = new List<CSimPlate2_Rev>();
+            for (int i = 1; i <= this.Floor_Rev[FloorNum].PlateNum_Rev; i++)
+            {
+                CSimPlate2_Rev plate = this.Floor_Rev[FloorNum].Plate_Rev[i];
+                Parameter para = plate.PlateElement.GetParameters("模型ID_TORBELOR").FirstOrDefault();
+                if (para == null || para.AsInteger() != ModelId)
+                {
+                    continue;
+                }
+                plate.GetOutPt();
+                if (partRec != null && !plate.PlatePoint.Exists(p => MyMath.MathCal.IfIn(partRec, p)))
+                {
+                    continue;
+                }
+                kept.Add(plate);
+            }
+            this.Floor_Rev[FloorNum].PlateNum_Rev = kept.Count;
+            this.Floor_Rev[FloorNum].Plate_Rev = new CSimPlate2_Rev[kept.Count + 1];
+            for (int i = 0; i < kept.Count; i++)
+            {
+                this.Floor_Rev[FloorNum].Plate_Rev[i + 1] = kept[i];
+            }
+        }
+        /// <summary>
         /// Collects the plates of every level from 1 to FloorNum_Rev. ModelIds is not used for
         /// filtering here.
         /// </summary>

@@ -315,7 +315,7 @@ namespace MyProjectInfo
                         if (this.Node[JdNum].ZuJd == 0)
                         {
                             //墙左端在刚性段的时候
-                            MyMath.MyClass.CMyPoint P_Wall = this.Floor[k].WallEle[m].GetPt(true);
+                            MyClass.CMyPoint P_Wall = this.Floor[k].WallEle[m].GetPt(true);
 
                             for (int n = 1; n <= this.Floor[k].ColumnNum; n++)
                             {
@@ -343,7 +343,7 @@ namespace MyProjectInfo
                         JdNum = this.Floor[k].WallEle[m].EndJdNum;
                         if (this.Node[JdNum].ZuJd == 0)
                         {
-                            MyMath.MyClass.CMyPoint P_wall = this.Floor[k].WallEle[m].GetPt(false);
+                            MyClass.CMyPoint P_wall = this.Floor[k].WallEle[m].GetPt(false);
                             for (int n = 1; n <= this.Floor[k].ColumnNum; n++)
                             {
                                 if (MathCal.IfIn(this.Floor[k].Column[n].ColumnRec, P_wall, 0.01) == true)
@@ -390,7 +390,7 @@ namespace MyProjectInfo
                         if (this.Node[JdNum].ZuJd == 0 && this.Node[JdNum].WallEleNum == 0 && this.Node[JdNum].BraceNum == 0)
                         {//不是柱构件的节点
                             //梁左端在刚性段的时候
-                            MyMath.MyClass.CMyPoint P_Lin = this.Floor[k].Beam[m].GetPt(true);
+                            MyClass.CMyPoint P_Lin = this.Floor[k].Beam[m].GetPt(true);
                             for (int n = 1; n <= this.Floor[k].ColumnNum; n++)
                             {
                                 // Columns with a nonzero IfBrace are never used as a rigid zone
@@ -417,7 +417,7 @@ namespace MyProjectInfo
                         JdNum = this.Floor[k].Beam[m].EndJdNum;
                         if (this.Node[JdNum].ZuJd == 0 && this.Node[JdNum].WallEleNum == 0 && this.Node[JdNum].BraceNum == 0)
                         {//不是柱构件的节点
-                            MyMath.MyClass.CMyPoint P_Lin = this.Floor[k].Beam[m].GetPt(false);
+                            MyClass.CMyPoint P_Lin = this.Floor[k].Beam[m].GetPt(false);
                             for (int n = 1; n <= this.Floor[k].ColumnNum; n++)
                             {
                                 if (this.Floor[k].Column[n].IfBrace == 0)
@@ -471,7 +471,7 @@ namespace MyProjectInfo
                                 if (BeamNum <= this.Floor[k].BeamNum)
                                 {
                                     int EndJdNum = 0;
-                                    MyMath.MyClass.CMyPoint P_Lin = new MyMath.MyClass.CMyPoint();
+                                    MyClass.CMyPoint P_Lin = new MyClass.CMyPoint();
                                     // This picks whichever end of the beam is not the column node.
                                     // EndJdNum is that far node, and P_Lin is its point.
                                     if (this.Floor[k].Beam[BeamNum].StJdNum != JdNum)
@@ -521,7 +521,7 @@ namespace MyProjectInfo
                                 int WallEleNum;
                                 WallEleNum = this.Node[JdNum].WallEle[wn];
                                 int EndJdNum = 0;
-                                MyMath.MyClass.CMyPoint P_Lin = new MyMath.MyClass.CMyPoint();
+                                MyClass.CMyPoint P_Lin = new MyClass.CMyPoint();
                                 // Wall elements follow the same far-end rule as beams, but their
                                 // type is not changed.
                                 if (this.Floor[k].WallEle[WallEleNum].StJdNum != JdNum)

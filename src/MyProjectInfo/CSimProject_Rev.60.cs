@@ -113,7 +113,7 @@ namespace MyProjectInfo
 				{
 					// Progress is the share of chosen storeys done so far, with a minimum of 1.
 					// For example, storey 1 of 4 gives 25.
-					MyWinPro.ProSet(Math.Max(100 * num3 / Plane001001.BeChooseFloors.Count, 1), show: true, "正在同步第" + num3 + "层梁(" + num3 + "/" + Plane001001.BeChooseFloors.Count + ")......");
+					MyWinPro.ProSet(Math.Max(100 * num3 / Plane001001.BeChooseFloors.Count, 1), true, "正在同步第" + num3 + "层梁(" + num3 + "/" + Plane001001.BeChooseFloors.Count + ")......");
 					Application.DoEvents();
 					// Existing beams on this level that belong to this model. Matched entries are
 					// removed from list5, so whatever is left at the end has no counterpart in the
@@ -325,11 +325,11 @@ namespace MyProjectInfo
 									double num17 = list6[num11].Stz / 304.8;
 									// The end heights are passed through GetModule together with
 									// the storey level before the new curve is built.
-									num17 = MyMath.MathCal.GetModule(num17, (double)Floor[k].FloorLev / 304.8);
+									num17 = MyMath.MathCal.GetModule(num17, (double)Floor[k].FloorLev / 304.8, 0.01);
 									double num18 = list6[num11].Endx / 304.8;
 									double num19 = list6[num11].Endy / 304.8;
 									double num20 = list6[num11].Endz / 304.8;
-									num20 = MyMath.MathCal.GetModule(num20, (double)Floor[k].FloorLev / 304.8);
+									num20 = MyMath.MathCal.GetModule(num20, (double)Floor[k].FloorLev / 304.8, 0.01);
 									double num21 = list6[num11].PtOnArc.X / 304.8;
 									double num22 = list6[num11].PtOnArc.Y / 304.8;
 									double arcMidZ = list6[num11].PtOnArc.Z / 304.8;
@@ -612,7 +612,7 @@ namespace MyProjectInfo
 				}
 				if (Plane001001.IfWall)
 				{
-					MyWinPro.ProSet(Math.Max(100 * num3 / Plane001001.BeChooseFloors.Count, 1), show: true, "正在同步第" + num3 + "层墙(" + num3 + "/" + Plane001001.BeChooseFloors.Count + ")......");
+					MyWinPro.ProSet(Math.Max(100 * num3 / Plane001001.BeChooseFloors.Count, 1), true, "正在同步第" + num3 + "层墙(" + num3 + "/" + Plane001001.BeChooseFloors.Count + ")......");
 					Application.DoEvents();
 					using (global::Autodesk.Revit.DB.Transaction transaction3 = new global::Autodesk.Revit.DB.Transaction(Doc, "结构墙同步"))
 					{
@@ -1162,7 +1162,7 @@ namespace MyProjectInfo
 				}
 				if (Plane001001.IfColumn)
 				{
-					MyWinPro.ProSet(Math.Max(100 * num3 / Plane001001.BeChooseFloors.Count, 1), show: true, "正在同步第" + num3 + "层柱(" + num3 + "/" + Plane001001.BeChooseFloors.Count + ")......");
+					MyWinPro.ProSet(Math.Max(100 * num3 / Plane001001.BeChooseFloors.Count, 1), true, "正在同步第" + num3 + "层柱(" + num3 + "/" + Plane001001.BeChooseFloors.Count + ")......");
 					Application.DoEvents();
 					using (global::Autodesk.Revit.DB.Transaction transaction4 = new global::Autodesk.Revit.DB.Transaction(Doc, "结构柱同步"))
 					{
@@ -1390,7 +1390,7 @@ namespace MyProjectInfo
 				{
 					continue;
 				}
-				MyWinPro.ProSet(Math.Max(100 * num3 / Plane001001.BeChooseFloors.Count, 1), show: true, "正在同步第" + num3 + "层板(" + num3 + "/" + Plane001001.BeChooseFloors.Count + ")......");
+				MyWinPro.ProSet(Math.Max(100 * num3 / Plane001001.BeChooseFloors.Count, 1), true, "正在同步第" + num3 + "层板(" + num3 + "/" + Plane001001.BeChooseFloors.Count + ")......");
 				Application.DoEvents();
 				// Fills Floor_Rev[k].Plate_Rev with the existing floors on this level before
 				// matching.

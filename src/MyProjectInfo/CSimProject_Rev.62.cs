@@ -23,7 +23,7 @@ namespace MyProjectInfo
             {
                 //获得柱的轮廓信息
                 CMyPoint tmpPoints = Floor_Rev[1].Column_Rev[i].GetPt();
-                Outline col_Outline = Floor_Rev[1].Column_Rev[i].GetOutline();
+                Floor_Rev[1].Column_Rev[i].GetOutline();
                 //根据柱的截面获得所连接的墙
                 if (ifColandWall)
                 {
@@ -250,7 +250,7 @@ namespace MyProjectInfo
                     lineCen.SetPoint(Floor_Rev[1].Wall_Rev[i].GetPt(false), false);
                 }
                 //确定墙的四个端点
-                CMyLine line_T= MathCal.GetTheLine(lineCen, lineCen.GetPoint(), Floor_Rev[1].Wall_Rev[i].B / 2);
+                CMyLine line_T= MathCal.GetTheLine(lineCen, lineCen.GetPoint(), Floor_Rev[1].Wall_Rev[i].B / 2, 0);
                 // The last argument, 1, gives the offset on the opposite side. Together the two
                 // lines give the four corners of a rectangle B wide around the stretched axis.
                 CMyLine line_B = MathCal.GetTheLine(lineCen, lineCen.GetPoint(), Floor_Rev[1].Wall_Rev[i].B / 2,1);

@@ -135,9 +135,9 @@ namespace MyProjectInfo
             return new CMyLine(new CMyPoint(Stx, Sty, Stz), new CMyPoint(Endx, Endy, Endz));
         }
 
-        public CMyPoint GetPt(bool isSt = true)
+        public CMyPoint GetPt(bool InNative = true)
         {
-            return isSt ? new CMyPoint(Stx, Sty, Stz) : new CMyPoint(Endx, Endy, Endz);
+            return InNative ? new CMyPoint(Stx, Sty, Stz) : new CMyPoint(Endx, Endy, Endz);
         }
 
         public CMyPoint GetMidPt()

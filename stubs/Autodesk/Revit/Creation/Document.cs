@@ -49,6 +49,27 @@ namespace Autodesk.Revit.Creation
             instance.Symbol = symbol;
             return instance;
         }
+        /// <summary>A structural instance on a level: a point-based one (column) or one along a curve (beam, brace, sloped column); it carries the parameters of its type.</summary>
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Level level, Autodesk.Revit.DB.Structure.StructuralType structuralType) =>
+            NewStructural(new LocationPoint(location), symbol, level, structuralType);
+        public FamilyInstance NewFamilyInstance(Curve curve, FamilySymbol symbol, Level level, Autodesk.Revit.DB.Structure.StructuralType structuralType) =>
+            NewStructural(new LocationCurve(curve), symbol, level, structuralType);
+        private FamilyInstance NewStructural(Location location, FamilySymbol symbol, Level level, Autodesk.Revit.DB.Structure.StructuralType structuralType)
+        {
+            var instance = new FamilyInstance { Location = location, Category = symbol.Category, TypeId = symbol.Id, LevelId = level.Id, StructuralType = structuralType };
+            instance.CopyParametersFrom(symbol);
+            instance = Owner.AddElement(instance);
+            if (structuralType == Autodesk.Revit.DB.Structure.StructuralType.Column)
+            {
+                instance.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(level.Id);
+                instance.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(level.Id);
+            }
+            else
+            {
+                instance.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(level.Id);
+            }
+            return instance;
+        }
         public Dimension NewDimension(View view, Line line, ReferenceArray references) =>
             Owner.AddElement(new Dimension { View = view, Curve = line, References = references, Category = Category.GetCategory(Owner, BuiltInCategory.OST_Dimensions) });
     }

@@ -9,7 +9,7 @@ namespace Autodesk.Revit.DB
         private readonly List<Curve> curves = new List<Curve>();
         public void Append(Curve curve) { curves.Add(curve); }
         public int Size => curves.Count;
-        public Curve get_Item(int index) => curves[index];
+        public Curve this[int index] => curves[index];
         public IEnumerator<Curve> GetEnumerator() => curves.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

@@ -5,6 +5,7 @@ namespace Autodesk.Revit.DB
     {
         public FamilySymbol Symbol { get => Document?.GetElement(TypeId) as FamilySymbol; set => TypeId = value.Id; }
         public Element Host { get; set; }
+        public Structure.StructuralType StructuralType { get; set; } = Structure.StructuralType.NonStructural;
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
         public XYZ HandOrientation { get; set; } = XYZ.BasisX;
         /// <summary>Placement of a point-based instance: its location turned by its rotation about Z.</summary>
