@@ -19,5 +19,7 @@ namespace Autodesk.Revit.DB
             solid.Faces.Append(top);
             return new GeometryElement(new GeometryObject[] { solid });
         }
+        /// <summary>A floor's name is its type's name, as in Revit.</summary>
+        public override string Name { get => FloorType?.Name ?? base.Name; set => base.Name = value; }
     }
 }

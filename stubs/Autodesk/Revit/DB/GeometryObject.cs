@@ -3,5 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public abstract class GeometryObject
     {
+        public ElementId GraphicsStyleId { get; set; } = ElementId.InvalidElementId;
     }
 }
