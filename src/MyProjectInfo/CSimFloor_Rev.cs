@@ -38,6 +38,7 @@ namespace MyProjectInfo
         public CSimPlate_Rev[] Plate;
         public int BeamCompNum;
         public int WallMemberNum;
+        public CSimWallMember_Rev[] WallMember;//边缘构件
         //Revit
         public ElementId levelId_Rev;
         public Level level_Rev;
@@ -57,6 +58,7 @@ namespace MyProjectInfo
         public int CommonWallNum_Rev;
         public CSimCommonMember_Rev[] CommonWall_Rev;//普通墙身
         public int WallMemberNum_Rev;
+        public CSimWallMember_Rev[] WallMember_Rev;//边缘构件，从1开始
         public int ShadeMemberNum_Rev;
         public CSimShadeMember_Rev[] ShadeMember_Rev;
         public int PlateNum_Rev;
