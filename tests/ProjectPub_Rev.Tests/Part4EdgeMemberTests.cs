@@ -114,5 +114,37 @@ namespace ProjectPub_Rev.Tests
             heavy.GetCommonWallRein(new WALL001001(), plot);
             Assert.Equal((5, 16, 100), (heavy.HorRow, heavy.HorDia, heavy.HorDist));
         }
+
+        private static CSimWallMember_Rev LMember(double as1)
+        {
+            var member = new CSimWallMember_Rev { WallMemberType = LType() };
+            CSimMemRein rein = LRein();
+            rein.WallEle1.As = as1;
+            rein.TopLevel = 3.0;
+            member.MemRein.Add(rein);
+            rein.GetMemRein(member.WallMemberType, new WALL001001());
+            rein.GetMemStirrup(member.WallMemberType, new WALL001001(), new CSimTotalInfo_Rev());
+            rein.GetMemStCont(member.WallMemberType);
+            member.MemToStCont = rein.MemStCont;
+            return member;
+        }
+
+        [Fact]
+        public void MembersMergeOnlyWithinTheSteelAllowance()
+        {
+            // 1050 mm² still takes one pair of Φ28 on leg R: the merged steel equals both members' own, so they merge
+            CSimWallMember_Rev a = LMember(1000), b = LMember(1050);
+            Assert.True(MyMath.MathCal.MemReinMerge(ref a, ref b, new WALL001001(), new CSimTotalInfo_Rev()));
+            Assert.Equal(0, b.ShowOrNo);
+            Assert.Equal(1050, a.MemRein[0].WallEle1.As);
+            Assert.Equal(28, a.MemRein[0].VerDia_R);
+
+            // 2000 mm² needs Φ32 corners, two pairs of Φ28 and a pair of Φ25 on leg D: 6888 mm² against 4629, beyond 1.1 times
+            CSimWallMember_Rev c = LMember(1000), d = LMember(2000);
+            Assert.False(MyMath.MathCal.MemReinMerge(ref c, ref d, new WALL001001(), new CSimTotalInfo_Rev()));
+            Assert.Equal(1, d.ShowOrNo);
+            Assert.Equal(1000, c.MemRein[0].WallEle1.As);
+            Assert.Equal("2$12+2$25+4$28+4$32", d.MemRein[0].VerReinStr);
+        }
     }
 }
