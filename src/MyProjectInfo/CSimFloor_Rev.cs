@@ -37,6 +37,7 @@ namespace MyProjectInfo
         public int PlateNum;
         public CSimPlate_Rev[] Plate;
         public int BeamCompNum;
+        public CSimBeamComp_Rev[] BeamComp;//梁构件（从1开始）
         public int WallMemberNum;
         //Revit
         public ElementId levelId_Rev;
@@ -48,6 +49,7 @@ namespace MyProjectInfo
         public int BeamNum_Rev;
         public CSimBeam_Rev[] Beam_Rev;
         public int BeamSpanNum_Rev;
+        public CSimBeamSpan_Rev[] BeamSpan_Rev;//梁跨（从1开始）
         public int WallNum_Rev;
         public CSimWall_Rev[] Wall_Rev;
         public int M_SplitWallNum_Rev;//拆分后的墙
