@@ -37,7 +37,9 @@ namespace MyProjectInfo
         public int PlateNum;
         public CSimPlate_Rev[] Plate;
         public int BeamCompNum;
+        public CSimBeamComp_Rev[] BeamComp;//梁构件（从1开始）
         public int WallMemberNum;
+        public CSimWallMember_Rev[] WallMember;//边缘构件
         //Revit
         public ElementId levelId_Rev;
         public Level level_Rev;
@@ -48,6 +50,7 @@ namespace MyProjectInfo
         public int BeamNum_Rev;
         public CSimBeam_Rev[] Beam_Rev;
         public int BeamSpanNum_Rev;
+        public CSimBeamSpan_Rev[] BeamSpan_Rev;//梁跨（从1开始）
         public int WallNum_Rev;
         public CSimWall_Rev[] Wall_Rev;
         public int M_SplitWallNum_Rev;//拆分后的墙
@@ -57,6 +60,7 @@ namespace MyProjectInfo
         public int CommonWallNum_Rev;
         public CSimCommonMember_Rev[] CommonWall_Rev;//普通墙身
         public int WallMemberNum_Rev;
+        public CSimWallMember_Rev[] WallMember_Rev;//边缘构件，从1开始
         public int ShadeMemberNum_Rev;
         public CSimShadeMember_Rev[] ShadeMember_Rev;
         public int PlateNum_Rev;

@@ -7,8 +7,6 @@ namespace Autodesk.Revit.DB
     public class Floor : Element
     {
         public FloorType FloorType { get => Document?.GetElement(TypeId) as FloorType; set => TypeId = value.Id; }
-        /// <summary>A floor's name is its type's name, as in Revit.</summary>
-        public override string Name { get => FloorType?.Name ?? base.Name; set => base.Name = value; }
         /// <summary>One solid whose upward face is bounded by the floor's sketch lines.</summary>
         public override GeometryElement get_Geometry(Options options)
         {
@@ -21,5 +19,7 @@ namespace Autodesk.Revit.DB
             solid.Faces.Append(top);
             return new GeometryElement(new GeometryObject[] { solid });
         }
+        /// <summary>A floor's name is its type's name, as in Revit.</summary>
+        public override string Name { get => FloorType?.Name ?? base.Name; set => base.Name = value; }
     }
 }
