@@ -1,0 +1,69 @@
+using MyClass;
+using MyProjectInfo;
+using Xunit;
+
+namespace ProjectPub_Rev.Tests
+{
+    /// <summary>Rules of the beam reinforcement drawings (part 3) under the default BEAM001001.</summary>
+    public class Part3BeamReinTests
+    {
+        // Stirrups: list_Num1 = 6, 8, 10, 12 and list_Num2 = 100, 150, 200; area per mm of span = legs·π/4·d²/s.
+        [Fact]
+        public void StirrupChoiceMeetsEndAndMidAreas()
+        {
+            var beam = new BEAM001001();
+            // Frame beam, densified zone and middle zone chosen apart (IfIn 1): ends need 100 (1.0 mm²/mm), middle 60.
+            var sub = new CMyBeamSpanStirrSubInfo("$") { IfIn = 1, Asv = 100, Asvm = 60 };
+            sub.GetSubStirr(beam, 0, 8, 100, 2, 8, 200, 2);
+            sub.GetStirrStr();
+            // ends: 2·π/4·8²/100 = 1.005 ≥ 1.0; middle: @200 gives 0.503 < 0.6, @150 gives 0.670
+            Assert.Equal("$8@100/150(2)", sub.SubStirr.theText);
+
+            // One set for the whole zone (IfIn 0) must meet the larger of both: 150 needs 1.5, d8 gives 1.005, d10 1.571.
+            var whole = new CMyBeamSpanStirrSubInfo("$") { IfIn = 0, Asv = 150, Asvm = 60 };
+            whole.GetSubStirr(beam, 0, 8, 100, 2, 8, 200, 2);
+            whole.GetStirrStr();
+            Assert.Equal("$10@100(2)", whole.SubStirr.theText);
+        }
+
+        // Bottom bars "6$25 2/4": upper row 2, lower row 4, 6·490.9 = 2945 mm²; only the upper row may stop short.
+        [Theory]
+        [InlineData(1000, 1, "6$25 2(-2)/4")]  // full strength: keep As1 = 1000, spare 1945 covers both upper bars
+        [InlineData(2000, 0, "6$25 2(-1)/4")]  // half moment: keep max(2000, 1473), spare 945 covers one bar
+        [InlineData(2600, 1, "6$25 2/4")]      // spare 345 is less than one bar
+        public void BottomBarsStopShortOnlyAboveTheSupportNeed(double as1, int mode, string expected)
+        {
+            var text = new BeamSingleText5("6$25 2/4");
+            text.ReinCut(as1, mode);
+            Assert.Equal(expected, text.theText);
+            // the cut bars still count in the span: 6 bars, lower (first) row 4
+            Assert.Equal(1, text.ifOk);
+            Assert.Equal(4, text.theNum1[0]);
+            Assert.Equal(2945.2, text.Area, 1);
+        }
+
+        [Fact]
+        public void SingleRowBottomBarsAreNotCut()
+        {
+            var text = new BeamSingleText5("2$25+2$22");
+            text.ReinCut(0, 1);
+            Assert.Equal("2$25+2$22", text.theText);
+        }
+
+        // A support label read back from the drawing is kept unless the write is forced.
+        [Fact]
+        public void SupportLabelFromTheDrawingIsKeptUnlessForced()
+        {
+            var span = new CSimBeamSpan_Rev();
+            span.SetIfGetOld34(true, true);
+            span.SetBeamText34(new CMyExtendStr { Str = "4$22" }, true);
+            span.SetBeamText34(new CMyExtendStr { Str = "4$20" }, false);
+            Assert.Null(span.beamText3.theStr[0]);
+            Assert.Equal("4$20", span.topText4.theText);
+            Assert.Equal(4 * System.Math.PI / 4 * 400, span.topText4.Area, 6);
+
+            span.SetBeamText34(new CMyExtendStr { Str = "4$22" }, true, forceToWrite: true);
+            Assert.Equal("4$22", span.GetBeamText34(true).theStr[0]);
+        }
+    }
+}
