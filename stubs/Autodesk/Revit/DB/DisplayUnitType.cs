@@ -4,5 +4,8 @@ namespace Autodesk.Revit.DB
     public enum DisplayUnitType
     {
         DUT_METERS,
+        DUT_CENTIMETERS,
+        DUT_MILLIMETERS,
+        DUT_DECIMAL_FEET,
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Revit's API (Revit is the CAD host; it is not rebuilt here): plain in-memory behaviour.
 namespace Autodesk.Revit.DB
 {
+    /// <summary>Passes the elements on one level.</summary>
     public class ElementLevelFilter : ElementFilter
     {
         private readonly ElementId levelId;

@@ -3,6 +3,12 @@ namespace Autodesk.Revit.DB
 {
     public enum ViewFamily
     {
+        Invalid,
+        FloorPlan,
+        CeilingPlan,
+        StructuralPlan,
+        ThreeDimensional,
         Drafting,
+        Section,
     }
 }
