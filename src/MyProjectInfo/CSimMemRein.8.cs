@@ -87,6 +87,32 @@ namespace MyProjectInfo
         public ElementId FamilyInsId_DB;
         #endregion
 
+        /// <summary>
+        /// 在详图中构件截面处标出计算配筋值：各墙元素的计算纵筋面积（mm²）、端柱B、H边的计算纵筋，及要求的体积配箍率
+        /// </summary>
+        public void ShowReinValue(Document Doc, View view, ElementId FamilySymId_TEXT, XYZ pt, CSimWallMemberType_Rev wallMemberType)
+        {
+            List<string> values = new List<string>();
+            foreach (CSimMemWallReinEle ele in new[] { WallEle1, WallEle2, WallEle3, WallEle4, WallEle5, WallEle6, WallEle7, WallEle8, WallEle9 })
+            {
+                if (ele.IfUse)
+                {
+                    values.Add(ele.As.ToString("f0"));
+                }
+            }
+            if (ColumnEle1.IfUse)
+            {
+                values.Add(ColumnEle1.BAs.ToString() + "/" + ColumnEle1.HAs.ToString());
+            }
+            string str = wallMemberType.TypeName + " As:" + string.Join(",", values) + " ρv:" + (MemV * 100).ToString("f2") + "%";
+            FamilyInstance text = Doc.Create.NewFamilyInstance(pt, Doc.GetElement(FamilySymId_TEXT) as FamilySymbol, view);
+            Parameter para = text.LookupParameter("注释内容");
+            if (para != null)
+            {
+                para.Set(str);
+            }
+        }
+
         public CSimMemRein()
         {
             WallEle1 = new CSimMemWallReinEle();

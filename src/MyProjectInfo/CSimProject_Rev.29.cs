@@ -359,7 +359,7 @@ namespace MyProjectInfo
                             Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].Stz = Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].Endz;
                             Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].Endz = temp2;
 
-                            int tempint = Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].StAs;
+                            double tempint = Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].StAs;
                             Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].StAs = Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].EndAs;
                             Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].EndAs = tempint;
 

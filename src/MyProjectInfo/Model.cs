@@ -62,6 +62,20 @@ namespace MyProjectInfo
 
         public bool IfMirror = false;
 
+        private static readonly string[] ShapeNames = { "F字形_平面(镜像)", "F字形_平面", "L字形_平面", "T字形_平面", "T字形+端柱_平面", "Z字形_平面(镜像)", "Z字形_平面", "类F字形_平面(镜像)", "类F字形_平面", "十字形_平面", "一字形_平面" };
+        /// <summary>
+        /// 异型构件编号（与数据刷的编号相同，1~11）；不是异型边缘构件的类型为0，不配筋
+        /// </summary>
+        public int int_GBJNo => Array.IndexOf(ShapeNames, TypeName) + 1;
+        /// <summary>
+        /// 是否T字形构件（含T字形+端柱）
+        /// </summary>
+        public int IfT => TypeName != null && TypeName.StartsWith("T字形") ? 1 : 0;
+        /// <summary>
+        /// 是否L字形构件
+        /// </summary>
+        public int IfL => TypeName == "L字形_平面" ? 1 : 0;
+
         // **************************************************************************************************
         //                          构件基本属性控制函数，可根据异型墙组装类型修改
         // **************************************************************************************************
