@@ -24,11 +24,11 @@ namespace RevitHost
                 var uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(new Document(app)) };
                 ExternalEvent.Host = uiApp;
                 Assembly assembly = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(manifest)), (string)addIn.Element("Assembly")));
-                var command = (IExternalCommand)assembly.CreateInstance((string)addIn.Element("FullClassName"));
                 string message = "";
                 Result result;
                 try
                 {
+                    var command = (IExternalCommand)assembly.CreateInstance((string)addIn.Element("FullClassName"));
                     result = command.Execute(new ExternalCommandData(uiApp), ref message, new ElementSet());
                     uiApp.RunRaisedEvents();
                 }
