@@ -64,9 +64,9 @@ namespace MyProjectInfo
         /// </summary>
         public bool boo_Num1 = false;
         /// <summary>
-        /// 拉筋、箍筋边的编码方式
+        /// 列表注写：平面图中画边缘构件平面族并编号，配筋另见详图；否则为截面注写（平面图中直接画截面详图族）
         /// </summary>
-        public bool boo_Num3 = false;
+        public bool boo_Num3 = true;
         /// <summary>
         /// 一字型暗柱可以与另一方向墙合并
         /// </summary>

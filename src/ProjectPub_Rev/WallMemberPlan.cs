@@ -48,7 +48,7 @@ namespace ProjectPub_Rev
                 project_Rev.GetWallInfo_Rev(doc, plotFloor.ModeIdList);
                 project_Rev.GetColumnInfo_Rev(doc, plotFloor.ModeIdList);
                 List<XYZ> YBZPtList = new List<XYZ>();
-                project_Rev.AnalyseRevit_Rev(doc, wall_001001, plotFloor, false, false, YBZPtList, project_Rev.TotalInfo.Intensity);
+                project_Rev.AnalyseRevit_Rev(doc, wall_001001, plotFloor, false, false, YBZPtList, new CSimTotalInfo_Rev().Intensity);
                 project_Rev.PackageRevitData_Rev(YBZPtList);
                 project_Rev.GetWallMemberType_Rev(doc, wall_001001);
                 project_Rev.FamilyLoaing_Member_Plane(doc, wall_001001);

@@ -1,0 +1,254 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using MyProjectInfo;
+using Xunit;
+
+namespace ProjectPub_Rev.Tests
+{
+    /// <summary>The shear-wall jobs on a stand-in document (part 4).</summary>
+    [Collection("Revit session")]
+    public class Part4JobTests
+    {
+        // Analysis export after LoadingWallInfo_Rev / LoadingColumnInfo_Rev: one floor at 3000 with two columns (at 0,0 and 5000,0) and one wall (0,1000)-(3000,1000).
+        private const string Head = "PKPM\n总信息#MBASE,0,SWH,0,Intensity,8\n节点信息\n编号,x,y,z\n节点数:2\n节点#1(0,0,3000)\n节点#2(5000,0,3000)\n"
+            + "楼层信息\n层号,柱数,墙数,层高,标高\n楼层数:1\n楼层#1(2,{0},3000,3000)\n柱信息\n\n\n\n\n"
+            + "柱#1,1(1,1,0,0,0,0,0,3000,0,0,6000,3,1)\n配筋(1,360,360,30,0.45,0.9,600,1200,1100,1.2,80,60,0,0.3,1)\n"
+            + "柱#1,2(2,2,0,0,0,5000,0,3000,5000,0,6000,3,1)\n配筋(1,360,360,35,0.5,0.9,700,1300,1200,1.3,90,70,0,0.3,1)\n";
+        private const string Walls = "墙信息\n\n墙#1,1(1,2,0,200,3000,0,1000,3000,3000,1000,3000,3,30,360,360,360,0.25,0.3,0.4,0.5,800,0.5)\n";
+
+        private static ExternalCommandData Session(out Document doc, out Level top)
+        {
+            var app = new Autodesk.Revit.ApplicationServices.Application();
+            doc = new Document(app);
+            Level.Create(doc, 0);
+            top = Level.Create(doc, 3000 / 304.8);
+            doc.ActiveView = ViewPlan.Create(doc, ElementId.InvalidElementId, top.Id);
+            var uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
+            ExternalEvent.Host = uiApp;
+            return new ExternalCommandData(uiApp);
+        }
+
+        private static string Export(string text)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, text.Replace("\n", Environment.NewLine));
+            return path;
+        }
+
+        private static FamilyInstance Column(Document doc, Level top, double x, double y)
+        {
+            var family = doc.AddElement(new Family { Name = "混凝土柱-矩形" });
+            var symbol = doc.AddElement(new FamilySymbol { Family = family, Name = "500 x 500mm" });
+            symbol.Add(new Parameter("B")).Set(500 / 304.8);
+            symbol.Add(new Parameter("H")).Set(500 / 304.8);
+            var column = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns), Location = new LocationPoint(new XYZ(x / 304.8, y / 304.8, 0)) });
+            column.Symbol = symbol;
+            column.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(top.Id);
+            column.Add(new Parameter("计算配筋_TORBELOR"));
+            return column;
+        }
+
+        [Fact]
+        public void MappingWritesTheExportsReinforcementOntoWallsAndColumns()
+        {
+            ExternalCommandData commandData = Session(out Document doc, out Level top);
+            var wallType = doc.AddElement(new WallType { Name = "剪力墙200" });
+            wallType.SetCompoundStructure(new CompoundStructure(new[] { 200 / 304.8 }));
+            Wall wall = Wall.Create(doc, Line.CreateBound(new XYZ(0, 1000 / 304.8, 0), new XYZ(3000 / 304.8, 1000 / 304.8, 0)), wallType.Id, ElementId.InvalidElementId, 10, 0, false, true);
+            wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(top.Id);
+            wall.Add(new Parameter("计算配筋_TORBELOR"));
+            FamilyInstance column = Column(doc, top, 0, 0);
+
+            var project = new CSimProject_Rev(commandData) { MyWinPro = new MyWindows.TheWindows(new Rectangle(0, 0, 800, 600)) };
+            project.LoadingWallInfo_Rev(Export(string.Format(Head, 1) + Walls), new CSimModelRelateInfo());
+            Assert.Equal(8, project.TotalInfo.Intensity);
+            Assert.Equal((1, 2, 1), (project.FloorNum, project.Floor[1].ColumnNum, project.Floor[1].WallNum));
+            Assert.Equal(0, project.Floor[0].FloorLev);
+            project.GetWholeFloorInfo_Rev(doc);
+            project.WholeFloorMapp_Rev(doc);
+
+            // Nfc;ZuMaterial;Fy;Fyv;Rcc;Uc;UcMax;Asc;Asx;Asy;Asv;Asv0;Asvj;ZuStrType;v;  and  Nfw;Rcw;Fy;Fyv;Fyw;Rsh;Rwv;aa;Uc;As;Ash;
+            Assert.Equal("3;1;360;360;30;0.45;0.9;600;1200;1100;80;60;0;1;0.3;", column.LookupParameter("计算配筋_TORBELOR").AsString());
+            Assert.Equal("3;30;360;360;360;0.25;0.3;0;0.4;800;0.5;", wall.LookupParameter("计算配筋_TORBELOR").AsString());
+            // the second column of the export has no model column: it is listed as unmapped
+            var unmapped = (System.Windows.Forms.ListBox)project.MyWinPro2.Controls[0];
+            Assert.Equal(new object[] { "第1计算层，第2柱，未找到映射对象！" }, unmapped.Items.Cast<object>().ToArray());
+            project.MyWinPro2.Close();
+        }
+
+        [Fact]
+        public void ColumnExportReadsColumnsWithOffsets()
+        {
+            ExternalCommandData commandData = Session(out Document doc, out Level top);
+            var project = new CSimProject_Rev(commandData) { MyWinPro = new MyWindows.TheWindows(new Rectangle(0, 0, 800, 600)) };
+            project.LoadingColumnInfo_Rev(Export(string.Format(Head, 0)), new CSimModelRelateInfo { Off_X = 100, Off_Z = -50 });
+            CSimColumn_Rev c = project.Floor[1].Column[2];
+            Assert.Equal((5100.0, 2950.0, 3, 35, 1300, 1200), (c.Stx, c.Stz, c.Nfc, c.Rcc, c.Asx, c.Asy));
+            Assert.Equal(2950, project.Floor[1].FloorLev);
+            Assert.Equal(2, project.Node[2].ZuJd);
+            project.MyWinPro2.Close();
+        }
+
+        /// <summary>A saved project "proj" whose active floor plan 1F (level 0, next level 3000) is related to the active analysis model 1.</summary>
+        private static ExternalCommandData Project(out Document doc, out ViewPlan plan, out Level top)
+        {
+            ExternalCommandData commandData = Session(out doc, out top);
+            plan = (ViewPlan)doc.ActiveView;
+            plan.GenLevel = doc.GetElement(new FilteredElementCollector(doc).OfClass(typeof(Level)).First().Id) as Level;
+            plan.Name = "1F";
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            doc.PathName = Path.Combine(dir, "proj.rvt");
+            doc.ParameterBindings.Insert(new Definition("子规程"), new InstanceBinding(new CategorySet()));
+            File.WriteAllText(dir + "\\proj[ProData]\\PLANE001001.dat", "ModelRelateNum[1]\n(1,PKPM,True,0,0,0)\nModeFloorNum[0]\nMember(True,True,True,True)\n");
+            return commandData;
+        }
+
+        private static Wall ShearWall(Document doc, Level top, XYZ a, XYZ b, string rein)
+        {
+            var type = doc.AddElement(new WallType { Name = "剪力墙200" });
+            type.SetCompoundStructure(new CompoundStructure(new[] { 200 / 304.8 }));
+            Wall wall = Wall.Create(doc, Line.CreateBound(a / 304.8, b / 304.8), type.Id, ElementId.InvalidElementId, 10, 0, false, true);
+            wall.Name = "剪力墙200";
+            wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(top.Id);
+            wall.Add(new Parameter("模型ID_TORBELOR")).Set(1);
+            wall.Add(new Parameter("计算配筋_TORBELOR")).Set(rein);
+            wall.Add(new Parameter("关联楼板_TORBELOR", StorageType.String));
+            return wall;
+        }
+
+        [Fact]
+        public void DetailJobDrawsTheMembersOfTheActiveFloor()
+        {
+            ExternalCommandData commandData = Project(out Document doc, out ViewPlan plan, out Level top);
+            doc.AddElement(new ViewFamilyType { ViewFamily = ViewFamily.Drafting, Name = "绘图视图" });
+            // the L member in plan: legs 200 thick, 400 long, at the origin; and the walls under its legs (fields: Nfw,Rcw,Fy,Fyv,Fyw,Rsh,Rwv,Uc,UcMax,As,Ash)
+            var member = doc.AddElement(new FamilyInstance { Name = "L字形_平面", OwnerViewId = plan.Id, Location = new LocationPoint(XYZ.Zero) });
+            foreach (string p in new[] { "B1", "H1" }) member.Add(new Parameter(p)).Set(200 / 304.8);
+            foreach (string p in new[] { "B2", "H2" }) member.Add(new Parameter(p)).Set(400 / 304.8);
+            member.Add(new Parameter("编号")).Set("YBZ1");
+            ShearWall(doc, top, new XYZ(0, 0, 0), new XYZ(3000, 0, 0), "2,40,360,360,360,0.25,0.25,0.3,0.3,1000,0");
+            ShearWall(doc, top, new XYZ(0, -3000, 0), new XYZ(0, 0, 0), "2,40,360,360,360,0.25,0.25,0.3,0.3,800,0");
+            // the detail frame family with the parameters the drawing fills
+            var frameFamily = doc.AddElement(new Family { Name = "详图_图框" });
+            var frame = doc.AddElement(new FamilySymbol { Family = frameFamily, Name = "详图_图框", FamilyName = "详图_图框" });
+            foreach (string p in new[] { "编号", "标高区间", "集中标注纵筋", "集中标注箍筋" }) frame.Add(new Parameter(p, StorageType.String));
+            var textFamily = doc.AddElement(new Family { Name = "配筋文字_详图" });
+            doc.AddElement(new FamilySymbol { Family = textFamily, Name = "配筋文字_详图", FamilyName = "配筋文字_详图" }).Add(new Parameter("注释内容", StorageType.String));
+
+            string message = "";
+            Assert.Equal(Result.Succeeded, new WallMemberDetail().Run(commandData, ref message));
+
+            ViewDrafting detail = doc.Elements.OfType<ViewDrafting>().Single();
+            Assert.Equal(("0.000~3.000标高边缘构件详图", 25), (detail.Name, detail.Scale));
+            FamilyInstance table = doc.Elements.OfType<FamilyInstance>().Single(f => f.Symbol == frame);
+            Assert.Equal(detail.Id, table.OwnerViewId);
+            Assert.Equal("YBZ1", member.LookupParameter("编号").AsString());
+            Assert.Equal("YBZ1", table.LookupParameter("编号").AsString());
+            Assert.Equal("0.000~3.000", table.LookupParameter("标高区间").AsString());
+            // corner 4Φ25 + the leg-D pair; leg R one pair of Φ28 for 1000 mm²; the rest Φ12 (grade 4: 0.4 %)
+            Assert.Equal("4$12+6$25+2$28", table.LookupParameter("集中标注纵筋").AsString());
+            Assert.Equal("未注明箍筋或拉筋：$10@100", table.LookupParameter("集中标注箍筋").AsString());
+            // the section of the member and the text of its computed steel (walls 1000 and 800 mm²; grade 4 asks no volume ratio)
+            var inDetail = doc.Elements.OfType<FamilyInstance>().Where(f => f.OwnerViewId == detail.Id).Select(f => f.Symbol.Name).ToList();
+            Assert.Contains("L字形_详图_边缘构件", inDetail);
+            FamilyInstance text = doc.Elements.OfType<FamilyInstance>().Single(f => f.Symbol?.Name == "配筋文字_详图");
+            Assert.Equal("L字形_平面 As:1000,800 ρv:0.00%", text.LookupParameter("注释内容").AsString());
+        }
+
+        private static FamilyInstance Member(Document doc, string name, double b1, double h2, int leftBreak, string mark)
+        {
+            var family = doc.AddElement(new Family { Name = name });
+            var symbol = doc.AddElement(new FamilySymbol { Family = family, Name = name, FamilyName = name });
+            var member = doc.AddElement(new FamilyInstance { Name = name, Location = new LocationPoint(XYZ.Zero) });
+            member.Symbol = symbol;
+            member.Add(new Parameter("编号")).Set(mark);
+            member.Add(new Parameter("B1")).Set(b1 / 304.8);
+            member.Add(new Parameter("H1")).Set(200 / 304.8);
+            member.Add(new Parameter("H2")).Set(h2 / 304.8);
+            member.Add(new Parameter("左端剖断线可见")).Set(leftBreak);
+            return member;
+        }
+
+        [Fact]
+        public void DataBrushCopiesSizesAndMarkToMembersOfTheSameShape()
+        {
+            ExternalCommandData commandData = Session(out Document doc, out Level top);
+            FamilyInstance source = Member(doc, "L字形_平面", 300, 600, 1, "YBZ3");
+            FamilyInstance detail = Member(doc, "L字形_详图_边缘构件", 200, 400, 0, "YBZ1");
+            FamilyInstance tee = Member(doc, "T字形_平面", 200, 400, 0, "YBZ2");
+            var picks = commandData.Application.ActiveUIDocument.Selection.Picks;
+            // source then target (the plan and the detail of an L share code 3); then an L onto a T: a mismatch ends the brush
+            foreach (Element e in new Element[] { source, detail, source, tee }) picks.Enqueue(new[] { e });
+            string message = "";
+            Assert.Equal(Result.Succeeded, new WallMemberDataBrush().Run(commandData, ref message));
+            Assert.Equal("YBZ3", detail.LookupParameter("编号").AsString());
+            Assert.Equal(300, detail.LookupParameter("B1").AsDouble() * 304.8, 6);
+            Assert.Equal(600, detail.LookupParameter("H2").AsDouble() * 304.8, 6);
+            Assert.Equal(1, detail.LookupParameter("左端剖断线可见").AsInteger());
+            Assert.Equal("YBZ2", tee.LookupParameter("编号").AsString());
+            Assert.Empty(picks);
+        }
+
+        [Fact]
+        public void StirrupLoftPlacesTheLoftOfThePickedDetail()
+        {
+            ExternalCommandData commandData = Session(out Document doc, out Level top);
+            FamilyInstance detail = Member(doc, "L字形_详图_边缘构件", 200, 400, 0, "YBZ1");
+            detail.Add(new Parameter("B边长向纵筋最大间距")).Set(150 / 304.8);
+            var loftFamily = doc.AddElement(new Family { Name = "L字形_详图_放样" });
+            var loft = doc.AddElement(new FamilySymbol { Family = loftFamily, Name = "L字形_详图_放样", FamilyName = "L字形_详图_放样" });
+            foreach (string p in new[] { "B1", "H1", "H2", "定位1", "定位2" }) loft.Add(new Parameter(p, StorageType.Double));
+            UIDocument ui = commandData.Application.ActiveUIDocument;
+            ui.Selection.Picks.Enqueue(new Element[] { detail });
+            ui.Selection.Points.Enqueue(new XYZ(10, 20, 0));
+            string message = "";
+            Assert.Equal(Result.Succeeded, new WallMemberStirrupLoft().Run(commandData, ref message));
+            FamilyInstance placed = doc.Elements.OfType<FamilyInstance>().Single(f => f.Symbol == loft);
+            Assert.True(((LocationPoint)placed.Location).Point.IsAlmostEqualTo(new XYZ(10, 20, 0)));
+            Assert.Equal(doc.ActiveView.Id, placed.OwnerViewId);
+            Assert.Equal(400, placed.LookupParameter("H2").AsDouble() * 304.8, 6);
+            // GetLoca(1) of an L: 40 + 10, and (H1 + H2 - 40) / 2 + 40 - (H1 / 4 - 10)
+            Assert.Equal(50, placed.LookupParameter("定位1").AsDouble() * 304.8, 6);
+            Assert.Equal(280, placed.LookupParameter("定位2").AsDouble() * 304.8, 6);
+        }
+
+        /// <summary>A family of one type, named after its file, whose type carries the parameters the drawing fills.</summary>
+        private static FamilySymbol Family(Document doc, string name, params string[] parameters)
+        {
+            var family = doc.AddElement(new Family { Name = name });
+            var symbol = doc.AddElement(new FamilySymbol { Family = family, Name = name, FamilyName = name });
+            foreach (string p in parameters) symbol.Add(new Parameter(p));
+            return symbol;
+        }
+
+        /// <summary>Family name and the parameters set (lengths in mm).</summary>
+        private static string Describe(FamilyInstance f) => string.Join(" ", new[] { f.Symbol.Name }.Concat(f.Parameters.Cast<Parameter>().Where(p => p.HasValue)
+            .Select(p => p.Definition.Name + "=" + (p.StorageType == StorageType.Double ? (p.AsDouble() * 304.8).ToString("f0") : p.AsString()))));
+
+        [Fact]
+        public void PlanJobFindsTheEdgeMembersOfTheActiveFloor()
+        {
+            ExternalCommandData commandData = Project(out Document doc, out ViewPlan plan, out Level top);
+            Family(doc, "普通墙身_平面", "宽度", "墙身编号");
+            Family(doc, "L字形_平面", "编号", "B1", "B2", "H1", "H2");
+            Family(doc, "一字形_平面", "编号", "B", "H");
+            foreach (string tag in new[] { "边缘构件编号_截面注写", "边缘构件编号_列表注写", "普通墙身编号_平面" }) Family(doc, tag, "编号", "角度", "图纸名称", "横向开", "横线长", "附注信息");
+            // two 200 shear walls meeting at the origin, 3000 long (fields: Nfw,Rcw,Fy,Fyv,Fyw,Rsh,Rwv,Uc,UcMax,As,Ash)
+            foreach (Wall w in new[] { ShearWall(doc, top, new XYZ(0, 0, 0), new XYZ(3000, 0, 0), "2,40,360,360,360,0.25,0.25,0.3,0.3,1000,0"),
+                                       ShearWall(doc, top, new XYZ(0, 0, 0), new XYZ(0, 3000, 0), "2,40,360,360,360,0.25,0.25,0.3,0.3,800,0") })
+                w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(plan.GenLevel.Id);
+            string message = "";
+            Assert.Equal(Result.Succeeded, new WallMemberPlan().Run(commandData, ref message));
+            // an L at the corner (legs 300 past the walls' faces), a 200 x 400 straight member at each free end, the two walls between as common walls, each tagged
+            var inPlan = doc.Elements.OfType<FamilyInstance>().Where(f => f.OwnerViewId == plan.Id).Select(Describe).ToArray();
+            Assert.Equal(new[] { "L字形_平面 编号=GBZxx B1=200 B2=300 H1=200 H2=300", "一字形_平面 编号=GBZxx B=200 H=400", "一字形_平面 编号=GBZxx B=200 H=400",
+                "普通墙身_平面 宽度=200 墙身编号=Qx", "普通墙身_平面 宽度=200 墙身编号=Qx",
+                "边缘构件编号_列表注写 编号=GBZxx 角度=0", "边缘构件编号_列表注写 编号=GBZxx 角度=0", "边缘构件编号_列表注写 编号=GBZxx 角度=0",
+                "普通墙身编号_平面 编号=Qx 角度=0 横向开=0", "普通墙身编号_平面 编号=Qx 角度=0 横向开=1" }, inPlan);
+        }
+    }
+}
