@@ -63,6 +63,12 @@ namespace Autodesk.Revit.DB
             return true;
         }
         public bool LoadFamily(string filename, out Family family) => LoadFamily(filename, null, out family);
+        private Family editedFamily;
+        public bool IsFamilyDocument { get; private set; }
+        /// <summary>The family's own document; the stand-in's holds nothing, since .rfa files are not read.</summary>
+        public Document EditFamily(Family loadedFamily) => new Document(Application) { Title = loadedFamily.Name, IsFamilyDocument = true, editedFamily = loadedFamily };
+        /// <summary>Loads this family document back into the target document: the family it was opened from.</summary>
+        public Family LoadFamily(Document targetDocument, IFamilyLoadOptions familyLoadOptions) => editedFamily;
         /// <summary>Loads the family named after the file, if needed, and gives its type of the name asked for.</summary>
         public bool LoadFamilySymbol(string filename, string name, IFamilyLoadOptions familyLoadOptions, out FamilySymbol symbol)
         {
