@@ -51,19 +51,26 @@ namespace ProjectPub_Rev
                 return Result.Failed;
             }
 
-            // 配筋规则与配筋倾向表；表文件不存在时保持各表的默认值
+            // 配筋规则与配筋倾向表（beam.set … beam6.set）；beam4、beam5、beam6 缺少时由各自的读入取默认值
             BEAM001001 beam_001001 = new BEAM001001();
-            string setPath = Function.GetBIMIPath(commandData);
             UserHabitTable userTable = new UserHabitTable();
-            if (File.Exists(setPath + "\\beam.set")) userTable.LoadData(commandData);
-            if (File.Exists(setPath + "\\beam4.set")) userTable.SecLoadData(commandData);
-            if (File.Exists(setPath + "\\beam5.set")) userTable.ThirLoadData(commandData);
             UserHabitTable2 userTable2 = new UserHabitTable2();
-            if (File.Exists(setPath + "\\beam2.set")) userTable2.LoadData(commandData);
             UserHabitTable3 userTable3 = new UserHabitTable3();
-            if (File.Exists(setPath + "\\beam3.set")) userTable3.LoadData(commandData);
             UserHabitTable4 userTable4 = new UserHabitTable4();
-            userTable4.LoadData(commandData);
+            try
+            {
+                userTable.LoadData(commandData);
+                userTable.SecLoadData(commandData);
+                userTable.ThirLoadData(commandData);
+                userTable2.LoadData(commandData);
+                userTable3.LoadData(commandData);
+                userTable4.LoadData(commandData);
+            }
+            catch (FileNotFoundException e)
+            {
+                message = "缺少梁配筋设置文件：" + e.FileName;
+                return Result.Failed;
+            }
 
             CSimProject_Rev MidPro = new CSimProject_Rev(commandData);
             MidPro.MyWinPro = new TheWindows(Function.GetWindowRectangle(commandData));
