@@ -1,0 +1,126 @@
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using MyClass;
+using Xunit;
+
+namespace ProjectPub_Rev.Tests
+{
+    /// <summary>The plan tools run as Revit runs them: the command opens the window, the window raises the handler.</summary>
+    [Collection("Revit session")]
+    public class Part5PlanJobTests
+    {
+        private static UIApplication NewSession(out Document doc, out ViewPlan view)
+        {
+            var app = new Autodesk.Revit.ApplicationServices.Application();
+            doc = new Document(app);
+            Level level = Level.Create(doc, 0);
+            view = ViewPlan.Create(doc, ElementId.InvalidElementId, level.Id);
+            doc.ActiveView = view;
+            var uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
+            ExternalEvent.Host = uiApp;
+            return uiApp;
+        }
+
+        private static FloorType AddFloorType(Document doc, string name, double thickMm)
+        {
+            var type = doc.AddElement(new FloorType { Name = name, Category = Category.GetCategory(doc, BuiltInCategory.OST_Floors) });
+            type.get_Parameter(BuiltInParameter.FLOOR_ATTR_DEFAULT_THICKNESS_PARAM).Set(thickMm / 304.8);
+            return type;
+        }
+
+        private static Floor AddFloor(Document doc, FloorType type, double thickMm)
+        {
+            var floor = doc.AddElement(new Floor { TypeId = type.Id, LevelId = doc.ActiveView.GenLevel.Id, Category = Category.GetCategory(doc, BuiltInCategory.OST_Floors) });
+            floor.get_Parameter(BuiltInParameter.FLOOR_ATTR_THICKNESS_PARAM).Set(thickMm / 304.8);
+            return floor;
+        }
+
+        private static FamilySymbol AddSymbol(Document doc, Family family, string name, params (string, double)[] sizesMm)
+        {
+            var symbol = doc.AddElement(new FamilySymbol { Family = family, Name = name, Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralFraming) });
+            foreach (var (p, mm) in sizesMm) symbol.Add(new Parameter(p)).Set(mm / 304.8);
+            return symbol;
+        }
+
+        private static FamilyInstance AddBeam(Document doc, FamilySymbol symbol, XYZ p0, XYZ p1)
+        {
+            var beam = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralFraming), Location = new LocationCurve(Line.CreateBound(p0, p1)), LevelId = doc.ActiveView.GenLevel.Id });
+            beam.Symbol = symbol;
+            beam.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(doc.ActiveView.GenLevel.Id);
+            beam.get_Parameter(BuiltInParameter.FAMILY_LEVEL_PARAM).Set(doc.ActiveView.GenLevel.Id);
+            return beam;
+        }
+
+        [Fact]
+        public void MemReNewWindowLocksAndUnlocksMembers()
+        {
+            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            Autodesk.Revit.UI.Selection.Selection picks = uiApp.ActiveUIDocument.Selection;
+            var beam = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralFraming) });
+            beam.Add(new Parameter("更新关闭_TORBELOR")).Set(0);
+            var column = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
+            column.Add(new Parameter("更新关闭_TORBELOR")).Set(0);
+
+            var handler = new MemReNewEvent(doc);
+            var window = new MyWindows.MemReNewForm(handler, ExternalEvent.Create(handler));
+
+            // Beams only: the column pick is refused, the beam is locked and shown magenta.
+            window.BeamBox.Checked = true;
+            picks.Picks.Enqueue(new Element[] { column });
+            picks.Picks.Enqueue(new Element[] { beam });
+            window.DoOperation(1);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(1, beam.GetParameters("更新关闭_TORBELOR").First().AsInteger());
+            Assert.Equal(0, column.GetParameters("更新关闭_TORBELOR").First().AsInteger());
+            Color c = view.GetElementOverrides(beam.Id).ProjectionLineColor;
+            Assert.Equal(new byte[] { 255, 0, 255 }, new[] { c.Red, c.Green, c.Blue });
+            Assert.Same(c, view.GetElementOverrides(beam.Id).CutFillColor);
+
+            // Clearing the colours leaves the lock; picking again unlocks.
+            window.DoOperation(2);
+            uiApp.RunRaisedEvents();
+            Assert.Null(view.GetElementOverrides(beam.Id).ProjectionLineColor);
+            Assert.Equal(1, beam.GetParameters("更新关闭_TORBELOR").First().AsInteger());
+            picks.Picks.Enqueue(new Element[] { beam });
+            window.DoOperation(1);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(0, beam.GetParameters("更新关闭_TORBELOR").First().AsInteger());
+            window.Close();
+        }
+
+        [Fact]
+        public void MatchCADWindowMovesBeamAndWallOntoDwgLines()
+        {
+            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            ElementId levelId = view.GenLevel.Id;
+            const string path = "D:\\图纸\\一层结构.dwg";
+            doc.Link(path, new DWGImportOptions(), view, out ElementId linkId);
+            var import = (ImportInstance)doc.GetElement(linkId);
+            // Beam edges 300 apart about y = 100 mm; wall edges 200 apart about y = 5100 mm (drawing in feet).
+            foreach (double y in new[] { -50.0, 250.0 }) import.AddCurve("S-BEAM", Line.CreateBound(new XYZ(0, y / 304.8, 0), new XYZ(6000 / 304.8, y / 304.8, 0)));
+            foreach (double y in new[] { 5000.0, 5200.0 }) import.AddCurve("S-WALL", Line.CreateBound(new XYZ(0, y / 304.8, 0), new XYZ(6000 / 304.8, y / 304.8, 0)));
+
+            var family = doc.AddElement(new Family { Name = "混凝土梁-矩形" });
+            FamilyInstance beam = AddBeam(doc, AddSymbol(doc, family, "300x600", ("B", 300), ("H", 600)), XYZ.Zero, new XYZ(6000 / 304.8, 0, 0));
+            beam.Add(new Parameter("关联楼板_TORBELOR")).Set("");
+            var wallType = doc.AddElement(new WallType { Name = "200" });
+            Wall wall = Wall.Create(doc, Line.CreateBound(new XYZ(0, 5000 / 304.8, 0), new XYZ(6000 / 304.8, 5000 / 304.8, 0)), wallType.Id, levelId, 10, 0, false, true);
+            wall.Add(new Parameter("关联楼板_TORBELOR")).Set("");
+
+            var handler = new MatchCADEvent(new ExternalCommandData(uiApp), doc);
+            var window = new MyWindows.MatchCADForm(handler, ExternalEvent.Create(handler));
+            window.PathBox.Text = path;
+            window.BeamLayerBox.Text = "S-BEAM";
+            window.WallLayerBox.Text = "S-WALL";
+            window.MaxDistBox.Text = "300";
+            window.DoOperation(7);
+            uiApp.RunRaisedEvents();
+            window.Close();
+
+            Curve b = ((LocationCurve)beam.Location).Curve, w = ((LocationCurve)wall.Location).Curve;
+            Assert.True(b.GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 100 / 304.8, 0), 1e-6) && b.GetEndPoint(1).IsAlmostEqualTo(new XYZ(6000 / 304.8, 100 / 304.8, 0), 1e-6));
+            Assert.True(w.GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 5100 / 304.8, 0), 1e-6));
+        }
+    }
+}
