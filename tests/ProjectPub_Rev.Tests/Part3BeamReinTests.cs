@@ -1,12 +1,54 @@
+using System;
+using System.IO;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
 using MyClass;
+using MyFunction;
 using MyProjectInfo;
 using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
     /// <summary>Rules of the beam reinforcement drawings (part 3) under the default BEAM001001.</summary>
+    [Collection("Part3 settings files")]
     public class Part3BeamReinTests
     {
+        // The drawing job stops with a message before it draws when its inputs are missing.
+        [Fact]
+        public void BeamDrawingNeedsAPlanASavedProjectTheAnalysisExportAndTheTables()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "part3-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var app = new Autodesk.Revit.ApplicationServices.Application();
+                var doc = new Document(app);
+                var uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
+                var cmd = new ExternalCommandData(uiApp);
+                string message = "";
+                Assert.Equal(Result.Failed, new BeamReinPlot().Run(cmd, ref message));
+                Assert.Equal("请在楼层平面视图中绘制梁配筋", message);
+
+                doc.ActiveView = ViewPlan.Create(doc, ElementId.InvalidElementId, Level.Create(doc, 0).Id);
+                Assert.Equal(Result.Failed, new BeamReinPlot().Run(cmd, ref message));
+                Assert.Equal("请先保存项目", message);
+
+                // model 1 (PKPM, active, no offset) is related to the project; its beam export ID1.Beam is not there yet
+                doc.PathName = dir + "/m\\x/proj.rvt";
+                string proData = dir + "/m\\x\\proj[ProData]\\";
+                File.WriteAllText(proData + "PLANE001001.dat", "ModelRelateNum[1]\r\n(1,PKPM,True,0,0,0)\r\nModeFloorNum[0]\r\nMember(True,True,True,True)\r\n");
+                Assert.Equal(Result.Failed, new BeamReinPlot().Run(cmd, ref message));
+                Assert.Equal("没有计算模型的梁配筋数据：" + proData + "ID1.Beam", message);
+
+                File.WriteAllText(proData + "ID1.Beam", "");
+                File.Delete(Function.GetBIMIPath(cmd) + "\\beam.set");
+                Assert.Equal(Result.Failed, new BeamReinPlot().Run(cmd, ref message));
+                Assert.StartsWith("缺少梁配筋设置文件：", message);
+                Assert.EndsWith("beam.set", message);
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
         // Stirrups: list_Num1 = 6, 8, 10, 12 and list_Num2 = 100, 150, 200; area per mm of span = legs·π/4·d²/s.
         [Fact]
         public void StirrupChoiceMeetsEndAndMidAreas()
