@@ -53,6 +53,84 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
+        public void PlaneQuickWindowRunsEachMode()
+        {
+            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            Autodesk.Revit.UI.Selection.Selection picks = uiApp.ActiveUIDocument.Selection;
+            FloorType cast = AddFloorType(doc, "h=120", 120);
+            Floor floor = AddFloor(doc, cast, 120);
+            var column = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
+            JoinGeometryUtils.JoinGeometry(doc, floor, column);
+            var family = doc.AddElement(new Family { Name = "混凝土梁-矩形" });
+            FamilyInstance beam = AddBeam(doc, AddSymbol(doc, family, "300x600", ("B", 300), ("H", 600)), XYZ.Zero, new XYZ(6000 / 304.8, 0, 0));
+            FamilyInstance edge = AddBeam(doc, AddSymbol(doc, family, "250x400", ("B", 250), ("H", 400)), new XYZ(6000 / 304.8, -10, 0), new XYZ(6000 / 304.8, 10, 0));
+            var tapered = doc.AddElement(new Family { Name = "混凝土梁-矩形变截面梁" });
+            AddSymbol(doc, tapered, "200x500/300", ("B", 200), ("H", 500), ("T", 300));
+
+            var command = new ProjectPub_Rev.PlaneQuickCommand();
+            string message = "";
+            Assert.Equal(Result.Succeeded, command.Run(new ExternalCommandData(uiApp), ref message));
+            var window = command.Window;
+
+            // 1: slab -150 mm snaps to exactly -150/304.8 ft; the column still cuts the slab afterwards.
+            window.PlateUpDownBox.Text = "-150";
+            picks.Picks.Enqueue(new Element[] { floor });
+            window.DoOperation(1);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(-0.492125984251969, floor.get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM).AsDouble());
+            Assert.True(JoinGeometryUtils.IsCuttingElementInJoin(doc, column, floor));
+            // Esc ended the loop and reset the status text.
+            Assert.Equal("等待用户选择需要进行的操作......", window.Str1Label.Text);
+
+            // 2: box pick of beams; the slab in the box is refused by the beam filter.
+            window.BeamUpDownBox.Text = "100";
+            window.SelectTypeBox.Checked = true;
+            picks.Picks.Enqueue(new Element[] { floor, beam });
+            window.DoOperation(2);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(100 / 304.8, beam.get_Parameter(BuiltInParameter.Z_OFFSET_VALUE).AsDouble(), 9);
+            Assert.Equal(0, floor.get_Parameter(BuiltInParameter.Z_OFFSET_VALUE).AsDouble());
+
+            // 3: the slab turns composite (a new type h=120-叠合板), and a second pick turns it back.
+            window.SelectTypeBox.Checked = false;
+            picks.Picks.Enqueue(new Element[] { floor });
+            window.DoOperation(3);
+            uiApp.RunRaisedEvents();
+            Assert.Equal("h=120-叠合板", floor.Name);
+            picks.Picks.Enqueue(new Element[] { floor });
+            window.DoOperation(3);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(cast.Id, floor.FloorType.Id);
+
+            // 4 and 5: every slab of the plan's level, without picks, and one pass only.
+            Floor other = AddFloor(doc, cast, 120);
+            window.DoOperation(4);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(new[] { "h=120-叠合板", "h=120-叠合板" }, new[] { floor.Name, other.Name });
+            window.DoOperation(5);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(new[] { "h=120", "h=120" }, new[] { floor.Name, other.Name });
+
+            // 6: slab and beam take the same offset.
+            window.BeamandPlateBox.Text = "-50";
+            picks.Picks.Enqueue(new Element[] { beam });
+            picks.Picks.Enqueue(new Element[] { floor });
+            window.DoOperation(6);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(-50 / 304.8, floor.get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM).AsDouble(), 9);
+            Assert.Equal(-50 / 304.8, beam.get_Parameter(BuiltInParameter.Z_OFFSET_VALUE).AsDouble(), 9);
+
+            // 7: the beam ends on the edge beam, so its start is the far end: H is its own 600, T the edge beam's 400.
+            picks.Picks.Enqueue(new Element[] { beam });
+            picks.Picks.Enqueue(new Element[] { edge });
+            window.DoOperation(7);
+            uiApp.RunRaisedEvents();
+            Assert.Equal("300x600/400", beam.Symbol.Name);
+            Assert.Equal(new[] { 300, 600, 400 }, new[] { "B", "H", "T" }.Select(p => (int)System.Math.Round(beam.Symbol.GetParameters(p).First().AsDouble() * 304.8)));
+            window.Close();
+        }
+
+        [Fact]
         public void MemReNewWindowLocksAndUnlocksMembers()
         {
             UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
@@ -62,8 +140,10 @@ namespace ProjectPub_Rev.Tests
             var column = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
             column.Add(new Parameter("更新关闭_TORBELOR")).Set(0);
 
-            var handler = new MemReNewEvent(doc);
-            var window = new MyWindows.MemReNewForm(handler, ExternalEvent.Create(handler));
+            var command = new ProjectPub_Rev.MemReNewCommand();
+            string message = "";
+            Assert.Equal(Result.Succeeded, command.Run(new ExternalCommandData(uiApp), ref message));
+            var window = command.Window;
 
             // Beams only: the column pick is refused, the beam is locked and shown magenta.
             window.BeamBox.Checked = true;
@@ -108,8 +188,10 @@ namespace ProjectPub_Rev.Tests
             Wall wall = Wall.Create(doc, Line.CreateBound(new XYZ(0, 5000 / 304.8, 0), new XYZ(6000 / 304.8, 5000 / 304.8, 0)), wallType.Id, levelId, 10, 0, false, true);
             wall.Add(new Parameter("关联楼板_TORBELOR")).Set("");
 
-            var handler = new MatchCADEvent(new ExternalCommandData(uiApp), doc);
-            var window = new MyWindows.MatchCADForm(handler, ExternalEvent.Create(handler));
+            var command = new ProjectPub_Rev.MatchCADCommand();
+            string message = "";
+            Assert.Equal(Result.Succeeded, command.Run(new ExternalCommandData(uiApp), ref message));
+            var window = command.Window;
             window.PathBox.Text = path;
             window.BeamLayerBox.Text = "S-BEAM";
             window.WallLayerBox.Text = "S-WALL";

@@ -1,0 +1,132 @@
+using System.IO;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using MyClass;
+using MyFunction;
+using MyProjectInfo;
+using MyWindows;
+
+namespace ProjectPub_Rev
+{
+    /// <summary>
+    /// 梁平法施工图：按计算模型的梁配筋结果，绘制当前楼层平面的梁集中标注与原位标注，并将配筋写入梁的参数。
+    /// </summary>
+    [Transaction(TransactionMode.Manual)]
+    public class BeamReinPlot : IExternalCommand
+    {
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            if (!Function.AnalyInfo("ProjectPub_Rev.BeamReinPlot", commandData)) return Result.Failed;
+            return Run(commandData, ref message);
+        }
+
+        public Result Run(ExternalCommandData commandData, ref string message)
+        {
+            Document doc = commandData.Application.ActiveUIDocument.Document;
+            ViewPlan view = doc.ActiveView as ViewPlan;
+            if (view == null || view.GenLevel == null)
+            {
+                message = "请在楼层平面视图中绘制梁配筋";
+                return Result.Failed;
+            }
+            // 计算模型的关联及其梁配筋数据（项目的[ProData]目录中的 ID<模型号>.Beam）
+            PLANE001001 plane_001001 = new PLANE001001();
+            if (!plane_001001.GetRevitModelPath(doc, commandData, false))
+            {
+                message = "请先保存项目";
+                return Result.Failed;
+            }
+            plane_001001.LoadModelRelateData();
+            CSimModelRelateInfo modelRelate = plane_001001.ModelRelate.Find(m => m.IfActiv);
+            if (modelRelate == null)
+            {
+                message = "没有关联的计算模型";
+                return Result.Failed;
+            }
+            string beamPath = plane_001001.RevitModelPath + @"\" + plane_001001.RevitProName + @"[ProData]\" + "ID" + modelRelate.ModelId.ToString() + ".Beam";
+            if (!File.Exists(beamPath))
+            {
+                message = "没有计算模型的梁配筋数据：" + beamPath;
+                return Result.Failed;
+            }
+
+            // 配筋规则与配筋倾向表；表文件不存在时保持各表的默认值
+            BEAM001001 beam_001001 = new BEAM001001();
+            string setPath = Function.GetBIMIPath(commandData);
+            UserHabitTable userTable = new UserHabitTable();
+            if (File.Exists(setPath + "\\beam.set")) userTable.LoadData(commandData);
+            if (File.Exists(setPath + "\\beam4.set")) userTable.SecLoadData(commandData);
+            if (File.Exists(setPath + "\\beam5.set")) userTable.ThirLoadData(commandData);
+            UserHabitTable2 userTable2 = new UserHabitTable2();
+            if (File.Exists(setPath + "\\beam2.set")) userTable2.LoadData(commandData);
+            UserHabitTable3 userTable3 = new UserHabitTable3();
+            if (File.Exists(setPath + "\\beam3.set")) userTable3.LoadData(commandData);
+            UserHabitTable4 userTable4 = new UserHabitTable4();
+            userTable4.LoadData(commandData);
+
+            CSimProject_Rev MidPro = new CSimProject_Rev(commandData);
+            MidPro.MyWinPro = new TheWindows(Function.GetWindowRectangle(commandData));
+            MidPro.MyWinPro.Show(new WindowWrapper(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle));
+            try
+            {
+                // 计算模型：与当前楼层同标高的计算楼层参与配筋
+                MidPro.LoadingBeamInfo_Rev(beamPath, modelRelate);
+                // Revit模型：当前视图所在楼层的柱、墙、梁跨
+                MidPro.GetTheFloorInfo_Rev(doc, view.Name);
+                System.Collections.Generic.List<int> calFloorList = new System.Collections.Generic.List<int>();
+                for (int i = 1; i <= MidPro.FloorNum; i++)
+                {
+                    if (MidPro.Floor[i].FloorLev == MidPro.Floor_Rev[1].FloorLev) calFloorList.Add(i);
+                }
+                if (calFloorList.Count == 0)
+                {
+                    message = "计算模型中没有与当前楼层同标高的楼层";
+                    return Result.Failed;
+                }
+                MidPro.GetColumnInfo_Rev(doc, view.GenLevel.Id, 1);
+                MidPro.GetWallInfo_Rev(doc, view.GenLevel.Id, 1);
+                MidPro.GetBeamSpanInfo_Rev(doc, modelRelate.ModelId, true, "", 0, view);
+                MidPro.BuildReleBCW();
+                MidPro.GetBeamSpanCutLine(true);
+                MidPro.GetBeamSpanType(doc, beam_001001);
+                MidPro.GetBeamSpanLink(30, 50, beam_001001);
+                MidPro.GetBeamSpanAlineType();
+                MidPro.GetBeamSpanCross(30);
+                MidPro.BeamSpanPartition();
+                MidPro.GetBeamSpanAddStirr();
+
+                // 计算配筋映射到梁跨，按规则与配筋表选筋并作规范检查
+                MidPro.BeamReinMapp(calFloorList);
+                MidPro.GetBeamSpanSub(beam_001001, calFloorList);
+                MidPro.GetBeamControlRein(beam_001001, calFloorList, modelRelate);
+                MidPro.GetBeamCompType(beam_001001);
+                MidPro.CalBeamSpanStirrRein(beam_001001, userTable3);
+                MidPro.CalBeamSpanAddStirrRein(beam_001001, view);
+                MidPro.CalBeamSpanLumRein(beam_001001, userTable2);
+                MidPro.CalBeamSpanUpRein(beam_001001, userTable, userTable4);
+                MidPro.CalBeamSpanDownRein(beam_001001, userTable);
+                MidPro.StandardCheck(doc, beam_001001, userTable);
+                MidPro.SetShowBeamText34(beam_001001);
+                MidPro.BotReinCut(beam_001001);
+                MidPro.GetBeamSpanSecAndReun(userTable2);
+                MidPro.CalBeamFocusLabel(beam_001001);
+                MidPro.GetNormalPosInfo(beam_001001);
+
+                // 标注定位、绘制并写入梁参数
+                MidPro.CalBeamReinTextLine(view);
+                MidPro.CalBeamReinTextLoc();
+                MidPro.CalFocusBeamReinTextLoc();
+                System.Collections.Generic.List<FamilySymbol> faSyms = null;
+                MidPro.FamilyLoaing_Beam(doc, commandData, ref faSyms);
+                MidPro.DrawBeamReinText(doc, beam_001001);
+                MidPro.ReinDataToBeamSpan(doc, beam_001001);
+            }
+            finally
+            {
+                MidPro.MyWinPro.Close();
+            }
+            return Result.Succeeded;
+        }
+    }
+}
