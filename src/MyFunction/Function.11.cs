@@ -17,7 +17,6 @@ namespace MyFunction
         /// <param name="pt"></param>
         public static void LinkCAD(ExternalCommandData commandData, string LinkPath, XYZ pt = null)
         {
-            System.Windows.Forms.MessageBox.Show("xxxxxx");
             try
 			{
 				UIDocument uidoc = commandData.Application.ActiveUIDocument;

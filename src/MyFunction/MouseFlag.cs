@@ -21,11 +21,19 @@ namespace MyFunction
         const uint KEYEVENTF_KEYUP = 0x0002;
         const byte VK_RETURN = 0x0D;
 
+        //模拟输入只在Windows上有对象（user32）；其他系统上不发送
+        static bool IsWindows
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Win32NT; }
+        }
+
         /// <summary>
         /// 按住左键从矩形左上角拖到右下角（框选），dwData随鼠标事件传出
         /// </summary>
         public static void MouseLeftBoxSel(Rectangle Rec, uint dwData)
         {
+            if (!IsWindows)
+                return;
             SetCursorPos(Rec.Left, Rec.Top);
             mouse_event(MOUSEEVENTF_LEFTDOWN, 0, 0, dwData, UIntPtr.Zero);
             SetCursorPos(Rec.Right, Rec.Bottom);
@@ -37,6 +45,8 @@ namespace MyFunction
         /// </summary>
         public static void SetOk()
         {
+            if (!IsWindows)
+                return;
             keybd_event(VK_RETURN, 0, 0, UIntPtr.Zero);
             keybd_event(VK_RETURN, 0, KEYEVENTF_KEYUP, UIntPtr.Zero);
         }

@@ -204,5 +204,39 @@ namespace ProjectPub_Rev.Tests
             Assert.True(b.GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 100 / 304.8, 0), 1e-6) && b.GetEndPoint(1).IsAlmostEqualTo(new XYZ(6000 / 304.8, 100 / 304.8, 0), 1e-6));
             Assert.True(w.GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 5100 / 304.8, 0), 1e-6));
         }
+        [Fact]
+        public void MatchCADWindowLinksPicksLayerHidesAndRemovesDwg()
+        {
+            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            const string path = "D:\\图纸\\二层结构.dwg";
+            var command = new ProjectPub_Rev.MatchCADCommand();
+            string message = "";
+            command.Run(new ExternalCommandData(uiApp), ref message);
+            var window = command.Window;
+            window.PathBox.Text = path;
+            window.DoOperation(1);
+            uiApp.RunRaisedEvents();
+            ImportInstance import = doc.Elements.OfType<ImportInstance>().Single();
+            Assert.True(view.GetElementOverrides(import.Id).Halftone);
+            import.AddCurve("S-COLU", Line.CreateBound(XYZ.Zero, XYZ.BasisX));
+
+            // Picking the drawing twice lists its layer once in the column box; Esc ends the picking.
+            uiApp.ActiveUIDocument.Selection.Picks.Enqueue(new Element[] { import });
+            uiApp.ActiveUIDocument.Selection.Picks.Enqueue(new Element[] { import });
+            window.DoOperation(4);
+            uiApp.RunRaisedEvents();
+            Assert.Equal("S-COLU", window.ColumnLayerBox.Text);
+
+            window.DoOperation(6);
+            uiApp.RunRaisedEvents();
+            Assert.True(import.IsHidden(view));
+            window.DoOperation(6);
+            uiApp.RunRaisedEvents();
+            Assert.False(import.IsHidden(view));
+            window.DoOperation(2);
+            uiApp.RunRaisedEvents();
+            Assert.Empty(doc.Elements.OfType<ImportInstance>());
+            window.Close();
+        }
     }
 }
