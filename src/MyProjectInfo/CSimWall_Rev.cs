@@ -36,6 +36,7 @@ namespace MyProjectInfo
         public double HoleEndSc_Z;
         public CMyRectWallHole WallHole;
         public List<CMyRectWallHole> WallHoleList = new List<CMyRectWallHole>();
+        public List<CMySimpWall> SimpWalls = new List<CMySimpWall>();//分段墙（计算墙在Revit中的各段）
         //配筋结果
         public int Nfw;//抗震等级
         public int Rcw;//砼等级
