@@ -146,5 +146,25 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(1000, c.MemRein[0].WallEle1.As);
             Assert.Equal("2$12+2$25+4$28+4$32", d.MemRein[0].VerReinStr);
         }
+
+        [Theory]
+        // name, B, B1, B2, B3, H, H1, H2, H3, bars (walls + corners; spacing limit 201, bar edge 50), area, core area (edge 30)
+        [InlineData("L字形_平面", 0, 200, 400, 0, 0, 200, 400, 0, 4 + 4 + 4, 600 * 200 + 200 * 400, 540 * 140 + 140 * 400)]
+        [InlineData("T字形_平面", 0, 200, 400, 0, 0, 400, 200, 400, 8 + 4 + 4, 1000 * 200 + 400 * 200, 940 * 140 + 400 * 140)]
+        [InlineData("Z字形_平面", 0, 200, 400, 200, 0, 400, 200, 400, 4 + 4 + 4 + 4 + 4, 400 * 200 + 800 * 200 + 400 * 200, 400 * 140 + 740 * 140 + 400 * 140)]
+        [InlineData("十字形_平面", 0, 400, 200, 400, 0, 400, 200, 400, 8 + 8 + 4, 1000 * 200 + 2 * 400 * 200, 940 * 140 + 2 * 400 * 140)]
+        [InlineData("一字形_平面", 200, 0, 0, 0, 600, 0, 0, 0, 8, 200 * 600, 140 * 540)]
+        public void ShapesCountTheirBarsAndAreas(string name, int b, int b1, int b2, int b3, int h, int h1, int h2, int h3, int bars, double area, double core)
+        {
+            var type = new CSimWallMemberType_Rev { TypeName = name, B = b, B1 = b1, B2 = b2, B3 = b3, H = h, H1 = h1, H2 = h2, H3 = h3 };
+            var rein = new CSimMemRein();
+            rein.WallEle1.IfUse = rein.WallEle2.IfUse = rein.WallEle3.IfUse = true;
+            rein.GetCorRebarNum(type);
+            rein.GetWallRebarNum(type);
+            rein.GetToRebarNum();
+            rein.GetConcArea(type);
+            rein.GetCoreConcArea(type);
+            Assert.Equal((bars, area, core), (rein.ToRebarNum, rein.ToConcArea, rein.CoreConcArea));
+        }
     }
 }
