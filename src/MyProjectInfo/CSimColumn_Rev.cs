@@ -90,8 +90,6 @@ namespace MyProjectInfo
         public CMyLine Line2;
         public CMyLine Line3;
         public CMyLine Line4;
-        public CMyRectangle ColumnRec;
-        public CMyCircleBC ColumnCircle;
 
         public CMyPoint GetPt(bool InNative = true)
         {
@@ -99,10 +97,9 @@ namespace MyProjectInfo
         }
 
         /// <summary>
-        /// 求柱截面外轮廓：以柱中心为原点，B沿局部x、H沿局部y，按ZuAngle转动；
-        /// Line1下边、Line2右边、Line3上边、Line4左边，首尾相接（逆时针）；圆柱（IfCircle）另得ColumnCircle，返回false
+        /// 柱截面的四个角点：以柱中心为原点，B沿局部x、H沿局部y，按ZuAngle转动，逆时针自左下角起
         /// </summary>
-        public bool GetOutline()
+        private CMyPoint[] GetCorners()
         {
             double c = Math.Cos(ZuAngle);
             double s = Math.Sin(ZuAngle);
@@ -112,15 +109,43 @@ namespace MyProjectInfo
             {
                 pts[i] = new CMyPoint(Stx + loc[i, 0] * c - loc[i, 1] * s, Sty + loc[i, 0] * s + loc[i, 1] * c, Stz);
             }
+            return pts;
+        }
+
+        /// <summary>
+        /// 柱截面矩形
+        /// </summary>
+        public CMyRectangle ColumnRec
+        {
+            get
+            {
+                CMyPoint[] pts = GetCorners();
+                return new CMyRectangle(pts[3], pts[2], pts[0], pts[1]);
+            }
+        }
+
+        /// <summary>
+        /// 圆柱截面（直径B）
+        /// </summary>
+        public CMyCircleBC ColumnCircle
+        {
+            get
+            {
+                return new CMyCircleBC(new CMyPoint(Stx, Sty, Stz), B / 2.0);
+            }
+        }
+
+        /// <summary>
+        /// 求柱截面外轮廓：Line1下边、Line2右边、Line3上边、Line4左边，首尾相接（逆时针）；
+        /// 圆柱（IfCircle）没有矩形轮廓，返回false
+        /// </summary>
+        public bool GetOutline()
+        {
+            CMyPoint[] pts = GetCorners();
             Line1 = new CMyLine(pts[0], pts[1]);
             Line2 = new CMyLine(pts[1], pts[2]);
             Line3 = new CMyLine(pts[2], pts[3]);
             Line4 = new CMyLine(pts[3], pts[0]);
-            ColumnRec = new CMyRectangle(pts[3], pts[2], pts[0], pts[1]);
-            if (IfCircle)
-            {
-                ColumnCircle = new CMyCircleBC(new CMyPoint(Stx, Sty, Stz), B / 2.0);
-            }
             return !IfCircle;
         }
     }

@@ -36,6 +36,7 @@ namespace MyProjectInfo
         public CSimWall_Rev[] Wall;
         public int PlateNum;
         public CSimPlate_Rev[] Plate;
+        public List<MyClass.CMySimpPlatePts> PlateHoleList = new List<MyClass.CMySimpPlatePts>();//由梁围成的板洞
         public int BeamCompNum;
         public CSimBeamComp_Rev[] BeamComp;//梁构件（从1开始）
         public int WallMemberNum;

@@ -122,7 +122,8 @@ namespace MyProjectInfo
         public double CorEndy;
         public CMyLine StSeatL = null;
         public CMyLine EndSeatL = null;
-        public List<CMyExtendPoint> ShadowPts = new List<CMyExtendPoint>();
+        public List<CMyExtendPoint> ShadowPts = new List<CMyExtendPoint>();//上层墙在本墙上的投影点
+        public List<CMySimpWall> SimpWalls = new List<CMySimpWall>();//按投影拆分的墙段（WallType为4时）
         public int WallMemberNum;
         public int[] WallMember = new int[100];//所属边缘构件
         //尺寸标注

@@ -58,8 +58,18 @@ namespace Autodesk.Revit.DB
             string name = System.IO.Path.GetFileNameWithoutExtension(filename.Replace('\\', '/'));
             family = elements.Values.OfType<Family>().FirstOrDefault(f => f.Name == name);
             if (family != null) return false;
-            family = AddElement(new Family { Name = name });
-            AddElement(new FamilySymbol { Family = family, Name = name, FamilyName = name });
+            // The family's category and parameters are inside the .rfa, which the stand-in does not read: a structural
+            // family is told by its name (柱 a column, 梁 a beam), as the add-in's family files are named.
+            Category category = name.Contains("柱") ? Category.GetCategory(this, BuiltInCategory.OST_StructuralColumns)
+                : name.Contains("梁") ? Category.GetCategory(this, BuiltInCategory.OST_StructuralFraming) : null;
+            family = AddElement(new Family { Name = name, FamilyCategory = category });
+            var symbol = AddElement(new FamilySymbol { Family = family, Name = name, FamilyName = name, Category = category });
+            // Its section sizes, width B and height H (feet), as the structural families have them.
+            if (category != null)
+            {
+                symbol.Add(new Parameter("B", StorageType.Double)).Set(0.0);
+                symbol.Add(new Parameter("H", StorageType.Double)).Set(0.0);
+            }
             return true;
         }
         public bool LoadFamily(string filename, out Family family) => LoadFamily(filename, null, out family);

@@ -6,6 +6,7 @@ namespace Autodesk.Revit.DB
 {
     public class Family : Element
     {
+        public Category FamilyCategory { get; set; }
         public ISet<ElementId> GetFamilySymbolIds() => new HashSet<ElementId>(Document.Elements.OfType<FamilySymbol>().Where(s => s.Family == this).Select(s => s.Id));
     }
 }

@@ -5,6 +5,8 @@ namespace Autodesk.Revit.DB
     public class Wall : Element
     {
         public WallType WallType { get => Document?.GetElement(TypeId) as WallType; set => TypeId = value.Id; }
+        /// <summary>A wall's name is its type's name, as in Revit.</summary>
+        public override string Name { get => WallType?.Name ?? base.Name; set => base.Name = value; }
         public double Width => WallType?.GetCompoundStructure().GetWidth() ?? 0;
         /// <summary>A wall from its elevation profile; its location line is the profile's lowest curve.</summary>
         public static Wall Create(Document document, System.Collections.Generic.IList<Curve> profile, ElementId wallTypeId, ElementId levelId, bool structural, XYZ normal)
