@@ -1,0 +1,242 @@
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using MyClass;
+using Xunit;
+
+namespace ProjectPub_Rev.Tests
+{
+    /// <summary>The plan tools run as Revit runs them: the command opens the window, the window raises the handler.</summary>
+    [Collection("Revit session")]
+    public class Part5PlanJobTests
+    {
+        private static UIApplication NewSession(out Document doc, out ViewPlan view)
+        {
+            var app = new Autodesk.Revit.ApplicationServices.Application();
+            doc = new Document(app);
+            Level level = Level.Create(doc, 0);
+            view = ViewPlan.Create(doc, ElementId.InvalidElementId, level.Id);
+            doc.ActiveView = view;
+            var uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
+            ExternalEvent.Host = uiApp;
+            return uiApp;
+        }
+
+        private static FloorType AddFloorType(Document doc, string name, double thickMm)
+        {
+            var type = doc.AddElement(new FloorType { Name = name, Category = Category.GetCategory(doc, BuiltInCategory.OST_Floors) });
+            type.get_Parameter(BuiltInParameter.FLOOR_ATTR_DEFAULT_THICKNESS_PARAM).Set(thickMm / 304.8);
+            return type;
+        }
+
+        private static Floor AddFloor(Document doc, FloorType type, double thickMm)
+        {
+            var floor = doc.AddElement(new Floor { TypeId = type.Id, LevelId = doc.ActiveView.GenLevel.Id, Category = Category.GetCategory(doc, BuiltInCategory.OST_Floors) });
+            floor.get_Parameter(BuiltInParameter.FLOOR_ATTR_THICKNESS_PARAM).Set(thickMm / 304.8);
+            return floor;
+        }
+
+        private static FamilySymbol AddSymbol(Document doc, Family family, string name, params (string, double)[] sizesMm)
+        {
+            var symbol = doc.AddElement(new FamilySymbol { Family = family, Name = name, Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralFraming) });
+            foreach (var (p, mm) in sizesMm) symbol.Add(new Parameter(p)).Set(mm / 304.8);
+            return symbol;
+        }
+
+        private static FamilyInstance AddBeam(Document doc, FamilySymbol symbol, XYZ p0, XYZ p1)
+        {
+            var beam = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralFraming), Location = new LocationCurve(Line.CreateBound(p0, p1)), LevelId = doc.ActiveView.GenLevel.Id });
+            beam.Symbol = symbol;
+            beam.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(doc.ActiveView.GenLevel.Id);
+            beam.get_Parameter(BuiltInParameter.FAMILY_LEVEL_PARAM).Set(doc.ActiveView.GenLevel.Id);
+            return beam;
+        }
+
+        [Fact]
+        public void PlaneQuickWindowRunsEachMode()
+        {
+            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            Autodesk.Revit.UI.Selection.Selection picks = uiApp.ActiveUIDocument.Selection;
+            FloorType cast = AddFloorType(doc, "h=120", 120);
+            Floor floor = AddFloor(doc, cast, 120);
+            var column = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
+            JoinGeometryUtils.JoinGeometry(doc, floor, column);
+            var family = doc.AddElement(new Family { Name = "混凝土梁-矩形" });
+            FamilyInstance beam = AddBeam(doc, AddSymbol(doc, family, "300x600", ("B", 300), ("H", 600)), XYZ.Zero, new XYZ(6000 / 304.8, 0, 0));
+            FamilyInstance edge = AddBeam(doc, AddSymbol(doc, family, "250x400", ("B", 250), ("H", 400)), new XYZ(6000 / 304.8, -10, 0), new XYZ(6000 / 304.8, 10, 0));
+            var tapered = doc.AddElement(new Family { Name = "混凝土梁-矩形变截面梁" });
+            AddSymbol(doc, tapered, "200x500/300", ("B", 200), ("H", 500), ("T", 300));
+
+            var command = new ProjectPub_Rev.PlaneQuickCommand();
+            string message = "";
+            Assert.Equal(Result.Succeeded, command.Run(new ExternalCommandData(uiApp), ref message));
+            var window = command.Window;
+
+            // 1: slab -150 mm snaps to exactly -150/304.8 ft; the column still cuts the slab afterwards.
+            window.PlateUpDownBox.Text = "-150";
+            picks.Picks.Enqueue(new Element[] { floor });
+            window.DoOperation(1);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(-0.492125984251969, floor.get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM).AsDouble());
+            Assert.True(JoinGeometryUtils.IsCuttingElementInJoin(doc, column, floor));
+            // Esc ended the loop and reset the status text.
+            Assert.Equal("等待用户选择需要进行的操作......", window.Str1Label.Text);
+
+            // 2: box pick of beams; the slab in the box is refused by the beam filter.
+            window.BeamUpDownBox.Text = "100";
+            window.SelectTypeBox.Checked = true;
+            picks.Picks.Enqueue(new Element[] { floor, beam });
+            window.DoOperation(2);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(100 / 304.8, beam.get_Parameter(BuiltInParameter.Z_OFFSET_VALUE).AsDouble(), 9);
+            Assert.Equal(0, floor.get_Parameter(BuiltInParameter.Z_OFFSET_VALUE).AsDouble());
+
+            // 3: the slab turns composite (a new type h=120-叠合板), and a second pick turns it back.
+            window.SelectTypeBox.Checked = false;
+            picks.Picks.Enqueue(new Element[] { floor });
+            window.DoOperation(3);
+            uiApp.RunRaisedEvents();
+            Assert.Equal("h=120-叠合板", floor.Name);
+            picks.Picks.Enqueue(new Element[] { floor });
+            window.DoOperation(3);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(cast.Id, floor.FloorType.Id);
+
+            // 4 and 5: every slab of the plan's level, without picks, and one pass only.
+            Floor other = AddFloor(doc, cast, 120);
+            window.DoOperation(4);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(new[] { "h=120-叠合板", "h=120-叠合板" }, new[] { floor.Name, other.Name });
+            window.DoOperation(5);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(new[] { "h=120", "h=120" }, new[] { floor.Name, other.Name });
+
+            // 6: slab and beam take the same offset.
+            window.BeamandPlateBox.Text = "-50";
+            picks.Picks.Enqueue(new Element[] { beam });
+            picks.Picks.Enqueue(new Element[] { floor });
+            window.DoOperation(6);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(-50 / 304.8, floor.get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM).AsDouble(), 9);
+            Assert.Equal(-50 / 304.8, beam.get_Parameter(BuiltInParameter.Z_OFFSET_VALUE).AsDouble(), 9);
+
+            // 7: the beam ends on the edge beam, so its start is the far end: H is its own 600, T the edge beam's 400.
+            picks.Picks.Enqueue(new Element[] { beam });
+            picks.Picks.Enqueue(new Element[] { edge });
+            window.DoOperation(7);
+            uiApp.RunRaisedEvents();
+            Assert.Equal("300x600/400", beam.Symbol.Name);
+            Assert.Equal(new[] { 300, 600, 400 }, new[] { "B", "H", "T" }.Select(p => (int)System.Math.Round(beam.Symbol.GetParameters(p).First().AsDouble() * 304.8)));
+            window.Close();
+        }
+
+        [Fact]
+        public void MemReNewWindowLocksAndUnlocksMembers()
+        {
+            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            Autodesk.Revit.UI.Selection.Selection picks = uiApp.ActiveUIDocument.Selection;
+            var beam = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralFraming) });
+            beam.Add(new Parameter("更新关闭_TORBELOR")).Set(0);
+            var column = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
+            column.Add(new Parameter("更新关闭_TORBELOR")).Set(0);
+
+            var command = new ProjectPub_Rev.MemReNewCommand();
+            string message = "";
+            Assert.Equal(Result.Succeeded, command.Run(new ExternalCommandData(uiApp), ref message));
+            var window = command.Window;
+
+            // Beams only: the column pick is refused, the beam is locked and shown magenta.
+            window.BeamBox.Checked = true;
+            picks.Picks.Enqueue(new Element[] { column });
+            picks.Picks.Enqueue(new Element[] { beam });
+            window.DoOperation(1);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(1, beam.GetParameters("更新关闭_TORBELOR").First().AsInteger());
+            Assert.Equal(0, column.GetParameters("更新关闭_TORBELOR").First().AsInteger());
+            Color c = view.GetElementOverrides(beam.Id).ProjectionLineColor;
+            Assert.Equal(new byte[] { 255, 0, 255 }, new[] { c.Red, c.Green, c.Blue });
+            Assert.Same(c, view.GetElementOverrides(beam.Id).CutFillColor);
+
+            // Clearing the colours leaves the lock; picking again unlocks.
+            window.DoOperation(2);
+            uiApp.RunRaisedEvents();
+            Assert.Null(view.GetElementOverrides(beam.Id).ProjectionLineColor);
+            Assert.Equal(1, beam.GetParameters("更新关闭_TORBELOR").First().AsInteger());
+            picks.Picks.Enqueue(new Element[] { beam });
+            window.DoOperation(1);
+            uiApp.RunRaisedEvents();
+            Assert.Equal(0, beam.GetParameters("更新关闭_TORBELOR").First().AsInteger());
+            window.Close();
+        }
+
+        [Fact]
+        public void MatchCADWindowMovesBeamAndWallOntoDwgLines()
+        {
+            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            ElementId levelId = view.GenLevel.Id;
+            const string path = "D:\\图纸\\一层结构.dwg";
+            doc.Link(path, new DWGImportOptions(), view, out ElementId linkId);
+            var import = (ImportInstance)doc.GetElement(linkId);
+            // Beam edges 300 apart about y = 100 mm; wall edges 200 apart about y = 5100 mm (drawing in feet).
+            foreach (double y in new[] { -50.0, 250.0 }) import.AddCurve("S-BEAM", Line.CreateBound(new XYZ(0, y / 304.8, 0), new XYZ(6000 / 304.8, y / 304.8, 0)));
+            foreach (double y in new[] { 5000.0, 5200.0 }) import.AddCurve("S-WALL", Line.CreateBound(new XYZ(0, y / 304.8, 0), new XYZ(6000 / 304.8, y / 304.8, 0)));
+
+            var family = doc.AddElement(new Family { Name = "混凝土梁-矩形" });
+            FamilyInstance beam = AddBeam(doc, AddSymbol(doc, family, "300x600", ("B", 300), ("H", 600)), XYZ.Zero, new XYZ(6000 / 304.8, 0, 0));
+            beam.Add(new Parameter("关联楼板_TORBELOR")).Set("");
+            var wallType = doc.AddElement(new WallType { Name = "200" });
+            Wall wall = Wall.Create(doc, Line.CreateBound(new XYZ(0, 5000 / 304.8, 0), new XYZ(6000 / 304.8, 5000 / 304.8, 0)), wallType.Id, levelId, 10, 0, false, true);
+            wall.Add(new Parameter("关联楼板_TORBELOR")).Set("");
+
+            var command = new ProjectPub_Rev.MatchCADCommand();
+            string message = "";
+            Assert.Equal(Result.Succeeded, command.Run(new ExternalCommandData(uiApp), ref message));
+            var window = command.Window;
+            window.PathBox.Text = path;
+            window.BeamLayerBox.Text = "S-BEAM";
+            window.WallLayerBox.Text = "S-WALL";
+            window.MaxDistBox.Text = "300";
+            window.DoOperation(7);
+            uiApp.RunRaisedEvents();
+            window.Close();
+
+            Curve b = ((LocationCurve)beam.Location).Curve, w = ((LocationCurve)wall.Location).Curve;
+            Assert.True(b.GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 100 / 304.8, 0), 1e-6) && b.GetEndPoint(1).IsAlmostEqualTo(new XYZ(6000 / 304.8, 100 / 304.8, 0), 1e-6));
+            Assert.True(w.GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 5100 / 304.8, 0), 1e-6));
+        }
+        [Fact]
+        public void MatchCADWindowLinksPicksLayerHidesAndRemovesDwg()
+        {
+            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            const string path = "D:\\图纸\\二层结构.dwg";
+            var command = new ProjectPub_Rev.MatchCADCommand();
+            string message = "";
+            command.Run(new ExternalCommandData(uiApp), ref message);
+            var window = command.Window;
+            window.PathBox.Text = path;
+            window.DoOperation(1);
+            uiApp.RunRaisedEvents();
+            ImportInstance import = doc.Elements.OfType<ImportInstance>().Single();
+            Assert.True(view.GetElementOverrides(import.Id).Halftone);
+            import.AddCurve("S-COLU", Line.CreateBound(XYZ.Zero, XYZ.BasisX));
+
+            // Picking the drawing twice lists its layer once in the column box; Esc ends the picking.
+            uiApp.ActiveUIDocument.Selection.Picks.Enqueue(new Element[] { import });
+            uiApp.ActiveUIDocument.Selection.Picks.Enqueue(new Element[] { import });
+            window.DoOperation(4);
+            uiApp.RunRaisedEvents();
+            Assert.Equal("S-COLU", window.ColumnLayerBox.Text);
+
+            window.DoOperation(6);
+            uiApp.RunRaisedEvents();
+            Assert.True(import.IsHidden(view));
+            window.DoOperation(6);
+            uiApp.RunRaisedEvents();
+            Assert.False(import.IsHidden(view));
+            window.DoOperation(2);
+            uiApp.RunRaisedEvents();
+            Assert.Empty(doc.Elements.OfType<ImportInstance>());
+            window.Close();
+        }
+    }
+}
