@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using MyFunction;
+using MyProjectInfo;
+
+namespace ProjectPub_Rev
+{
+    /// <summary>
+    /// 导入计算模型：读入活动计算模型的导出文件（"&lt;项目路径&gt;\&lt;项目名&gt;[ProData]\ID&lt;模型ID&gt;.Model"），
+    /// 在Revit中创建标高与平面视图、柱墙梁板的类型与构件、轴网，处理构件的剪切关系并检查模型。
+    /// </summary>
+    [Transaction(TransactionMode.Manual)]
+    public class CreateRevitModel : IExternalCommand
+    {
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            if (!Function.AnalyInfo("PLANE001001", commandData)) return Result.Failed;
+            return Run(commandData, ref message);
+        }
+
+        public Result Run(ExternalCommandData commandData, ref string message)
+        {
+            Document doc = commandData.Application.ActiveUIDocument.Document;
+            PLANE001001 plane = new PLANE001001();
+            if (!plane.GetRevitModelPath(doc, commandData, false))
+            {
+                message = "请先保存项目文件";
+                return Result.Cancelled;
+            }
+            plane.LoadModelRelateData();
+            CSimModelRelateInfo relate = plane.ModelRelate.Find(m => m.IfActiv);
+            if (relate == null)
+            {
+                message = "没有活动的计算模型";
+                return Result.Cancelled;
+            }
+            string modelPath = plane.RevitModelPath + "\\" + plane.RevitProName + "[ProData]\\ID" + relate.ModelId + ".Model";
+            if (!System.IO.File.Exists(modelPath))
+            {
+                message = "未找到计算模型的导出文件：" + modelPath;
+                return Result.Cancelled;
+            }
+
+            CSimProject_Rev pro = new CSimProject_Rev(commandData);
+            pro.ModelId_Rev = relate.ModelId;
+            pro.MyWinPro = new MyWindows.TheWindows(Function.GetWindowRectangle(commandData));
+            pro.MyWinPro.Show();
+            try
+            {
+                Function.CreatShareParameters(commandData, doc);
+                pro.DataLoading_Rev(modelPath, plane, relate, relate.ModelType);
+                pro.CorClomunAng();
+                pro.WallEleMerge_Rev();
+                pro.GetRigid(plane);
+                pro.PackageBeamData_Rev(plane, pro.BeamSection);
+                pro.CreateFloor_Rev(doc);
+                CreateTypes(pro, doc);
+                pro.CreateColumn_Rev(doc);
+                CreateWalls(pro, doc, plane);
+                pro.CreateBeamTypes_Rev(doc);
+                pro.CreateBeam_Rev(doc);
+                pro.CreatePlateTypes_Rev(doc);
+                pro.CreatePlate_Rev(doc);
+                pro.Exchange_Rev(doc, plane);
+                pro.GetFloorInfo_Rev(doc);
+                pro.GetColumnInfo_Rev(doc, new List<int>() { relate.ModelId });
+                pro.GetWallInfo_Rev(doc, new List<int>() { relate.ModelId });
+                pro.CreateAxis_Rev(doc);
+                pro.ModleCheck(doc, plane);
+            }
+            finally
+            {
+                pro.MyWinPro.Close();
+            }
+            return Result.Succeeded;
+        }
+
+        /// <summary>
+        /// 柱、墙类型：每个用到的截面一个类型，截面记下类型，构件取其截面的类型
+        /// </summary>
+        private static void CreateTypes(CSimProject_Rev pro, Document doc)
+        {
+            foreach (CSimSection_Rev sec in pro.ZuSection)
+            {
+                if (!sec.IfUse)
+                {
+                    continue;
+                }
+                string familyName = sec.GetColumnFamilyName();
+                using (Transaction t = new Transaction(doc, "装载柱族"))
+                {
+                    t.Start();
+                    Function.LoadFamily(doc, pro.SoftPath + @"\Familys_Rev\建模模块", familyName);
+                    t.Commit();
+                }
+                CSimEleCategory_Rev category = new CSimEleCategory_Rev() { FamilyName = familyName, B = sec.B, H = sec.H, U = sec.U, T = sec.T, D = sec.D, F = sec.F };
+                pro.CreateColumnTypes_Rev(doc, category);
+                sec.ColumnId = pro.ZuCategory.Count > 0 ? pro.ZuCategory[pro.ZuCategory.Count - 1].EleCategoryId : null;
+            }
+            foreach (CSimSection_Rev sec in pro.WallSection)
+            {
+                pro.CreateWallTypes_Rev(doc, new CSimEleCategory_Rev() { FamilyName = "剪力墙-" + sec.B, B = sec.B });
+                sec.WallId = pro.WallCategory.Count > 0 ? pro.WallCategory[pro.WallCategory.Count - 1].EleCategoryId : null;
+            }
+            for (int i = 1; i <= pro.FloorNum; i++)
+            {
+                for (int j = 1; j <= pro.Floor[i].ColumnNum; j++)
+                {
+                    pro.Floor[i].Column[j].FamilySymId = pro.ZuSection[pro.Floor[i].Column[j].ZuSec - 1].ColumnId;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 各层的墙，每层一个事务
+        /// </summary>
+        private static void CreateWalls(CSimProject_Rev pro, Document doc, PLANE001001 plane)
+        {
+            for (int i = 1; i <= pro.FloorNum; i++)
+            {
+                if (!plane.ModeFloorName[i - 1].IfChoose)
+                {
+                    continue;
+                }
+                using (Transaction t = new Transaction(doc, "创建墙"))
+                {
+                    t.Start();
+                    for (int j = 1; j <= pro.Floor[i].WallNum; j++)
+                    {
+                        pro.CreateWall_Rev(doc, i, j);
+                    }
+                    t.Commit();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using MyProjectInfo;
+using Xunit;
+
+namespace ProjectPub_Rev.Tests
+{
+    /// <summary>Part 2: reading the analysis export and building the Revit model from it.</summary>
+    public class Part2ModelTests
+    {
+        // Two storeys (levels 3000 and 6000 mm), a 6 m square bay: nodes 1-4 at z 0, 5-8 at 3000, 9-12 at 6000.
+        // Each storey: columns at three corners, a 200 wall on x = 0, beams 5-6, 6-7, 7-8 and one slab.
+        internal static string Export(string modelType = "PKPM")
+        {
+            var s = new StringBuilder();
+            void L(string line) => s.AppendLine(line);
+            L(modelType + " export"); L("#Model,1,0"); L("-"); L("-");
+            L("NodeNum:12");
+            double[][] xy = { new double[] { 0, 0 }, new double[] { 6000, 0 }, new double[] { 6000, 6000 }, new double[] { 0, 6000 } };
+            for (int n = 0; n < 12; n++) L($"Node#{n + 1}({xy[n % 4][0]},{xy[n % 4][1]},{n / 4 * 3000},0,0,0,0,0)");
+            L("-"); L("-"); L("BeamSecNum:1"); L("Sec#1(1,200,500,0,0,0,0,0,0,0,0)");
+            L("-"); L("-"); L("ColumnSecNum:1"); L("Sec#1(1,500,500,0,0,0,0,0,0,0,0,0,0,0,0)");
+            L("-"); L("-"); L("WallSecNum:1"); L("Sec#1(1,200,0,0,0,0,0)");
+            L("-"); L("-"); L("PlateTypeNum:1"); L("PlateType#1(1,120)");
+            L("-"); L("-"); L("FloorNum:2");
+            for (int f = 1; f <= 2; f++) L($"Floor#{f}(3,0,0,3,1,1,3000,{f * 3000})");
+            L("-"); L("-"); L("-"); L("-"); L("-");
+            for (int f = 1; f <= 2; f++)
+                for (int c = 0; c < 3; c++)
+                    L($"Column#{f}#{c + 1}({f * 4 + c + 1},{f * 4 + c - 3},1,0,0,{xy[c][0]},{xy[c][1]},{f * 3000},{xy[c][0]},{xy[c][1]},{f * 3000 - 3000},3,6)");
+            L("-"); L("-");
+            for (int f = 1; f <= 2; f++)
+                L($"Wall#{f}#1({f * 4 + 4},{f * 4 + 1},{f * 4},{f * 4 - 3},1,0,3000,0,0,6000,{f * 3000},0,0,{f * 3000},0,0,0,0,0)");
+            for (int h = 0; h < 18; h++) L("-");
+            for (int f = 1; f <= 2; f++)
+                for (int b = 0; b < 3; b++)
+                {
+                    int st = f * 4 + b + 1;
+                    L($"Beam#{f}#{b + 1}({st},{st + 1},1,0,{xy[b][0]},{xy[b][1]},{f * 3000},{xy[b + 1][0]},{xy[b + 1][1]},{f * 3000},0,0,3,1)");
+                    foreach (string r in new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" })
+                        L(r + "(10,10,10,10,10,10,10,10,10)");
+                }
+            L("-"); L("-");
+            for (int f = 1; f <= 2; f++)
+            {
+                int z = f * 3000, n = f * 4;
+                L($"Plate#{f}#1(4,30,0,1,{n + 1},{n + 2},{n + 3},{n + 4},0,0,{z},6000,0,{z},6000,6000,{z},0,6000,{z})");
+            }
+            return s.ToString();
+        }
+
+        // A saved project with the active PKPM model 1 and its export beside it, in a temp folder.
+        internal static ExternalCommandData Project(out Document doc, string export)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "p2_" + Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            var app = new Autodesk.Revit.ApplicationServices.Application();
+            doc = new Document(app) { PathName = Path.Combine(dir, "proj.rvt") };
+            var uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
+            string data = dir + "\\proj[ProData]";
+            File.WriteAllText(data + "\\PLANE001001.dat",
+                "ModelRelateNum[1]\r\n(1,PKPM,True,0,0,0)\r\nModeFloorNum[2]\r\n(1F,True)\r\n(2F,True)\r\nMember(True,True,True,True)\r\n", Encoding.Default);
+            File.WriteAllText(data + "\\ID1.Model", export, Encoding.Default);
+            string shared = MyFunction.Function.SoftPath + "\\ShareParameters.txt";
+            try { File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "ShareParameters.txt"), shared, true); }
+            catch (IOException) when (File.Exists(shared)) { }
+            using (var t = new Transaction(doc, "template"))
+            {
+                t.Start();
+                doc.AddElement(new ViewFamilyType { ViewFamily = ViewFamily.StructuralPlan, Name = "结构平面" });
+                doc.AddElement(new WallType { Name = "剪力墙" });
+                doc.AddElement(new FloorType { Name = "h=100" });
+                doc.ActiveView = doc.AddElement(new ViewPlan { Name = "标高 1" });
+                t.Commit();
+            }
+            return new ExternalCommandData(uiApp);
+        }
+
+        private static double Mm(double feet) => System.Math.Round(feet * 304.8);
+
+        [Fact]
+        public void CreateRevitModelBuildsTheTwoStoreys()
+        {
+            var data = Project(out Document doc, Export());
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+
+            // levels 0.000 (the storey below floor 1), 3.000 and 6.000, each with the model id set
+            var levels = doc.Elements.OfType<Level>().OrderBy(l => l.Elevation).ToList();
+            Assert.Equal(new[] { "0.000", "3.000", "6.000" }, levels.Select(l => l.Name));
+            Assert.All(levels, l => Assert.Equal("1", l.LookupParameter("模型ID集_TORBELOR").AsString()));
+
+            // columns: one 500x500 type, placed at the top of each storey at the three corners
+            var columns = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构柱").ToList();
+            Assert.Equal(6, columns.Count);
+            Assert.All(columns, c => Assert.Equal("500x500x0x0x0x0", c.Symbol.Name));
+            Assert.Equal(500, Mm(columns[0].Symbol.LookupParameter("B").AsDouble()));
+            var p = (LocationPoint)columns[4].Location;
+            Assert.Equal(new[] { 6000.0, 0, 6000 }, new[] { Mm(p.Point.X), Mm(p.Point.Y), Mm(p.Point.Z) });
+            Assert.Equal(levels[2].Id, columns[4].LevelId);
+
+            // walls on x = 0, type 剪力墙-200 of thickness 200, from 6000 to 0 in y
+            var walls = doc.Elements.OfType<Wall>().ToList();
+            Assert.Equal(2, walls.Count);
+            Assert.All(walls, w => Assert.Equal("剪力墙-200", w.WallType.Name));
+            Assert.Equal(200, Mm(walls[0].Width));
+            Curve wc = ((LocationCurve)walls[0].Location).Curve;
+            Assert.Equal(new[] { 0.0, 6000, 0, 0 }, new[] { Mm(wc.GetEndPoint(0).X), Mm(wc.GetEndPoint(0).Y), Mm(wc.GetEndPoint(1).X), Mm(wc.GetEndPoint(1).Y) });
+
+            // beams 200x500 along three sides of each storey; every member carries the model id
+            var beams = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构框架").ToList();
+            Assert.Equal(6, beams.Count);
+            Assert.All(beams, b => Assert.Equal("200x500", b.Symbol.Name));
+            Assert.All(columns.Concat(beams).Concat<Element>(walls), e => Assert.Equal(1, e.LookupParameter("模型ID_TORBELOR").AsInteger()));
+
+            // one 120 slab a storey, of type h=120
+            var floors = doc.Elements.OfType<Floor>().ToList();
+            Assert.Equal(new[] { levels[1].Id, levels[2].Id }, floors.Select(f => f.LevelId));
+            Assert.All(floors, f => Assert.Equal("h=120", f.FloorType.Name));
+
+            // grids on the wall line and on the column lines: x = 0, 6000 and y = 0, 6000, 2 m past the storey
+            var grids = doc.Elements.OfType<Grid>().Select(g => (Mm(g.Curve.GetEndPoint(0).X), Mm(g.Curve.GetEndPoint(0).Y), Mm(g.Curve.GetEndPoint(1).X), Mm(g.Curve.GetEndPoint(1).Y))).ToList();
+            Assert.Equal(new[] { (0.0, -2000.0, 0.0, 8000.0), (6000, -2000, 6000, 8000), (-2000, 0, 8000, 0), (-2000, 6000, 8000, 6000) }, grids);
+        }
+    }
+}
