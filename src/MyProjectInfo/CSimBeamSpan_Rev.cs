@@ -21,7 +21,7 @@ namespace MyProjectInfo
         public ElementId ReferLevelId = null;
         public int BeamSec = 0;                 // 截面序号（从1开始）
         public int IfStanSec = 0;               // 0 标准截面 1 非标准截面
-        public int BeamType = 0;
+        public int BeamType = 1;                // 1 混凝土梁（参与配筋），0 不配筋
         public double SecRotate = 0;
         public int ZAlign = 0;
         public double StLevOffset = 0, EndLevOffset = 0, ZLevOffset = 0;
@@ -44,7 +44,7 @@ namespace MyProjectInfo
         public List<CSimBeamEle_Rev> beamEles = new List<CSimBeamEle_Rev>();
         public bool ifMultSec = false;          // 由多段梁构件组成
         public int ifBend = 0;                  // 0 各段共线 1 折梁
-        public CMyLine CutLine = null;          // 支座间净跨线
+        public CMyLine CutLine = new CMyLine(); // 支座间净跨线
         public CMyLine TopReinLine = null;      // 上部筋标注基线
         public CMyLine BotReinLine = null;      // 下部筋标注基线
         public CMyLine StirrSubLine = null;     // 箍筋分段基线
