@@ -23,11 +23,20 @@ namespace ProjectPub_Rev
 
         public Result Run(ExternalCommandData commandData, ref string message)
         {
+            return Plot(commandData, ref message, true);
+        }
+
+        /// <summary>
+        /// 由计算结果与配筋规则得出当前楼层各梁的配筋。draw 为 true 时绘制标注；为 false 时（提取）读回视图中已有的
+        /// 标注（位置与关联），不另绘制。两者最后都把配筋写入梁的参数。
+        /// </summary>
+        internal static Result Plot(ExternalCommandData commandData, ref string message, bool draw)
+        {
             Document doc = commandData.Application.ActiveUIDocument.Document;
             ViewPlan view = doc.ActiveView as ViewPlan;
             if (view == null || view.GenLevel == null)
             {
-                message = "请在楼层平面视图中绘制梁配筋";
+                message = "请在楼层平面视图中" + (draw ? "绘制" : "提取") + "梁配筋";
                 return Result.Failed;
             }
             // 计算模型的关联及其梁配筋数据（项目的[ProData]目录中的 ID<模型号>.Beam）
@@ -93,7 +102,7 @@ namespace ProjectPub_Rev
                 }
                 MidPro.GetColumnInfo_Rev(doc, view.GenLevel.Id, 1);
                 MidPro.GetWallInfo_Rev(doc, view.GenLevel.Id, 1);
-                MidPro.GetBeamSpanInfo_Rev(doc, modelRelate.ModelId, true, "", 0, view);
+                MidPro.GetBeamSpanInfo_Rev(doc, modelRelate.ModelId, true, "", draw ? 0 : 1, view);
                 MidPro.BuildReleBCW();
                 MidPro.GetBeamSpanCutLine(true);
                 MidPro.GetBeamSpanType(doc, beam_001001);
@@ -120,13 +129,21 @@ namespace ProjectPub_Rev
                 MidPro.CalBeamFocusLabel(beam_001001);
                 MidPro.GetNormalPosInfo(beam_001001);
 
-                // 标注定位、绘制并写入梁参数
+                // 标注定位后绘制，或读回视图中已有的标注；再写入梁参数
                 MidPro.CalBeamReinTextLine(view);
-                MidPro.CalBeamReinTextLoc();
-                MidPro.CalFocusBeamReinTextLoc();
-                System.Collections.Generic.List<FamilySymbol> faSyms = null;
-                MidPro.FamilyLoaing_Beam(doc, commandData, ref faSyms);
-                MidPro.DrawBeamReinText(doc, beam_001001);
+                if (draw)
+                {
+                    MidPro.CalBeamReinTextLoc();
+                    MidPro.CalFocusBeamReinTextLoc();
+                    System.Collections.Generic.List<FamilySymbol> faSyms = null;
+                    MidPro.FamilyLoaing_Beam(doc, commandData, ref faSyms);
+                    MidPro.DrawBeamReinText(doc, beam_001001);
+                }
+                else
+                {
+                    MidPro.ReleDataRetrieve(doc, view);
+                    MidPro.RetrieveSubStriiPlaceInfor();
+                }
                 MidPro.ReinDataToBeamSpan(doc, beam_001001);
             }
             finally

@@ -111,7 +111,7 @@ namespace ProjectPub_Rev.Tests
         };
 
         [Fact]
-        public void DrawsTheLabelsOfTheFloorAndWritesTheBeamParameters()
+        public void DrawsTheLabelsOfTheFloorWritesTheBeamParametersAndReadsThemBack()
         {
             var cmd = new ExternalCommandData(uiApp);
             string setDir = Function.GetBIMIPath(cmd);
@@ -148,6 +148,14 @@ namespace ProjectPub_Rev.Tests
             // bottom: 1200 mm² → 8 d14 (1232) in rows 3/5; half of it (616) must reach the supports: the lower 5 (770) do,
             // so the 3 upper bars stop short
             Assert.Equal("8$14 3(-3)/5", beam.LookupParameter("下部纵筋_TORBELOR").AsString());
+
+            // reading the view back: the beam keeps the links to the three labels and gets its data again, nothing is redrawn
+            string links = beam.LookupParameter("关联数据_TORBELOR").AsString();
+            beam.LookupParameter("起始端负筋_TORBELOR").Set("");
+            Assert.Equal(Result.Succeeded, new BeamReinRetrieve().Run(cmd, ref message));
+            Assert.Equal(links, beam.LookupParameter("关联数据_TORBELOR").AsString());
+            Assert.Equal("5$20", beam.LookupParameter("起始端负筋_TORBELOR").AsString());
+            Assert.Equal(3, doc.Elements.OfType<AnnotationSymbol>().Count());
         }
     }
 }
