@@ -36,6 +36,7 @@ namespace MyProjectInfo
         public double HoleEndSc_Z;
         public CMyRectWallHole WallHole;
         public List<CMyRectWallHole> WallHoleList = new List<CMyRectWallHole>();
+        public List<CMySimpWall> SimpWalls = new List<CMySimpWall>();//分段墙（计算墙在Revit中的各段；WallType为4时按投影拆分的墙段）
         //配筋结果
         public int Nfw;//抗震等级
         public int Rcw;//砼等级
@@ -123,7 +124,6 @@ namespace MyProjectInfo
         public CMyLine StSeatL = null;
         public CMyLine EndSeatL = null;
         public List<CMyExtendPoint> ShadowPts = new List<CMyExtendPoint>();//上层墙在本墙上的投影点
-        public List<CMySimpWall> SimpWalls = new List<CMySimpWall>();//按投影拆分的墙段（WallType为4时）
         public int WallMemberNum;
         public int[] WallMember = new int[100];//所属边缘构件
         //尺寸标注
