@@ -9,7 +9,12 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
+    /// <summary>Part 2's jobs share the shared-parameter file in SoftPath, which other tests replace and delete: they run apart.</summary>
+    [CollectionDefinition("Part2 model jobs", DisableParallelization = true)]
+    public class Part2ModelJobs { }
+
     /// <summary>Part 2: reading the analysis export and building the Revit model from it.</summary>
+    [Collection("Part2 model jobs")]
     public class Part2ModelTests
     {
         // Two storeys (levels 3000 and 6000 mm), a 6 m square bay: nodes 1-4 at z 0, 5-8 at 3000, 9-12 at 6000.
