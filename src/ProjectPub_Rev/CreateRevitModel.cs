@@ -36,7 +36,7 @@ namespace ProjectPub_Rev
                 message = "没有活动的计算模型";
                 return Result.Cancelled;
             }
-            string modelPath = plane.RevitModelPath + "\\" + plane.RevitProName + "[ProData]\\ID" + relate.ModelId + ".Model";
+            string modelPath = ModelPath(plane, relate);
             if (!System.IO.File.Exists(modelPath))
             {
                 message = "未找到计算模型的导出文件：" + modelPath;
@@ -50,11 +50,7 @@ namespace ProjectPub_Rev
             try
             {
                 Function.CreatShareParameters(commandData, doc);
-                pro.DataLoading_Rev(modelPath, plane, relate, relate.ModelType);
-                pro.CorClomunAng();
-                pro.WallEleMerge_Rev();
-                pro.GetRigid(plane);
-                pro.PackageBeamData_Rev(plane, pro.BeamSection);
+                LoadModel(pro, plane, relate, modelPath);
                 pro.CreateFloor_Rev(doc);
                 CreateTypes(pro, doc);
                 pro.CreateColumn_Rev(doc);
@@ -75,6 +71,26 @@ namespace ProjectPub_Rev
                 pro.MyWinPro.Close();
             }
             return Result.Succeeded;
+        }
+
+        /// <summary>
+        /// 计算模型的导出文件
+        /// </summary>
+        private static string ModelPath(PLANE001001 plane, CSimModelRelateInfo relate)
+        {
+            return plane.RevitModelPath + "\\" + plane.RevitProName + "[ProData]\\ID" + relate.ModelId + ".Model";
+        }
+
+        /// <summary>
+        /// 读入计算模型并整理：柱的转角、墙单元合并为墙、刚域、梁组成梁构件
+        /// </summary>
+        private static void LoadModel(CSimProject_Rev pro, PLANE001001 plane, CSimModelRelateInfo relate, string modelPath)
+        {
+            pro.DataLoading_Rev(modelPath, plane, relate, relate.ModelType);
+            pro.CorClomunAng();
+            pro.WallEleMerge_Rev();
+            pro.GetRigid(plane);
+            pro.PackageBeamData_Rev(plane, pro.BeamSection);
         }
 
         /// <summary>
