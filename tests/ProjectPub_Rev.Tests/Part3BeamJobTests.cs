@@ -8,9 +8,6 @@ using MyClass;
 using MyFunction;
 using Xunit;
 
-// The jobs open WinForms progress windows, which Mono cannot create from several test threads at once.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace ProjectPub_Rev.Tests
 {
     /// <summary>The beam drawing job on a floor with one 6 m beam between two columns.</summary>
