@@ -250,5 +250,18 @@ namespace ProjectPub_Rev.Tests
                 "边缘构件编号_列表注写 编号=GBZxx 角度=0", "边缘构件编号_列表注写 编号=GBZxx 角度=0", "边缘构件编号_列表注写 编号=GBZxx 角度=0",
                 "普通墙身编号_平面 编号=Qx 角度=0 横向开=0", "普通墙身编号_平面 编号=Qx 角度=0 横向开=1" }, inPlan);
         }
+
+        [Fact]
+        public void MappingJobStopsBeforeTheDataServiceWithoutAProjectOrModel()
+        {
+            // an unsaved project has no [ProData] folder; a saved one whose floor plan has no active model has nothing to map
+            ExternalCommandData commandData = Session(out Document doc, out Level top);
+            string message = "";
+            Assert.Equal(Result.Failed, new WallReinMapping().Run(commandData, ref message));
+            Assert.Equal("请先保存项目并关联计算模型！", message);
+            doc.PathName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "proj.rvt");
+            Assert.Equal(Result.Failed, new WallReinMapping().Run(commandData, ref message));
+            Assert.Equal("没有激活的计算模型，或当前视图不是楼层平面！", message);
+        }
     }
 }
