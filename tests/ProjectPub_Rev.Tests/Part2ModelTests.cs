@@ -131,5 +131,75 @@ namespace ProjectPub_Rev.Tests
             var grids = doc.Elements.OfType<Grid>().Select(g => (Mm(g.Curve.GetEndPoint(0).X), Mm(g.Curve.GetEndPoint(0).Y), Mm(g.Curve.GetEndPoint(1).X), Mm(g.Curve.GetEndPoint(1).Y))).ToList();
             Assert.Equal(new[] { (0.0, -2000.0, 0.0, 8000.0), (6000, -2000, 6000, 8000), (-2000, 0, 8000, 0), (-2000, 6000, 8000, 6000) }, grids);
         }
+
+        // The export read on its own (no Revit): rules of DataLoading_Rev on a changed copy of the two-storey export.
+        private static CSimProject_Rev Read(string export, CSimModelRelateInfo relate)
+        {
+            var data = Project(out Document doc, export);
+            var plane = new PLANE001001();
+            plane.GetRevitModelPath(doc, data, false);
+            plane.LoadModelRelateData();
+            var pro = new CSimProject_Rev(data) { MyWinPro = new MyWindows.TheWindows(MyFunction.Function.GetWindowRectangle(data)) };
+            try { pro.DataLoading_Rev(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model", plane, relate, relate.ModelType); }
+            finally { pro.MyWinPro.Close(); }
+            return pro;
+        }
+
+        [Fact]
+        public void ExportReaderRules()
+        {
+            string export = Export()
+                .Replace("Sec#1(1,200,500,", "Sec#1(1,100,100,")                                  // a 100x100 beam section
+                .Replace("Wall#1#1(8,5,4,1,1,0,3000,0,0,6000,3000,0,0,3000,0,0,0,0,0)",
+                         "Wall#1#1(8,5,4,1,1,10,3000,0,0,6000,3000,0,0,3000,1,1000,2000,0,2100)")  // rise 10, one opening
+                .Replace("Plate#1#1(4,30,0,1,5,", "Plate#1#1(4,30,0,1,-1,");                      // slab corner on no node
+            var pro = Read(export, new CSimModelRelateInfo { ModelType = "YJK", Off_X = 1000, Off_Z = 500.6 });
+
+            // offsets move every coordinate; the storey level takes the z offset rounded to a whole mm
+            Assert.Equal(1000, pro.Node[1].x);
+            Assert.Equal(500.6, pro.Node[1].z, 6);
+            Assert.Equal(7000, pro.Floor[1].Column[2].Stx);
+            Assert.Equal(3501, pro.Floor[1].FloorLev);
+            Assert.Equal(501, pro.Floor[0].FloorLev);
+            // 100x100 beams are read, with their results, and left uncreated
+            Assert.Equal(3, pro.Floor[2].BeamNum);
+            Assert.All(new[] { pro.Floor[1].Beam[1], pro.Floor[2].Beam[3] }, b => Assert.Equal(0, b.BeamType));
+            Assert.Equal(10, pro.Floor[2].Beam[3].LLV[8]);
+            // a rise under 15 is a straight wall; the opening runs 1000-2000 along the wall from its start (1000,6000)
+            // and 0-2100 above the wall's foot (z 500.6), 900 below the storey top
+            var wall = pro.Floor[1].WallEle[1];
+            Assert.Equal(0, wall.HArc);
+            Assert.Equal((1000.0, 5000.0, 500.6), (wall.WallHole.stPt.x, wall.WallHole.stPt.y, System.Math.Round(wall.WallHole.stPt.z, 6)));
+            Assert.Equal((1000.0, 4000.0, 2600.6), (wall.WallHole.endPt.x, wall.WallHole.endPt.y, System.Math.Round(wall.WallHole.endPt.z, 6)));
+            Assert.Equal((0, -900), (wall.WallHole.BASE_OFFSET, wall.WallHole.TOP_OFFSET));
+            // a slab with a corner on node -1 cannot be made: its corners are not placed, though its other nodes still list it
+            Assert.False(pro.Floor[1].Plate[0].CanbeCreate);
+            Assert.Null(pro.Floor[1].Plate[0].MdlLocArr[0]);
+            Assert.Equal(1, pro.Node[6].PlateNum);
+            Assert.True(pro.Floor[2].Plate[0].CanbeCreate);
+            Assert.Equal(36000000, pro.Floor[2].Plate[0].GetPlateS(), 0);
+        }
+
+        [Fact]
+        public void CreateRevitModelStopsWithoutProjectModelOrExport()
+        {
+            string message = "";
+            var data = Project(out Document doc, Export());
+            string dir = Path.GetDirectoryName(doc.PathName);
+
+            File.Delete(dir + "\\proj[ProData]\\ID1.Model");
+            Assert.Equal(Result.Cancelled, new CreateRevitModel().Run(data, ref message));
+            Assert.StartsWith("未找到计算模型的导出文件", message);
+
+            File.WriteAllText(dir + "\\proj[ProData]\\PLANE001001.dat",
+                "ModelRelateNum[1]\r\n(1,PKPM,False,0,0,0)\r\nModeFloorNum[0]\r\nMember(True,True,True,True)\r\n", Encoding.Default);
+            Assert.Equal(Result.Cancelled, new CreateRevitModel().Run(data, ref message));
+            Assert.Equal("没有活动的计算模型", message);
+
+            doc.PathName = "";
+            Assert.Equal(Result.Cancelled, new CreateRevitModel().Run(data, ref message));
+            Assert.Equal("请先保存项目文件", message);
+            Assert.Empty(doc.Elements.OfType<Level>());
+        }
     }
 }
