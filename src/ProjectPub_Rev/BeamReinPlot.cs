@@ -122,6 +122,8 @@ namespace ProjectPub_Rev
                 MidPro.CalBeamSpanLumRein(beam_001001, userTable2);
                 MidPro.CalBeamSpanUpRein(beam_001001, userTable, userTable4);
                 MidPro.CalBeamSpanDownRein(beam_001001, userTable);
+                // 规范检查的提示标在配筋文字的基准线上，故先算一次基准线
+                MidPro.CalBeamReinTextLine(view);
                 MidPro.StandardCheck(doc, beam_001001, userTable);
                 MidPro.SetShowBeamText34(beam_001001);
                 MidPro.BotReinCut(beam_001001);

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    /// <summary>The beam drawing job on a floor with one 6 m beam between two columns.</summary>
+    /// <summary>The beam drawing job on a floor of 6 m frame beams (250x600) between 500x500 columns.</summary>
     [Collection("Part3 settings files")]
     public class Part3BeamJobTests : IDisposable
     {
@@ -18,7 +18,8 @@ namespace ProjectPub_Rev.Tests
         private readonly Document doc;
         private readonly UIApplication uiApp;
         private readonly Level level;
-        private readonly FamilyInstance beam;
+        private readonly ViewPlan view;
+        private FamilyInstance beam;
 
         private static readonly string[] BeamParameters =
         {
@@ -35,70 +36,83 @@ namespace ProjectPub_Rev.Tests
             doc = new Document(app) { PathName = dir + "/m\\x/proj.rvt" };
             uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
             level = Level.Create(doc, 3000 / 304.8);
-            var view = ViewPlan.Create(doc, ElementId.InvalidElementId, level.Id);
+            view = ViewPlan.Create(doc, ElementId.InvalidElementId, level.Id);
             view.Name = "3F";
             doc.ActiveView = view;
+            // model 1 is the active analysis model of the project
+            File.WriteAllText(ProData + "PLANE001001.dat", "ModelRelateNum[1]\r\n(1,PKPM,True,0,0,0)\r\nModeFloorNum[1]\r\n(3F,True)\r\nMember(True,True,True,True)\r\n");
+        }
 
-            // two 500x500 columns at x = 0 and x = 6000 under the level
+        private string ProData => dir + "/m\\x\\proj[ProData]\\";
+
+        // Columns at x = 0, 6000 … and a beam between each two; the analysis export has the same beams, with
+        // supportSteel mm² at their ends; beam is the first one.
+        private FamilyInstance[] Floor(int spans, int supportSteel)
+        {
             var colFamily = doc.AddElement(new Family { Name = "混凝土柱-矩形" });
             var colSym = doc.AddElement(new FamilySymbol { Family = colFamily, Name = "500x500", Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
             colSym.Add(new Parameter("B")).Set(500 / 304.8);
             colSym.Add(new Parameter("H")).Set(500 / 304.8);
-            foreach (double x in new[] { 0.0, 6000.0 })
+            for (int i = 0; i <= spans; i++)
             {
-                var col = doc.AddElement(new FamilyInstance { Category = colSym.Category, TypeId = colSym.Id, Location = new LocationPoint(new XYZ(x / 304.8, 0, 0)) });
+                var col = doc.AddElement(new FamilyInstance { Category = colSym.Category, TypeId = colSym.Id, Location = new LocationPoint(new XYZ(6000 * i / 304.8, 0, 0)) });
                 col.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(level.Id);
                 col.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(level.Id);
                 col.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TYPE_PARAM).Set(0);
                 col.Add(new Parameter("模型ID_TORBELOR")).Set(1);
             }
-            // a 250x600 frame beam between them
             var beamFamily = doc.AddElement(new Family { Name = "混凝土梁-矩形" });
             var beamSym = doc.AddElement(new FamilySymbol { Family = beamFamily, Name = "250x600", Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralFraming) });
             beamSym.Add(new Parameter("B")).Set(250 / 304.8);
             beamSym.Add(new Parameter("H")).Set(600 / 304.8);
-            beam = doc.AddElement(new FamilyInstance { Category = beamSym.Category, TypeId = beamSym.Id, Location = new LocationCurve(Line.CreateBound(new XYZ(0, 0, 3000 / 304.8), new XYZ(6000 / 304.8, 0, 3000 / 304.8))) });
-            beam.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(level.Id);
-            foreach (string name in BeamParameters) beam.Add(new Parameter(name));
-            beam.LookupParameter("模型ID_TORBELOR").Set(1);
-            beam.LookupParameter("配筋关闭_TORBELOR").Set(0);
-            beam.LookupParameter("梁段类型_TORBELOR").Set("KL");
-            beam.LookupParameter("配筋视图_TORBELOR").Set(view.UniqueId);
-
-            // model 1 is the active analysis model of the project
-            string proData = dir + "/m\\x\\proj[ProData]\\";
-            File.WriteAllText(proData + "PLANE001001.dat", "ModelRelateNum[1]\r\n(1,PKPM,True,0,0,0)\r\nModeFloorNum[1]\r\n(3F,True)\r\nMember(True,True,True,True)\r\n");
-            File.WriteAllText(proData + "ID1.Beam", BeamExport(), Encoding.Default);
+            var beams = new FamilyInstance[spans];
+            for (int i = 0; i < spans; i++)
+            {
+                var b = doc.AddElement(new FamilyInstance { Category = beamSym.Category, TypeId = beamSym.Id, Location = new LocationCurve(Line.CreateBound(new XYZ(6000 * i / 304.8, 0, 3000 / 304.8), new XYZ(6000 * (i + 1) / 304.8, 0, 3000 / 304.8))) });
+                b.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(level.Id);
+                foreach (string name in BeamParameters) b.Add(new Parameter(name));
+                b.LookupParameter("模型ID_TORBELOR").Set(1);
+                b.LookupParameter("配筋关闭_TORBELOR").Set(0);
+                b.LookupParameter("梁段类型_TORBELOR").Set("KL");
+                b.LookupParameter("配筋视图_TORBELOR").Set(view.UniqueId);
+                beams[i] = b;
+            }
+            beam = beams[0];
+            File.WriteAllText(ProData + "ID1.Beam", BeamExport(spans, supportSteel), Encoding.Default);
+            return beams;
         }
 
         public void Dispose() { Directory.Delete(dir, true); }
 
         // The analysis export as LoadingBeamInfo_Rev reads it: nodes, sections, floors, beams (9 stations each), wall beams.
-        private static string BeamExport()
+        private static string BeamExport(int spans, int supportSteel)
         {
             var s = new StringBuilder();
             s.AppendLine("梁配筋数据").AppendLine("#1,MBASE,0");
-            s.AppendLine("").AppendLine("").AppendLine("节点数:2");
-            s.AppendLine("#1,J,(0,0,3000),1,1,0,1,0,0").AppendLine("#2,J,(6000,0,3000),1,1,0,1,0,0");
+            s.AppendLine("").AppendLine("").AppendLine("节点数:" + (spans + 1));
+            for (int i = 0; i <= spans; i++)
+            {
+                string beamsAtNode = i == 0 ? "1,1" : i == spans ? "1," + spans : "2," + i + "," + (i + 1);
+                s.AppendLine("#" + (i + 1) + ",J,(" + 6000 * i + ",0,3000)," + beamsAtNode + ",0,1,0,0");
+            }
             s.AppendLine("").AppendLine("").AppendLine("截面数:1");
             s.AppendLine("#1,S,(1,250,600,0,0,0,0,0,0,0,0)");
             s.AppendLine("").AppendLine("").AppendLine("楼层数:1");
-            s.AppendLine("#1,F,(1,0,0,2,0,0,3000,3000)");
+            s.AppendLine("#1,F,(" + spans + ",0,0," + (spans + 1) + ",0,0,3000,3000)");
             for (int i = 0; i < 16; i++) s.AppendLine("");
-            // beam 1: node 1 to 2, section 1, grade 2, frame beam (type 1), C30, HRB400 bars and stirrups
-            s.AppendLine("#1,B,1,(1,2,1,0,0,0,3000,6000,0,3000,0,0,2,1,30,360,360)");
-            s.AppendLine("TM,-200,-120,-60,0,40,0,-60,-120,-200");
-            s.AppendLine("TAst,1500,900,500,400,400,400,500,900,1500");   // mm²: 15 units at the supports
-            s.AppendLine("BM,0,40,90,120,140,120,90,40,0");
-            s.AppendLine("BAst,600,700,900,1100,1200,1100,900,700,600");
-            s.AppendLine("V,200,160,120,80,40,80,120,160,200");
-            s.AppendLine("Asv,80,60,40,40,40,40,40,60,80");
-            s.AppendLine("BRatio,0,0,0,0,0,0,0,0,0");
-            s.AppendLine("DLM,0,0,0,0,0,0,0,0,0");
-            s.AppendLine("DLV,0,0,0,0,0,0,0,0,0");
-            s.AppendLine("LLM,0,0,0,0,0,0,0,0,0");
-            s.AppendLine("LLV,0,0,0,0,0,0,0,0,0");
-            s.AppendLine("To,0,0,0,0");
+            for (int i = 1; i <= spans; i++)
+            {
+                // beam i: node i to i+1, section 1, grade 2, frame beam (type 1), C30, HRB400 bars and stirrups
+                s.AppendLine("#" + i + ",B," + i + ",(" + i + "," + (i + 1) + ",1,0," + 6000 * (i - 1) + ",0,3000," + 6000 * i + ",0,3000,0,0,2,1,30,360,360)");
+                s.AppendLine("TM,-200,-120,-60,0,40,0,-60,-120,-200");
+                s.AppendLine("TAst," + supportSteel + ",900,500,400,400,400,500,900," + supportSteel);
+                s.AppendLine("BM,0,40,90,120,140,120,90,40,0");
+                s.AppendLine("BAst,600,700,900,1100,1200,1100,900,700,600");
+                s.AppendLine("V,200,160,120,80,40,80,120,160,200");
+                s.AppendLine("Asv,80,60,40,40,40,40,40,60,80");
+                foreach (string row in new[] { "BRatio", "DLM", "DLV", "LLM", "LLV" }) s.AppendLine(row + ",0,0,0,0,0,0,0,0,0");
+                s.AppendLine("To,0,0,0,0");
+            }
             for (int i = 0; i < 11; i++) s.AppendLine("");
             return s.ToString();
         }
@@ -110,8 +124,7 @@ namespace ProjectPub_Rev.Tests
             BeamW_750 = text, BeamW_800 = text, BeamW_850 = text, BeamW_900 = text, BeamW_950 = text, BeamW_1000 = text
         };
 
-        [Fact]
-        public void DrawsTheLabelsOfTheFloorWritesTheBeamParametersAndReadsThemBack()
+        private ExternalCommandData Tables()
         {
             var cmd = new ExternalCommandData(uiApp);
             string setDir = Function.GetBIMIPath(cmd);
@@ -128,7 +141,14 @@ namespace ProjectPub_Rev.Tests
             var stirr = new UserHabitTable3();
             stirr.beamStirrStr.Add(new BeamStirrStr { Index = 1, MinDia = 8, MinHight = 0, MaxHight = 800 });
             stirr.SaveData(cmd);
+            return cmd;
+        }
 
+        [Fact]
+        public void DrawsTheLabelsOfTheFloorWritesTheBeamParametersAndReadsThemBack()
+        {
+            Floor(1, 1500);
+            var cmd = Tables();
             string message = "";
             Assert.Equal(Result.Succeeded, new BeamReinPlot().Run(cmd, ref message));
 
@@ -156,6 +176,23 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(links, beam.LookupParameter("关联数据_TORBELOR").AsString());
             Assert.Equal("5$20", beam.LookupParameter("起始端负筋_TORBELOR").AsString());
             Assert.Equal(3, doc.Elements.OfType<AnnotationSymbol>().Count());
+        }
+
+        [Fact]
+        public void SpansInLineOverColumnsAreOneBeam()
+        {
+            FamilyInstance[] beams = Floor(2, 1500);
+            var cmd = Tables();
+            string message = "";
+            Assert.Equal(Result.Succeeded, new BeamReinPlot().Run(cmd, ref message));
+            // both spans are linked over the middle column into one two-span beam with one focus label
+            Assert.All(beams, b => Assert.Equal("KL1(2)", b.LookupParameter("编号_TORBELOR").AsString()));
+            Assert.Equal(beams[0].LookupParameter("关联数据_TORBELOR").AsString().Split(',')[4], beams[1].LookupParameter("关联数据_TORBELOR").AsString().Split(',')[4]);
+            // one support label at each of the three columns, the bottom bars at each span, one focus label
+            var labels = doc.Elements.OfType<AnnotationSymbol>().GroupBy(a => doc.GetElement(a.TypeId).Name).ToDictionary(g => g.Key, g => g.Count());
+            Assert.Equal(3, labels["梁原位上部钢筋(3mm)"]);
+            Assert.Equal(2, labels["梁原位下部钢筋(3mm)"]);
+            Assert.Equal(1, labels["梁集中标注(3mm)"]);
         }
     }
 }
