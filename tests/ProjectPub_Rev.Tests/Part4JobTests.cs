@@ -76,7 +76,8 @@ namespace ProjectPub_Rev.Tests
             // the second column of the export has no model column: it is listed as unmapped
             var unmapped = (System.Windows.Forms.ListBox)project.MyWinPro2.Controls[0];
             Assert.Equal(new object[] { "第1计算层，第2柱，未找到映射对象！" }, unmapped.Items.Cast<object>().ToArray());
-            project.MyWinPro2.Close();
+            project.MyWinPro2.Dispose();
+            project.MyWinPro.Dispose();
         }
 
         [Fact]
@@ -89,7 +90,8 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal((5100.0, 2950.0, 3, 35, 1300, 1200), (c.Stx, c.Stz, c.Nfc, c.Rcc, c.Asx, c.Asy));
             Assert.Equal(2950, project.Floor[1].FloorLev);
             Assert.Equal(2, project.Node[2].ZuJd);
-            project.MyWinPro2.Close();
+            project.MyWinPro2.Dispose();
+            project.MyWinPro.Dispose();
         }
 
         /// <summary>A saved project "proj" whose active floor plan 1F (level 0, next level 3000) is related to the active analysis model 1.</summary>
