@@ -238,5 +238,62 @@ namespace ProjectPub_Rev.Tests
             Assert.Empty(doc.Elements.OfType<ImportInstance>());
             window.Close();
         }
+        /// <summary>Runs the job, closing the message boxes it shows (a WinForms timer ticks in their modal loop); returns their texts.</summary>
+        private static string[] MessagesOf(System.Action job)
+        {
+            var texts = new System.Collections.Generic.List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    texts.Add((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            job();
+            timer.Stop();
+            return texts.ToArray();
+        }
+
+        [Fact]
+        public void PlaneCheckReportsBeamThatMissesItsColumn()
+        {
+            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            Level level = view.GenLevel;
+            level.Add(new Parameter("模型ID集_TORBELOR")).Set("1");
+            // Under Mono "<dir>\\proj[ProData]\\PLANE001001.dat" is one file name beside <dir>.
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "part5-" + System.Guid.NewGuid().ToString("N"));
+            doc.PathName = dir + "/proj.rvt";
+            string data = dir + "\\proj[ProData]\\PLANE001001.dat";
+            // Model 1 (PKPM) is the active analysis model of the project.
+            System.IO.File.WriteAllText(data, "ModelRelateNum[1]\r\n(1,PKPM,True,0,0,0)\r\nModeFloorNum[0]\r\nMember(True,True,True,True)\r\n");
+
+            // A 500x500 column at the origin and a 300 wide beam from it.
+            var columns = doc.AddElement(new Family { Name = "混凝土柱-矩形" });
+            var colType = doc.AddElement(new FamilySymbol { Family = columns, Name = "500x500", Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
+            colType.Add(new Parameter("B")).Set(500 / 304.8);
+            colType.Add(new Parameter("H")).Set(500 / 304.8);
+            var column = doc.AddElement(new FamilyInstance { Category = colType.Category, Location = new LocationPoint(XYZ.Zero), LevelId = level.Id });
+            column.Symbol = colType;
+            column.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(level.Id);
+            column.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(level.Id);
+            column.Add(new Parameter("模型ID_TORBELOR")).Set(1);
+            var family = doc.AddElement(new Family { Name = "混凝土梁-矩形" });
+            FamilyInstance beam = AddBeam(doc, AddSymbol(doc, family, "300x600", ("B", 300), ("H", 600)), XYZ.Zero, new XYZ(6000 / 304.8, 0, 0));
+            beam.Add(new Parameter("模型ID_TORBELOR")).Set(1);
+
+            var command = new ProjectPub_Rev.PlaneCheckCommand();
+            string message = "";
+            var commandData = new ExternalCommandData(uiApp);
+            // On the column's axis: nothing to report.
+            Assert.Equal(new[] { "平面校审完成，未发现异常！" }, MessagesOf(() => command.Run(commandData, ref message)));
+            // 200 mm off it: the beam (300 wide) leaves the 500 column's face; the fault goes to the
+            // result list and its clouds (a WPF window, which Mono lacks), and no message box says all is well.
+            ((LocationCurve)beam.Location).Curve = Line.CreateBound(new XYZ(0, 200 / 304.8, 0), new XYZ(6000 / 304.8, 200 / 304.8, 0));
+            Assert.Empty(MessagesOf(() => command.Run(commandData, ref message)));
+            System.IO.File.Delete(data);
+        }
     }
 }
