@@ -44,6 +44,23 @@ namespace ProjectPub_Rev.Tests
             Assert.True(curves[2].GetEndPoint(0).IsAlmostEqualTo(new XYZ(12, 18, 0)) && curves[2].GetEndPoint(1).IsAlmostEqualTo(new XYZ(8, 18, 0)));
         }
 
+        [Fact]
+        public void CheckListEntryOpensItsFloorViewAndSelectsItsCloud()
+        {
+            UIApplication uiApp = NewSession(out Document doc, out ViewPlan plan);
+            ViewPlan other = ViewPlan.Create(doc, ElementId.InvalidElementId, Level.Create(doc, 10).Id);
+            // An entry of floor 2, moved to that floor's view, with its cloud drawn there.
+            var info = new ErrorOrWarningInfo(2, "2层-梁", "电算新增梁", new XYZ(5, 5, 0), doc, 1.5);
+            info.TheEleView = other;
+            info.CouldId = RevisionCloud.Create(doc, other, Revision.Create(doc).Id, info.CloudL).Id;
+
+            new CheckInfoExecuteEvent { cur_Info = info }.Execute(uiApp);
+            Assert.Same(other, doc.ActiveView);
+            Assert.Equal(new[] { info.CouldId }, uiApp.ActiveUIDocument.Selection.GetElementIds());
+            var corners = uiApp.ActiveUIDocument.GetOpenUIViews().Single(v => v.ViewId == other.Id).GetZoomCorners();
+            Assert.True(corners[0].IsAlmostEqualTo(new XYZ(-55, -55, 0)) && corners[1].IsAlmostEqualTo(new XYZ(65, 65, 0)));
+        }
+
         private static TransactionStatus CommitWith(Document doc, IFailuresPreprocessor preprocessor, params FailureMessage[] failures)
         {
             using (var t = new Transaction(doc, "快捷平面操作"))
