@@ -155,6 +155,7 @@ namespace ProjectPub_Rev.Tests
             // drawn: the support bars at both column faces and the focus label of the beam
             var labels = doc.Elements.OfType<AnnotationSymbol>().Select(a => doc.GetElement(a.TypeId).Name).OrderBy(n => n).ToList();
             Assert.Equal(new[] { "梁原位上部钢筋(3mm)", "梁原位上部钢筋(3mm)", "梁集中标注(3mm)" }, labels);
+            Assert.Empty(doc.Elements.OfType<RevisionCloud>());
             // written: a frame beam between columns, the first of its kind, one span
             Assert.Equal("KL1(1)", beam.LookupParameter("编号_TORBELOR").AsString());
             Assert.Equal("250x600", beam.LookupParameter("截面_TORBELOR").AsString());
@@ -193,6 +194,19 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(3, labels["梁原位上部钢筋(3mm)"]);
             Assert.Equal(2, labels["梁原位下部钢筋(3mm)"]);
             Assert.Equal(1, labels["梁集中标注(3mm)"]);
+        }
+
+        // Code check: 6000 mm² over the supports of a 250 wide beam takes 4 rows, "4$25/4$25/4$22/2$22" = 6208 mm²;
+        // with a = 7.5·4 + 4·25/2 + 3·25/2 = 117.5 the ratio is 6208 / (250·482.5) = 5.1 % > 2.75 %, marked at both ends.
+        [Fact]
+        public void SupportSteelAboveTheCodeRatioIsMarkedAtBothEnds()
+        {
+            Floor(1, 6000);
+            var cmd = Tables();
+            string message = "";
+            Assert.Equal(Result.Succeeded, new BeamReinPlot().Run(cmd, ref message));
+            Assert.Equal("4$25/4$25/4$22/2$22", beam.LookupParameter("起始端负筋_TORBELOR").AsString());
+            Assert.Equal(2, doc.Elements.OfType<RevisionCloud>().Count(c => c.OwnerViewId == view.Id));
         }
     }
 }
