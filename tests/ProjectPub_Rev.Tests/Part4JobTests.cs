@@ -6,11 +6,6 @@ using Autodesk.Revit.UI;
 using MyProjectInfo;
 using Xunit;
 
-// The jobs open WinForms progress windows; fontconfig under Mono is not safe for windows made on
-// several threads at once (the test host aborts in FcFontSetMatch), so the test collections run one
-// after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace ProjectPub_Rev.Tests
 {
     /// <summary>The shear-wall jobs on a stand-in document (part 4).</summary>
