@@ -8,6 +8,8 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
+    // The job opens a progress window; WinForms windows are made one at a time (Mono's WinForms is not thread-safe).
+    [Collection("Revit session")]
     public class Part6FloorTableTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "part6-" + Guid.NewGuid().ToString("N"));
