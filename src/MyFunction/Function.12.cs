@@ -536,7 +536,7 @@ namespace MyFunction
             List<MatchCalModelBW> myBeams = new List<MatchCalModelBW>();
             foreach (Element ele in eleList)
             {
-                Parameter lervelP = ele.get_Parameter(BuiltInParameter.WALL_BASE_CONSTRAINT);
+                Parameter lervelP = ele.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE);
 
                 if (lervelP.AsElementId() != levelId) continue;
                 Wall w = ele as Wall;

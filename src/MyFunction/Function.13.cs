@@ -75,7 +75,7 @@ namespace MyFunction
         }
 
         /// <summary>
-        /// 读取本层属于该模型的结构柱（竖直柱为点定位，斜柱为线定位）
+        /// 读取本层属于该模型的结构柱（竖直柱为点定位，斜柱为线定位）；柱按顶标高归层，同GetColumnInfo_Rev
         /// </summary>
         public static List<MatchCalModelC> GetMatchCalModelC(Document doc, ElementId levelId, int modelId, CMyRectangle partRec)
         {
@@ -83,7 +83,7 @@ namespace MyFunction
             List<MatchCalModelC> myColumns = new List<MatchCalModelC>();
             foreach (Element ele in eleList)
             {
-                Parameter lervelP = ele.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM);
+                Parameter lervelP = ele.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM);
                 if (lervelP.AsElementId() != levelId) continue;
                 if (!ele.GetParameters("模型ID_TORBELOR").First().AsInteger().Equals(modelId)) continue;
                 FamilyInstance fi = ele as FamilyInstance;

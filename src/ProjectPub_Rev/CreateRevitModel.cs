@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -57,6 +58,7 @@ namespace ProjectPub_Rev
                 CreateWalls(pro, doc, plane);
                 pro.CreateBeamTypes_Rev(doc);
                 pro.CreateBeam_Rev(doc);
+                pro.ModifyPlate(doc, plane);
                 pro.CreatePlateTypes_Rev(doc);
                 pro.CreatePlate_Rev(doc);
                 pro.Exchange_Rev(doc, plane);
@@ -76,7 +78,7 @@ namespace ProjectPub_Rev
         /// <summary>
         /// 计算模型的导出文件
         /// </summary>
-        private static string ModelPath(PLANE001001 plane, CSimModelRelateInfo relate)
+        internal static string ModelPath(PLANE001001 plane, CSimModelRelateInfo relate)
         {
             return plane.RevitModelPath + "\\" + plane.RevitProName + "[ProData]\\ID" + relate.ModelId + ".Model";
         }
@@ -84,7 +86,7 @@ namespace ProjectPub_Rev
         /// <summary>
         /// 读入计算模型并整理：柱的转角、墙单元合并为墙、刚域、梁组成梁构件
         /// </summary>
-        private static void LoadModel(CSimProject_Rev pro, PLANE001001 plane, CSimModelRelateInfo relate, string modelPath)
+        internal static void LoadModel(CSimProject_Rev pro, PLANE001001 plane, CSimModelRelateInfo relate, string modelPath)
         {
             pro.DataLoading_Rev(modelPath, plane, relate, relate.ModelType);
             pro.CorClomunAng();
@@ -96,7 +98,7 @@ namespace ProjectPub_Rev
         /// <summary>
         /// 柱、墙类型：每个用到的截面一个类型，截面记下类型，构件取其截面的类型
         /// </summary>
-        private static void CreateTypes(CSimProject_Rev pro, Document doc)
+        internal static void CreateTypes(CSimProject_Rev pro, Document doc)
         {
             foreach (CSimSection_Rev sec in pro.ZuSection)
             {
@@ -105,6 +107,12 @@ namespace ProjectPub_Rev
                     continue;
                 }
                 string familyName = sec.GetColumnFamilyName();
+                // 已有同尺寸的类型（更新模型时）则沿用，同梁类型
+                sec.ColumnId = ExistingSymbol(doc, familyName, sec);
+                if (sec.ColumnId != null)
+                {
+                    continue;
+                }
                 using (Transaction t = new Transaction(doc, "装载柱族"))
                 {
                     t.Start();
@@ -117,6 +125,12 @@ namespace ProjectPub_Rev
             }
             foreach (CSimSection_Rev sec in pro.WallSection)
             {
+                WallType wallType = new FilteredElementCollector(doc).OfClass(typeof(WallType)).ToElements().FirstOrDefault(e => e.Name == "剪力墙-" + sec.B) as WallType;
+                if (wallType != null)
+                {
+                    sec.WallId = wallType.Id;
+                    continue;
+                }
                 pro.CreateWallTypes_Rev(doc, new CSimEleCategory_Rev() { FamilyName = "剪力墙-" + sec.B, B = sec.B });
                 sec.WallId = pro.WallCategory.Count > 0 ? pro.WallCategory[pro.WallCategory.Count - 1].EleCategoryId : null;
             }
@@ -127,6 +141,19 @@ namespace ProjectPub_Rev
                     pro.Floor[i].Column[j].FamilySymId = pro.ZuSection[pro.Floor[i].Column[j].ZuSec - 1].ColumnId;
                 }
             }
+        }
+
+        /// <summary>
+        /// 文档中该柱族里与截面尺寸相同的类型，没有则为null
+        /// </summary>
+        private static ElementId ExistingSymbol(Document doc, string familyName, CSimSection_Rev sec)
+        {
+            Family family = new FilteredElementCollector(doc).OfClass(typeof(Family)).ToElements().FirstOrDefault(e => e.Name == familyName) as Family;
+            if (family == null)
+            {
+                return null;
+            }
+            return family.GetFamilySymbolIds().FirstOrDefault(id => MyMath.MathCal.IfMatch(doc.GetElement(id) as FamilySymbol, sec));
         }
 
         /// <summary>

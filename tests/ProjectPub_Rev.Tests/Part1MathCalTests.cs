@@ -188,10 +188,10 @@ namespace ProjectPub_Rev.Tests
             var doc = new Document();
             var sym = doc.AddElement(new FamilySymbol());
             var level = new ElementId(500);
-            FamilyInstance Column(Location loc, ElementId baseLevel, int modelId, int closed)
+            FamilyInstance Column(Location loc, ElementId topLevel, int modelId, int closed)
             {
                 var c = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns), TypeId = sym.Id, Location = loc });
-                c.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(baseLevel);
+                c.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(topLevel);
                 c.Add(new Parameter("模型ID_TORBELOR")).Set(modelId);
                 c.Add(new Parameter("更新关闭_TORBELOR")).Set(closed);
                 return c;

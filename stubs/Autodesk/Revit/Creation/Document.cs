@@ -68,6 +68,7 @@ namespace Autodesk.Revit.Creation
             else
             {
                 instance.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(level.Id);
+                instance.get_Parameter(BuiltInParameter.FAMILY_LEVEL_PARAM).Set(level.Id);
             }
             return instance;
         }

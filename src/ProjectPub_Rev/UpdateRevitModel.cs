@@ -1,0 +1,69 @@
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using MyFunction;
+using MyProjectInfo;
+
+namespace ProjectPub_Rev
+{
+    /// <summary>
+    /// 更新计算模型：重新读入活动计算模型的导出文件，标高按模型合并，逐层将柱墙梁板与Revit中本模型的构件比对，
+    /// 新增的创建、移动的移位、截面变化的换类型、已删除的删除（MemberMerge1，CreatOrTag = true）。
+    /// </summary>
+    [Transaction(TransactionMode.Manual)]
+    public class UpdateRevitModel : IExternalCommand
+    {
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            if (!Function.AnalyInfo("PLANE001001", commandData)) return Result.Failed;
+            return Run(commandData, ref message);
+        }
+
+        public Result Run(ExternalCommandData commandData, ref string message)
+        {
+            UIDocument uiDoc = commandData.Application.ActiveUIDocument;
+            Document doc = uiDoc.Document;
+            PLANE001001 plane = new PLANE001001();
+            if (!plane.GetRevitModelPath(doc, commandData, false))
+            {
+                message = "请先保存项目文件";
+                return Result.Cancelled;
+            }
+            plane.LoadModelRelateData();
+            CSimModelRelateInfo relate = plane.ModelRelate.Find(m => m.IfActiv);
+            if (relate == null)
+            {
+                message = "没有活动的计算模型";
+                return Result.Cancelled;
+            }
+            string modelPath = CreateRevitModel.ModelPath(plane, relate);
+            if (!System.IO.File.Exists(modelPath))
+            {
+                message = "未找到计算模型的导出文件：" + modelPath;
+                return Result.Cancelled;
+            }
+
+            CSimProject_Rev pro = new CSimProject_Rev(commandData);
+            pro.ModelId_Rev = relate.ModelId;
+            pro.MyWinPro = new MyWindows.TheWindows(Function.GetWindowRectangle(commandData));
+            pro.MyWinPro.Show();
+            try
+            {
+                Function.CreatShareParameters(commandData, doc);
+                CreateRevitModel.LoadModel(pro, plane, relate, modelPath);
+                pro.GetFloorInfo_Rev(doc);
+                pro.LevelMerge(doc);
+                CreateRevitModel.CreateTypes(pro, doc);
+                pro.CreateBeamTypes_Rev(doc);
+                pro.ModifyPlate(doc, plane);
+                pro.CreatePlateTypes_Rev(doc);
+                pro.MemberMerge1(commandData, doc, uiDoc, plane, relate, null, true);
+            }
+            finally
+            {
+                pro.MyWinPro.Close();
+            }
+            return Result.Succeeded;
+        }
+    }
+}
