@@ -26,14 +26,14 @@ namespace ProjectPub_Rev.Tests
             var wall1 = doc.Elements.OfType<Wall>().OrderBy(w => ((LocationCurve)w.Location).Curve.GetEndPoint(0).Z).First();
             var slabs = doc.Elements.OfType<Floor>().Select(f => f.Id).ToList();
 
-            // storey 1: its column at (6000,0) moves 200 to x 5800 and a diagonal beam 5-7 comes in; storey 2 loses its wall
-            string results = string.Concat(new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }.Select(r => r + "(10,10,10,10,10,10,10,10,10)" + System.Environment.NewLine));
+            // storey 1: its column at (6000,0) moves 200 to x 5800; storey 2: its wall on x = 0 gives way to a beam 12-9
+            string nl = System.Environment.NewLine;
+            string results = string.Concat(new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }.Select(r => r + "(10,10,10,10,10,10,10,10,10)" + nl));
             string export = Part2ModelTests.Export()
-                .Replace("Floor#1(3,0,0,3,1,1,", "Floor#1(4,0,0,3,1,1,")
-                .Replace("Floor#2(3,0,0,3,1,1,", "Floor#2(3,0,0,3,0,1,")
+                .Replace("Floor#2(3,0,0,3,1,1,", "Floor#2(4,0,0,3,0,1,")
                 .Replace("Column#1#2(6,2,1,0,0,6000,0,3000,6000,0,0,", "Column#1#2(6,2,1,0,0,5800,0,3000,5800,0,0,")
-                .Replace("Wall#2#1(12,9,8,5,1,0,3000,0,0,6000,6000,0,0,6000,0,0,0,0,0)" + System.Environment.NewLine, "")
-                .Replace("Beam#2#1(", "Beam#1#4(5,7,1,0,0,0,3000,6000,6000,3000,0,0,3,1)" + System.Environment.NewLine + results + "Beam#2#1(");
+                .Replace("Wall#2#1(12,9,8,5,1,0,3000,0,0,6000,6000,0,0,6000,0,0,0,0,0)" + nl, "")
+                .Replace("-" + nl + "-" + nl + "Plate#1#1(", "Beam#2#4(12,9,1,0,0,6000,6000,0,0,6000,0,0,3,1)" + nl + results + "-" + nl + "-" + nl + "Plate#1#1(");
             File.WriteAllText(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model", export, Encoding.Default);
             Assert.Equal(Result.Succeeded, new UpdateRevitModel().Run(data, ref message));
 
@@ -41,15 +41,15 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(6, doc.Elements.OfType<FamilyInstance>().Count(e => e.Category?.Name == "结构柱"));
             var p = ((LocationPoint)column.Location).Point;
             Assert.Equal(new[] { 5800.0, 0, 3000 }, new[] { Mm(p.X), Mm(p.Y), Mm(p.Z) });
-            // the new beam is created on level 3.000; the six beams that stayed are kept
+            // the new beam is created at 6000 along x = 0; the six beams that stayed are kept
             var beams = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构框架").ToList();
             Assert.Equal(7, beams.Count);
             Curve bc = ((LocationCurve)beams.Last().Location).Curve;
-            Assert.Equal(new[] { 0.0, 0, 6000, 6000 }, new[] { Mm(bc.GetEndPoint(0).X), Mm(bc.GetEndPoint(0).Y), Mm(bc.GetEndPoint(1).X), Mm(bc.GetEndPoint(1).Y) });
+            Assert.Equal(new[] { 0.0, 6000, 6000, 0, 0, 6000 }, new[] { Mm(bc.GetEndPoint(0).X), Mm(bc.GetEndPoint(0).Y), Mm(bc.GetEndPoint(0).Z), Mm(bc.GetEndPoint(1).X), Mm(bc.GetEndPoint(1).Y), Mm(bc.GetEndPoint(1).Z) });
             Assert.Equal(1, beams.Last().LookupParameter("模型ID_TORBELOR").AsInteger());
-            // storey 2's wall is deleted, storey 1's is kept; storey 1's slab is matched and kept
+            // storey 2's wall is deleted, storey 1's is kept; the slabs are matched and kept
             Assert.Equal(new[] { wall1.Id }, doc.Elements.OfType<Wall>().Select(w => w.Id));
-            Assert.Contains(slabs[0], doc.Elements.OfType<Floor>().Select(f => f.Id));
+            Assert.Equal(slabs, doc.Elements.OfType<Floor>().Select(f => f.Id));
         }
     }
 }
