@@ -82,7 +82,7 @@ namespace MyProjectInfo
 
         // 计算配筋
         public int Nfb = 5;                     // 抗震等级
-        public int Rcb = 0;                     // 混凝土等级
+        public int Rcb = 100;                   // 混凝土等级（取所映射计算梁中的最小值，初值取上限）
         public int Fy = 0, Fyv = 0;
         public string Grade_Fyv = null;
         public double fc = 0, ft = 0;

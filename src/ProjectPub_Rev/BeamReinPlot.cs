@@ -149,7 +149,7 @@ namespace ProjectPub_Rev
                 MidPro.ReinDataToBeamSpan(doc, beam_001001);
                 // 规范检查等发现的问题在视图中以云线标记（ShowImportErrorInfo 的标记部分；其列表窗口为WPF窗口）
                 MidPro.UpDateImportErrorInfo();
-                PubConflict.PubMathMethod2.CreateCheckErrorCloud(MidPro.ImportErrorInfo, commandData, doc);
+                PubConflict.PubMathMethod2.CreateCheckErrorCloud2(MidPro.ImportErrorInfo, doc);
             }
             finally
             {
