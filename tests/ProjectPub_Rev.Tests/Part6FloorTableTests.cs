@@ -6,10 +6,12 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
 
+// Jobs of several parts open WinForms windows, and Mono's WinForms is not thread-safe: a window made
+// while another test makes one crashes the test host. The tests therefore run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ProjectPub_Rev.Tests
 {
-    // The job opens a progress window; WinForms windows are made one at a time (Mono's WinForms is not thread-safe).
-    [Collection("Revit session")]
     public class Part6FloorTableTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "part6-" + Guid.NewGuid().ToString("N"));
