@@ -6,6 +6,10 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
 
+// Jobs of several parts open WinForms windows, and Mono's WinForms is not thread-safe: a window made
+// while another test makes one crashes the test host. The tests therefore run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ProjectPub_Rev.Tests
 {
     public class Part6FloorTableTests : IDisposable
