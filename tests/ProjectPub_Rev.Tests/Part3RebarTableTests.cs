@@ -145,6 +145,12 @@ namespace ProjectPub_Rev.Tests
             var wide = table.CalUpRein_1(400, 5, 1, 4, beam, 1);
             Assert.Equal("4$20", wide.Str);
             Assert.Equal(beam.int_Num9, wide.int_Num0);
+
+            // a 1.5 m span next to a 6 m span: the two support zones (1500/4 + 6000/4 + int_Num20 = 2175) cover it,
+            // so tip, through and middle bars are one arrangement for the larger (middle) area: the table's 15-unit entry
+            CMyExtendStr tip = new CMyExtendStr(), top = new CMyExtendStr(), mid = new CMyExtendStr();
+            table.CalMultiUpRein_1(300, 10, 15, 1, 1500, 6000, beam, 4, 2, ref tip, ref top, ref mid);
+            Assert.Equal(new[] { "2$25+3$20", "2$25+3$20", "2$25+3$20" }, new[] { tip.Str, top.Str, mid.Str });
         }
 
         // Support bars carried over to the next span: bars are taken from the source row by row until the area and
