@@ -208,5 +208,55 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal("4$25/4$25/4$22/2$22", beam.LookupParameter("起始端负筋_TORBELOR").AsString());
             Assert.Equal(2, doc.Elements.OfType<RevisionCloud>().Count(c => c.OwnerViewId == view.Id));
         }
+        // A second beam rests on the first at x = 3000 and runs to a column at (3000, 4000); the analysis model splits
+        // the first beam at that node.
+        [Fact]
+        public void ABeamRestingOnAnotherGetsItsAdditionalStirrups()
+        {
+            FamilyInstance main = Floor(1, 1500)[0];
+            var colSym = doc.Elements.OfType<FamilySymbol>().First(x => x.Name == "500x500");
+            var col = doc.AddElement(new FamilyInstance { Category = colSym.Category, TypeId = colSym.Id, Location = new LocationPoint(new XYZ(3000 / 304.8, 4000 / 304.8, 0)) });
+            col.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(level.Id);
+            col.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(level.Id);
+            col.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TYPE_PARAM).Set(0);
+            col.Add(new Parameter("模型ID_TORBELOR")).Set(1);
+            var beamSym = doc.Elements.OfType<FamilySymbol>().First(x => x.Name == "250x600");
+            var b = doc.AddElement(new FamilyInstance { Category = beamSym.Category, TypeId = beamSym.Id, Location = new LocationCurve(Line.CreateBound(new XYZ(3000 / 304.8, 0, 3000 / 304.8), new XYZ(3000 / 304.8, 4000 / 304.8, 3000 / 304.8))) });
+            b.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(level.Id);
+            foreach (string name in BeamParameters) b.Add(new Parameter(name));
+            b.LookupParameter("模型ID_TORBELOR").Set(1);
+            b.LookupParameter("配筋关闭_TORBELOR").Set(0);
+            b.LookupParameter("梁段类型_TORBELOR").Set("KL");
+            b.LookupParameter("配筋视图_TORBELOR").Set(view.UniqueId);
+            var x = new StringBuilder();
+            x.AppendLine("梁配筋数据").AppendLine("#1,MBASE,0").AppendLine("").AppendLine("").AppendLine("节点数:4");
+            x.AppendLine("#1,J,(0,0,3000),1,1,0,1,0,0").AppendLine("#2,J,(6000,0,3000),1,2,0,1,0,0").AppendLine("#3,J,(3000,0,3000),3,1,2,3,0,0,0,0").AppendLine("#4,J,(3000,4000,3000),1,3,0,1,0,0");
+            x.AppendLine("").AppendLine("").AppendLine("截面数:1").AppendLine("#1,S,(1,250,600,0,0,0,0,0,0,0,0)");
+            x.AppendLine("").AppendLine("").AppendLine("楼层数:1").AppendLine("#1,F,(3,0,0,3,0,0,3000,3000)");
+            for (int i = 0; i < 16; i++) x.AppendLine("");
+            foreach (var (n, a, bb, x1, y1, x2, y2) in new[] { (1, 1, 3, 0, 0, 3000, 0), (2, 3, 2, 3000, 0, 6000, 0), (3, 3, 4, 3000, 0, 3000, 4000) })
+            {
+                x.AppendLine("#" + n + ",B," + n + ",(" + a + "," + bb + ",1,0," + x1 + "," + y1 + ",3000," + x2 + "," + y2 + ",3000,0,0,2,1,30,360,360)");
+                x.AppendLine("TM,-200,-120,-60,0,40,0,-60,-120,-200").AppendLine("TAst,1200,900,500,400,400,400,500,900,1200");
+                x.AppendLine("BM,0,40,90,120,140,120,90,40,0").AppendLine("BAst,600,700,900,1000,1000,1000,900,700,600");
+                x.AppendLine("V,200,160,120,80,40,80,120,160,200").AppendLine("Asv,80,60,40,40,40,40,40,60,80");
+                foreach (string row in new[] { "BRatio", "DLM", "DLV", "LLM", "LLV" }) x.AppendLine(row + ",0,0,0,0,0,0,0,0,0");
+                x.AppendLine("To,0,0,0,0");
+            }
+            for (int i = 0; i < 11; i++) x.AppendLine("");
+            File.WriteAllText(ProData + "ID1.Beam", x.ToString(), Encoding.Default);
+            var cmd = Tables();
+            string message = "";
+            Assert.Equal(Result.Succeeded, new BeamReinPlot().Run(cmd, ref message));
+            Assert.Equal("KL1(1)", main.LookupParameter("编号_TORBELOR").AsString());
+            Assert.Equal("KL2(1)", b.LookupParameter("编号_TORBELOR").AsString());
+            // at the crossing (3000, 0): no hangers ("0"), 3 stirrups a side (int_Num31) of the span's d8 with two legs,
+            // across the 250 wide resting beam
+            Assert.Equal("1,(3000.0,0.0),0,6$8(2),250,250", main.LookupParameter("附加箍筋吊筋_TORBELOR").AsString());
+            Assert.True(string.IsNullOrEmpty(b.LookupParameter("附加箍筋吊筋_TORBELOR").AsString()));
+            // the first beam's support bars all run through (4$20), so only the second beam has support labels
+            Assert.Equal("4$20", main.LookupParameter("上部通长筋_TORBELOR").AsString());
+            Assert.Equal(2, doc.Elements.OfType<AnnotationSymbol>().Count(a => doc.GetElement(a.TypeId).Name == "梁原位上部钢筋(3mm)"));
+        }
     }
 }
