@@ -51,5 +51,41 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(new[] { wall1.Id }, doc.Elements.OfType<Wall>().Select(w => w.Id));
             Assert.Equal(slabs, doc.Elements.OfType<Floor>().Select(f => f.Id));
         }
+
+        // Storey 1's wall on x = 0 as a chain of four pieces, 200, 200, 300, 300 thick, whose joint C between the two
+        // widths lies 25 off the line of the thin pieces (PKPM puts the joint half way between the two centre lines).
+        [Theory]
+        [InlineData("PKPM", 0.0, 50.0)]
+        [InlineData("YJK", 25.0, 25.0)]
+        public void PkpmWallChainsAreStraightenedAtAChangeOfWidth(string modelType, double thinEndX, double thickStartX)
+        {
+            string nl = System.Environment.NewLine;
+            var nodes = new[] { "0,4500,3000", "25,3000,3000", "50,1500,3000", "50,0,3000", "0,4500,0", "25,3000,0", "50,1500,0", "50,0,0" };
+            string export = Part2ModelTests.Export(modelType)
+                .Replace("NodeNum:12", "NodeNum:20")
+                .Replace("Node#12(0,6000,6000,0,0,0,0,0)" + nl, "Node#12(0,6000,6000,0,0,0,0,0)" + nl + string.Concat(nodes.Select((n, i) => $"Node#{i + 13}({n},0,0,0,0,0)" + nl)))
+                .Replace("WallSecNum:1" + nl + "Sec#1(1,200,0,0,0,0,0)", "WallSecNum:2" + nl + "Sec#1(1,200,0,0,0,0,0)" + nl + "Sec#2(1,300,0,0,0,0,0)")
+                .Replace("Floor#1(3,0,0,3,1,1,", "Floor#1(3,0,0,3,4,1,")
+                .Replace("Wall#1#1(8,5,4,1,1,0,3000,0,0,6000,3000,0,0,3000,0,0,0,0,0)",
+                    "Wall#1#1(8,13,4,17,1,0,3000,0,0,6000,3000,0,4500,3000,0,0,0,0,0)" + nl +
+                    "Wall#1#2(13,14,17,18,1,0,3000,0,0,4500,3000,25,3000,3000,0,0,0,0,0)" + nl +
+                    "Wall#1#3(14,15,18,19,2,0,3000,0,25,3000,3000,50,1500,3000,0,0,0,0,0)" + nl +
+                    "Wall#1#4(15,16,19,20,2,0,3000,0,50,1500,3000,50,0,3000,0,0,0,0,0)");
+            var data = Part2ModelTests.Project(out Document doc, export);
+            var plane = new MyProjectInfo.PLANE001001();
+            plane.GetRevitModelPath(doc, data, false);
+            plane.LoadModelRelateData();
+            var pro = new MyProjectInfo.CSimProject_Rev(data) { MyWinPro = new MyWindows.TheWindows(MyFunction.Function.GetWindowRectangle(data)) };
+            var relate = new MyProjectInfo.CSimModelRelateInfo { ModelType = modelType };
+            try { pro.DataLoading_Rev(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model", plane, relate, relate.ModelType); }
+            finally { pro.MyWinPro.Close(); }
+
+            // PKPM: the thin piece ends on the thin line (x 0), the thick one starts twice as far off (x 50); YJK keeps C
+            var w = pro.Floor[1].WallEle;
+            Assert.Equal((thinEndX, 3000.0), (System.Math.Round(w[2].Endx, 6), System.Math.Round(w[2].Endy, 6)));
+            Assert.Equal((thickStartX, 3000.0), (System.Math.Round(w[3].Stx, 6), System.Math.Round(w[3].Sty, 6)));
+            // the far ends stay
+            Assert.Equal((0.0, 4500.0, 50.0, 1500.0), (w[2].Stx, w[2].Sty, w[3].Endx, w[3].Endy));
+        }
     }
 }
