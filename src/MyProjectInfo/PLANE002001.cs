@@ -16,7 +16,7 @@ namespace MyProjectInfo
     {
         public string RevitModelPath;
         public string RevitProName;
-        public string DataPath;
+        private string DataPath;      //设置文件
         public List<CSimSeedRegulation> SeedRegulationList = new List<CSimSeedRegulation>();
         //默认的子规程名称
         private static readonly string[] DefaultNames = { "结构说明", "提资平面", "建模平面", "模板平面", "梁配筋平面", "板配筋平面", "柱配筋平面", "墙柱详图", "楼梯详图", "节点详图" };
