@@ -53,7 +53,7 @@ namespace ProjectPub_Rev
                 message = "没有关联的计算模型";
                 return Result.Failed;
             }
-            string beamPath = plane_001001.RevitModelPath + @"\" + plane_001001.RevitProName + @"[ProData]\" + "ID" + modelRelate.ModelId.ToString() + ".Beam";
+            string beamPath = CreateRevitModel.ModelPath(plane_001001, modelRelate, ".Beam");
             if (!File.Exists(beamPath))
             {
                 message = "没有计算模型的梁配筋数据：" + beamPath;

@@ -76,11 +76,11 @@ namespace ProjectPub_Rev
         }
 
         /// <summary>
-        /// 计算模型的导出文件
+        /// 计算模型的导出文件（扩展名 .Model、.Beam、.Col …）
         /// </summary>
-        internal static string ModelPath(PLANE001001 plane, CSimModelRelateInfo relate)
+        internal static string ModelPath(PLANE001001 plane, CSimModelRelateInfo relate, string extension = ".Model")
         {
-            return plane.RevitModelPath + "\\" + plane.RevitProName + "[ProData]\\ID" + relate.ModelId + ".Model";
+            return plane.RevitModelPath + "\\" + plane.RevitProName + "[ProData]\\ID" + relate.ModelId + extension;
         }
 
         /// <summary>

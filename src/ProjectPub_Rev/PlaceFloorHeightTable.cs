@@ -38,7 +38,7 @@ namespace ProjectPub_Rev
                 message = "没有关联的计算模型";
                 return Result.Failed;
             }
-            string columnPath = plane_001001.RevitModelPath + @"\" + plane_001001.RevitProName + @"[ProData]\" + "ID" + modelRelate.ModelId.ToString() + ".Col";
+            string columnPath = CreateRevitModel.ModelPath(plane_001001, modelRelate, ".Col");
             if (!File.Exists(columnPath))
             {
                 message = "没有计算模型的柱数据：" + columnPath;
