@@ -489,10 +489,10 @@ namespace MyClass
                                     }
                                     if (!exists)
                                     {
-                                        // A missing composite type is created by duplicating the
-                                        // first cast type under the new name. It is added to the
-                                        // list so later floors can match it.
-                                        FloorType newType = castTypes.First().Duplicate(typeName) as FloorType;
+                                        // A missing composite type is created by duplicating this
+                                        // cast type (so it keeps its thickness) under the new name.
+                                        // It is added to the list so later floors can match it.
+                                        FloorType newType = castTypes[i].Duplicate(typeName) as FloorType;
                                         compositeTypes.Add(newType);
                                     }
                                 }
@@ -638,9 +638,10 @@ namespace MyClass
                                     }
                                     if (!exists)
                                     {
-                                        // A missing plain type is duplicated from the first plain
-                                        // type found and added for the floor lookup.
-                                        FloorType newType = castTypes.First().Duplicate(typeName) as FloorType;
+                                        // A missing plain type is duplicated from this composite
+                                        // type (so it keeps its thickness) and added for the floor
+                                        // lookup.
+                                        FloorType newType = compositeTypes[i].Duplicate(typeName) as FloorType;
                                         castTypes.Add(newType);
                                     }
                                 }

@@ -25,16 +25,12 @@ namespace ProjectPub_Rev.Tests
         private static FloorType AddFloorType(Document doc, string name, double thickMm)
         {
             var type = doc.AddElement(new FloorType { Name = name, Category = Category.GetCategory(doc, BuiltInCategory.OST_Floors) });
-            type.get_Parameter(BuiltInParameter.FLOOR_ATTR_DEFAULT_THICKNESS_PARAM).Set(thickMm / 304.8);
+            type.SetCompoundStructure(new CompoundStructure(new[] { thickMm / 304.8 }));
             return type;
         }
 
-        private static Floor AddFloor(Document doc, FloorType type, double thickMm)
-        {
-            var floor = doc.AddElement(new Floor { TypeId = type.Id, LevelId = doc.ActiveView.GenLevel.Id, Category = Category.GetCategory(doc, BuiltInCategory.OST_Floors) });
-            floor.get_Parameter(BuiltInParameter.FLOOR_ATTR_THICKNESS_PARAM).Set(thickMm / 304.8);
-            return floor;
-        }
+        private static Floor AddFloor(Document doc, FloorType type) =>
+            doc.AddElement(new Floor { TypeId = type.Id, LevelId = doc.ActiveView.GenLevel.Id, Category = Category.GetCategory(doc, BuiltInCategory.OST_Floors) });
 
         private static FamilySymbol AddSymbol(Document doc, Family family, string name, params (string, double)[] sizesMm)
         {
@@ -58,7 +54,7 @@ namespace ProjectPub_Rev.Tests
             UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
             Autodesk.Revit.UI.Selection.Selection picks = uiApp.ActiveUIDocument.Selection;
             FloorType cast = AddFloorType(doc, "h=120", 120);
-            Floor floor = AddFloor(doc, cast, 120);
+            Floor floor = AddFloor(doc, cast);
             var column = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
             JoinGeometryUtils.JoinGeometry(doc, floor, column);
             var family = doc.AddElement(new Family { Name = "混凝土梁-矩形" });
@@ -102,14 +98,18 @@ namespace ProjectPub_Rev.Tests
             uiApp.RunRaisedEvents();
             Assert.Equal(cast.Id, floor.FloorType.Id);
 
-            // 4 and 5: every slab of the plan's level, without picks, and one pass only.
-            Floor other = AddFloor(doc, cast, 120);
+            // 4 and 5: every slab of the plan's level, without picks, and one pass only; a missing type is a copy of the
+            // type of that thickness, so a 110 slab keeps 110 (and a 150 composite slab back to cast keeps 150).
+            Floor other = AddFloor(doc, AddFloorType(doc, "h=110", 110));
             window.DoOperation(4);
             uiApp.RunRaisedEvents();
-            Assert.Equal(new[] { "h=120-叠合板", "h=120-叠合板" }, new[] { floor.Name, other.Name });
+            Assert.Equal(new[] { "h=120-叠合板", "h=110-叠合板" }, new[] { floor.Name, other.Name });
+            Assert.Equal(110, other.get_Parameter(BuiltInParameter.FLOOR_ATTR_THICKNESS_PARAM).AsDouble() * 304.8, 6);
+            Floor composite = AddFloor(doc, AddFloorType(doc, "h=150-叠合板", 150));
             window.DoOperation(5);
             uiApp.RunRaisedEvents();
-            Assert.Equal(new[] { "h=120", "h=120" }, new[] { floor.Name, other.Name });
+            Assert.Equal(new[] { "h=120", "h=110", "h=150" }, new[] { floor.Name, other.Name, composite.Name });
+            Assert.Equal(150, composite.get_Parameter(BuiltInParameter.FLOOR_ATTR_THICKNESS_PARAM).AsDouble() * 304.8, 6);
 
             // 6: slab and beam take the same offset.
             window.BeamandPlateBox.Text = "-50";

@@ -34,7 +34,7 @@ namespace Autodesk.Revit.DB
             if (found.Count == 0 && LookupParameter(name) is Parameter bound) found.Add(bound);
             return found;
         }
-        public Parameter get_Parameter(BuiltInParameter id) => parameters.FirstOrDefault(p => p.BuiltIn == id) ?? Add(new Parameter(id));
+        public virtual Parameter get_Parameter(BuiltInParameter id) => parameters.FirstOrDefault(p => p.BuiltIn == id) ?? Add(new Parameter(id));
         public Parameter get_Parameter(Definition definition) => LookupParameter(definition.Name);
         public virtual BoundingBoxXYZ get_BoundingBox(View view) => null;
         public virtual GeometryElement get_Geometry(Options options) => null;

@@ -21,5 +21,7 @@ namespace Autodesk.Revit.DB
         }
         /// <summary>A floor's name is its type's name, as in Revit.</summary>
         public override string Name { get => FloorType?.Name ?? base.Name; set => base.Name = value; }
+        /// <summary>A floor's thickness is its type's (read-only), as in Revit.</summary>
+        public override Parameter get_Parameter(BuiltInParameter id) => id == BuiltInParameter.FLOOR_ATTR_THICKNESS_PARAM ? FloorType.Thickness(id, FloorType.GetCompoundStructure().GetWidth()) : base.get_Parameter(id);
     }
 }

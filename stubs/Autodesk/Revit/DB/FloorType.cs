@@ -3,5 +3,15 @@ namespace Autodesk.Revit.DB
 {
     public class FloorType : HostObjAttributes
     {
+        /// <summary>The default thickness is the width of the type's layers (read-only), as in Revit.</summary>
+        public override Parameter get_Parameter(BuiltInParameter id) => id == BuiltInParameter.FLOOR_ATTR_DEFAULT_THICKNESS_PARAM ? Thickness(id, GetCompoundStructure().GetWidth()) : base.get_Parameter(id);
+
+        internal static Parameter Thickness(BuiltInParameter id, double width)
+        {
+            var thickness = new Parameter(id);
+            thickness.Set(width);
+            thickness.IsReadOnly = true;
+            return thickness;
+        }
     }
 }
