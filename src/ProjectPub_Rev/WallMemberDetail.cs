@@ -45,7 +45,7 @@ namespace ProjectPub_Rev
         }
 
         /// <summary>
-        /// 当前楼层平面为一个绘图楼层组：该层标高至上一层标高（m），激活的计算模型
+        /// 当前楼层平面为一个绘图楼层组：下一层标高至该层标高（m，该层平面的墙柱以该层为顶），激活的计算模型
         /// </summary>
         public static WALL001002 ActivePlotFloors(Document doc, PLANE001001 plane_001001)
         {
@@ -57,7 +57,7 @@ namespace ProjectPub_Rev
                 return wall_001002;
             }
             List<double> elevations = new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>()
-                .Select(o => o.Elevation * 0.3048).Where(o => o >= view.GenLevel.Elevation * 0.3048 - 0.001).OrderBy(o => o).Take(2).ToList();
+                .Select(o => o.Elevation * 0.3048).Where(o => o <= view.GenLevel.Elevation * 0.3048 + 0.001).OrderByDescending(o => o).Take(2).Reverse().ToList();
             if (elevations.Count < 2)
             {
                 return wall_001002;

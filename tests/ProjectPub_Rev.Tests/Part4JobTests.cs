@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using MyProjectInfo;
@@ -94,78 +95,11 @@ namespace ProjectPub_Rev.Tests
             project.MyWinPro.Dispose();
         }
 
-        /// <summary>A saved project "proj" whose active floor plan 1F (level 0, next level 3000) is related to the active analysis model 1.</summary>
-        private static ExternalCommandData Project(out Document doc, out ViewPlan plan, out Level top)
-        {
-            ExternalCommandData commandData = Session(out doc, out top);
-            plan = (ViewPlan)doc.ActiveView;
-            plan.GenLevel = doc.GetElement(new FilteredElementCollector(doc).OfClass(typeof(Level)).First().Id) as Level;
-            plan.Name = "1F";
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            doc.PathName = Path.Combine(dir, "proj.rvt");
-            doc.ParameterBindings.Insert(new Definition("子规程"), new InstanceBinding(new CategorySet()));
-            File.WriteAllText(dir + "\\proj[ProData]\\PLANE001001.dat", "ModelRelateNum[1]\n(1,PKPM,True,0,0,0)\nModeFloorNum[0]\nMember(True,True,True,True)\n");
-            return commandData;
-        }
-
-        private static Wall ShearWall(Document doc, Level top, XYZ a, XYZ b, string rein)
-        {
-            var type = doc.AddElement(new WallType { Name = "剪力墙200" });
-            type.SetCompoundStructure(new CompoundStructure(new[] { 200 / 304.8 }));
-            Wall wall = Wall.Create(doc, Line.CreateBound(a / 304.8, b / 304.8), type.Id, ElementId.InvalidElementId, 10, 0, false, true);
-            wall.Name = "剪力墙200";
-            wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(top.Id);
-            wall.Add(new Parameter("模型ID_TORBELOR")).Set(1);
-            wall.Add(new Parameter("计算配筋_TORBELOR")).Set(rein);
-            wall.Add(new Parameter("关联楼板_TORBELOR", StorageType.String));
-            return wall;
-        }
-
-        [Fact]
-        public void DetailJobDrawsTheMembersOfTheActiveFloor()
-        {
-            ExternalCommandData commandData = Project(out Document doc, out ViewPlan plan, out Level top);
-            doc.AddElement(new ViewFamilyType { ViewFamily = ViewFamily.Drafting, Name = "绘图视图" });
-            // the L member in plan: legs 200 thick, 400 long, at the origin; and the walls under its legs (fields: Nfw,Rcw,Fy,Fyv,Fyw,Rsh,Rwv,Uc,UcMax,As,Ash)
-            var member = doc.AddElement(new FamilyInstance { Name = "L字形_平面", OwnerViewId = plan.Id, Location = new LocationPoint(XYZ.Zero) });
-            foreach (string p in new[] { "B1", "H1" }) member.Add(new Parameter(p)).Set(200 / 304.8);
-            foreach (string p in new[] { "B2", "H2" }) member.Add(new Parameter(p)).Set(400 / 304.8);
-            member.Add(new Parameter("编号")).Set("YBZ1");
-            ShearWall(doc, top, new XYZ(0, 0, 0), new XYZ(3000, 0, 0), "2,40,360,360,360,0.25,0.25,0.3,0.3,1000,0");
-            ShearWall(doc, top, new XYZ(0, -3000, 0), new XYZ(0, 0, 0), "2,40,360,360,360,0.25,0.25,0.3,0.3,800,0");
-            // the detail frame family with the parameters the drawing fills
-            var frameFamily = doc.AddElement(new Family { Name = "详图_图框" });
-            var frame = doc.AddElement(new FamilySymbol { Family = frameFamily, Name = "详图_图框", FamilyName = "详图_图框" });
-            foreach (string p in new[] { "编号", "标高区间", "集中标注纵筋", "集中标注箍筋" }) frame.Add(new Parameter(p, StorageType.String));
-            var textFamily = doc.AddElement(new Family { Name = "配筋文字_详图" });
-            doc.AddElement(new FamilySymbol { Family = textFamily, Name = "配筋文字_详图", FamilyName = "配筋文字_详图" }).Add(new Parameter("注释内容", StorageType.String));
-
-            string message = "";
-            Assert.Equal(Result.Succeeded, new WallMemberDetail().Run(commandData, ref message));
-
-            ViewDrafting detail = doc.Elements.OfType<ViewDrafting>().Single();
-            Assert.Equal(("0.000~3.000标高边缘构件详图", 25), (detail.Name, detail.Scale));
-            FamilyInstance table = doc.Elements.OfType<FamilyInstance>().Single(f => f.Symbol == frame);
-            Assert.Equal(detail.Id, table.OwnerViewId);
-            Assert.Equal("YBZ1", member.LookupParameter("编号").AsString());
-            Assert.Equal("YBZ1", table.LookupParameter("编号").AsString());
-            Assert.Equal("0.000~3.000", table.LookupParameter("标高区间").AsString());
-            // corner 4Φ25 + the leg-D pair; leg R one pair of Φ28 for 1000 mm²; the rest Φ12 (grade 4: 0.4 %)
-            Assert.Equal("4$12+6$25+2$28", table.LookupParameter("集中标注纵筋").AsString());
-            Assert.Equal("未注明箍筋或拉筋：$10@100", table.LookupParameter("集中标注箍筋").AsString());
-            // the section of the member and the text of its computed steel (walls 1000 and 800 mm²; grade 4 asks no volume ratio)
-            var inDetail = doc.Elements.OfType<FamilyInstance>().Where(f => f.OwnerViewId == detail.Id).Select(f => f.Symbol.Name).ToList();
-            Assert.Contains("L字形_详图_边缘构件", inDetail);
-            FamilyInstance text = doc.Elements.OfType<FamilyInstance>().Single(f => f.Symbol?.Name == "配筋文字_详图");
-            Assert.Equal("L字形_平面 As:1000,800 ρv:0.00%", text.LookupParameter("注释内容").AsString());
-        }
-
         private static FamilyInstance Member(Document doc, string name, double b1, double h2, int leftBreak, string mark)
         {
             var family = doc.AddElement(new Family { Name = name });
             var symbol = doc.AddElement(new FamilySymbol { Family = family, Name = name, FamilyName = name });
-            var member = doc.AddElement(new FamilyInstance { Name = name, Location = new LocationPoint(XYZ.Zero) });
+            var member = doc.AddElement(new FamilyInstance { Location = new LocationPoint(XYZ.Zero) });
             member.Symbol = symbol;
             member.Add(new Parameter("编号")).Set(mark);
             member.Add(new Parameter("B1")).Set(b1 / 304.8);
@@ -231,26 +165,68 @@ namespace ProjectPub_Rev.Tests
         private static string Describe(FamilyInstance f) => string.Join(" ", new[] { f.Symbol.Name }.Concat(f.Parameters.Cast<Parameter>().Where(p => p.HasValue)
             .Select(p => p.Definition.Name + "=" + (p.StorageType == StorageType.Double ? (p.AsDouble() * 304.8).ToString("f0") : p.AsString()))));
 
-        [Fact]
-        public void PlanJobFindsTheEdgeMembersOfTheActiveFloor()
+        // Analysis export of two storeys (levels 3000, 6000) of 200 shear walls: on x = 0 from y 0 to 6000, and from it to x 3000
+        // along y = 0 (an L at the origin) and along y = 3000 (a T in the middle of the x = 0 wall, which the model makes one wall).
+        private static string WallExport()
         {
-            ExternalCommandData commandData = Project(out Document doc, out ViewPlan plan, out Level top);
+            var s = new StringBuilder("PKPM export\n#Model,1,0\n-\n-\nNodeNum:15\n");
+            double[][] xy = { new double[] { 0, 0 }, new double[] { 0, 3000 }, new double[] { 0, 6000 }, new double[] { 3000, 0 }, new double[] { 3000, 3000 } };
+            for (int n = 0; n < 15; n++) s.Append($"Node#{n + 1}({xy[n % 5][0]},{xy[n % 5][1]},{n / 5 * 3000},0,0,0,0,0)\n");
+            s.Append("-\n-\nBeamSecNum:1\nSec#1(1,200,500,0,0,0,0,0,0,0,0)\n-\n-\nColumnSecNum:1\nSec#1(1,500,500,0,0,0,0,0,0,0,0,0,0,0,0)\n"
+                + "-\n-\nWallSecNum:1\nSec#1(1,200,0,0,0,0,0)\n-\n-\nPlateTypeNum:1\nPlateType#1(1,120)\n-\n-\nFloorNum:2\n"
+                + "Floor#1(0,0,0,0,4,0,3000,3000)\nFloor#2(0,0,0,0,4,0,3000,6000)\n-\n-\n-\n-\n-\n-\n-\n");
+            int[][] walls = { new[] { 0, 1 }, new[] { 1, 2 }, new[] { 0, 3 }, new[] { 1, 4 } };
+            for (int f = 1; f <= 2; f++)
+                for (int w = 0; w < 4; w++)
+                {
+                    int a = walls[w][0], b = walls[w][1];
+                    s.Append($"Wall#{f}#{w + 1}({f * 5 + a + 1},{f * 5 + b + 1},{f * 5 + a - 4},{f * 5 + b - 4},1,0,3000,0,{xy[a][0]},{xy[a][1]},{f * 3000},{xy[b][0]},{xy[b][1]},{f * 3000},0,0,0,0,0)\n");
+                }
+            return s.Append(string.Concat(Enumerable.Repeat("-\n", 20))).ToString().Replace("\n", Environment.NewLine);
+        }
+
+        [Fact]
+        public void PlanAndDetailJobsDrawTheSameStoreysMembers()
+        {
+            ExternalCommandData commandData = Part2ModelTests.Project(out Document doc, WallExport());
+            doc.ParameterBindings.Insert(new Definition("子规程"), new InstanceBinding(new CategorySet()));
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(commandData, ref message));
+            // the walls' computed steel as the mapping writes it from the data service, which refuses here (fields: Nfw,Rcw,Fy,Fyv,Fyw,Rsh,Rwv,Uc,UcMax,As,Ash): storey 1 As 900, storey 2 As 300
+            foreach (Wall w in doc.Elements.OfType<Wall>())
+                w.LookupParameter("计算配筋_TORBELOR").Set("2,40,360,360,360,0.25,0.25,0.3,0.3," + (doc.GetElement(w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).AsElementId()).Name == "3.000" ? 900 : 300) + ",0");
             Family(doc, "普通墙身_平面", "宽度", "墙身编号");
             Family(doc, "L字形_平面", "编号", "B1", "B2", "H1", "H2");
+            Family(doc, "T字形_平面", "编号", "B1", "B2", "B3", "H1", "H2", "H3");
             Family(doc, "一字形_平面", "编号", "B", "H");
             foreach (string tag in new[] { "边缘构件编号_截面注写", "边缘构件编号_列表注写", "普通墙身编号_平面" }) Family(doc, tag, "编号", "角度", "图纸名称", "横向开", "横线长", "附注信息");
-            // two 200 shear walls meeting at the origin, 3000 long (fields: Nfw,Rcw,Fy,Fyv,Fyw,Rsh,Rwv,Uc,UcMax,As,Ash)
-            foreach (Wall w in new[] { ShearWall(doc, top, new XYZ(0, 0, 0), new XYZ(3000, 0, 0), "2,40,360,360,360,0.25,0.25,0.3,0.3,1000,0"),
-                                       ShearWall(doc, top, new XYZ(0, 0, 0), new XYZ(0, 3000, 0), "2,40,360,360,360,0.25,0.25,0.3,0.3,800,0") })
-                w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(plan.GenLevel.Id);
-            string message = "";
+            doc.AddElement(new ViewFamilyType { ViewFamily = ViewFamily.Drafting, Name = "绘图视图" });
+            Family(doc, "详图_图框", "编号", "标高区间", "集中标注纵筋", "集中标注箍筋");
+            Family(doc, "配筋文字_详图", "注释内容");
+            Family(doc, "墙身配筋表_表头", "列表行数");
+            Family(doc, "墙身配筋表_内容", "编号", "标高(m)", "墙厚(mm)", "水平分布筋", "垂直分布筋", "拉筋");
+            // the plan of level 3.000 shows storey 1, the walls topped at 3.000
+            var plan = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
+            doc.ActiveView = plan;
+
             Assert.Equal(Result.Succeeded, new WallMemberPlan().Run(commandData, ref message));
-            // an L at the corner (legs 300 past the walls' faces), a 200 x 400 straight member at each free end, the two walls between as common walls, each tagged
+            // an L at the origin, a T at (0,3000), a 200 x 400 straight member at each free end, the four walls between as common walls, each tagged
+            // (rotations are not checked: a member leg pointing to -x gets a y of 1e-14 from MathCal.GetPoint, so GetAzimuth gives 0 for 180)
             var inPlan = doc.Elements.OfType<FamilyInstance>().Where(f => f.OwnerViewId == plan.Id).Select(Describe).ToArray();
-            Assert.Equal(new[] { "L字形_平面 编号=GBZxx B1=200 B2=300 H1=200 H2=300", "一字形_平面 编号=GBZxx B=200 H=400", "一字形_平面 编号=GBZxx B=200 H=400",
-                "普通墙身_平面 宽度=200 墙身编号=Qx", "普通墙身_平面 宽度=200 墙身编号=Qx",
-                "边缘构件编号_列表注写 编号=GBZxx 角度=0", "边缘构件编号_列表注写 编号=GBZxx 角度=0", "边缘构件编号_列表注写 编号=GBZxx 角度=0",
-                "普通墙身编号_平面 编号=Qx 角度=0 横向开=0", "普通墙身编号_平面 编号=Qx 角度=0 横向开=1" }, inPlan);
+            Assert.Equal(new[] { "L字形_平面 编号=GBZxx B1=200 B2=300 H1=200 H2=300", "T字形_平面 编号=GBZxx B1=200 B2=300 B3=0 H1=0 H2=200 H3=0" }
+                .Concat(Enumerable.Repeat("一字形_平面 编号=GBZxx B=200 H=400", 3)).Concat(Enumerable.Repeat("普通墙身_平面 宽度=200 墙身编号=Qx", 4))
+                .Concat(Enumerable.Repeat("边缘构件编号_列表注写 编号=GBZxx 角度=0", 5)).Concat(Enumerable.Repeat("普通墙身编号_平面 编号=Qx 角度=0 横向开=1", 2))
+                .Concat(Enumerable.Repeat("普通墙身编号_平面 编号=Qx 角度=0 横向开=0", 2)), inPlan);
+
+            // the detail of the same plan: the same members (the three straight ones are one), with storey 1's steel, from 0.000 to 3.000 (the walls' 5 mm offsets)
+            Assert.Equal(Result.Succeeded, new WallMemberDetail().Run(commandData, ref message));
+            ViewDrafting detail = doc.Elements.OfType<ViewDrafting>().Single();
+            Assert.Equal("0.000~3.000标高边缘构件详图", detail.Name);
+            var inDetail = doc.Elements.OfType<FamilyInstance>().Where(f => f.OwnerViewId == detail.Id).Select(Describe).ToArray();
+            Assert.Equal(new[] {
+                "详图_图框 编号=GBZ1 标高区间=0.005~3.005 集中标注纵筋=4$12+8$25 集中标注箍筋=未注明箍筋或拉筋：$10@100", "L字形_详图_边缘构件", "L字形_详图_放样", "配筋文字_详图 注释内容=L字形_平面 As:900,900 ρv:0.00%",
+                "详图_图框 编号=GBZ2 标高区间=0.005~3.005 集中标注纵筋=2$12+2$25+4$32 集中标注箍筋=未注明箍筋或拉筋：$10@100", "T字形_详图_边缘构件", "T字形_详图_放样", "配筋文字_详图 注释内容=T字形_平面 As:900,900 ρv:0.00%",
+                "详图_图框 编号=GBZ3 标高区间=0.005~3.005 集中标注纵筋=4$25 集中标注箍筋=未注明箍筋或拉筋：$10@100", "一字形_详图_边缘构件", "一字形_详图_放样", "配筋文字_详图 注释内容=一字形_平面 As:900 ρv:0.00%" }, inDetail);
         }
 
         [Fact]

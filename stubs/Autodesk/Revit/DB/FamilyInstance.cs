@@ -4,6 +4,8 @@ namespace Autodesk.Revit.DB
     public class FamilyInstance : Element
     {
         public FamilySymbol Symbol { get => Document?.GetElement(TypeId) as FamilySymbol; set => TypeId = value.Id; }
+        /// <summary>An instance's name is its type's name, as in Revit.</summary>
+        public override string Name { get => Symbol?.Name ?? base.Name; set => base.Name = value; }
         public Element Host { get; set; }
         public Structure.StructuralType StructuralType { get; set; } = Structure.StructuralType.NonStructural;
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
