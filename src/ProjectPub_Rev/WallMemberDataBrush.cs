@@ -6,7 +6,7 @@ using MyFunction;
 namespace ProjectPub_Rev
 {
     /// <summary>
-    /// 数据刷：把一个边缘构件实例的尺寸与配筋参数传给同类实例（连续选取，Esc退出）
+    /// 数据刷：把一个边缘构件实例的尺寸、编号与剖断线可见性传给同类实例（连续选取，Esc退出）
     /// </summary>
     [Transaction(TransactionMode.Manual)]
     public class WallMemberDataBrush : IExternalCommand
