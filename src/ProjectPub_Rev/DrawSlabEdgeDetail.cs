@@ -11,7 +11,7 @@ namespace ProjectPub_Rev
 {
     /// <summary>
     /// 布置挑板节点：沿拾取的线布置节点的悬挑板、翻边和吊板，记下构件编号；
-    /// 节点有支座时再在拾取的点画出节点详图。节点由节点窗口给出（Detail）。
+    /// 节点有支座时再在拾取的点画出节点详图。节点由节点窗口给出（Detail），没有时打开节点窗口。
     /// </summary>
     [Transaction(TransactionMode.Manual)]
     public class DrawSlabEdgeDetail : IExternalCommand
@@ -29,17 +29,19 @@ namespace ProjectPub_Rev
         {
             UIDocument uidoc = commandData.Application.ActiveUIDocument;
             Document doc = uidoc.Document;
+            if (!Function.CheckIfModelSave(commandData, doc)) return Result.Cancelled;
+            PLANE002001 plane002001 = new PLANE002001();
+            plane002001.GetRevitModelPath(doc, commandData);
+            if (Detail == null) ShowNodeWindow(plane002001);
             if (Detail == null)
             {
                 message = "请先选择要布置的节点";
                 return Result.Cancelled;
             }
-            if (!Function.CheckIfModelSave(commandData, doc)) return Result.Cancelled;
             if (Detail.OverhangPlateList == null) Detail.OverhangPlateList = new ObservableCollection<CSimDetailPlate_Rev>();
             if (Detail.ConcTurnupList == null) Detail.ConcTurnupList = new ObservableCollection<CSimDetailWall_Rev>();
             if (Detail.ConcHangerList == null) Detail.ConcHangerList = new ObservableCollection<CSimDetailWall_Rev>();
-            PLANE002001 plane002001 = new PLANE002001();
-            plane002001.GetRevitModelPath(doc, commandData);
+            bool placed = false;
             try
             {
                 Reference reference = uidoc.Selection.PickObject(ObjectType.Element, "请选择节点的布置线");
@@ -51,6 +53,7 @@ namespace ProjectPub_Rev
                     return Result.Failed;
                 }
                 Detail.DrawDetail(doc, line, doc.ActiveView.GenLevel, plane002001.RevitModelPath, plane002001.RevitProName);
+                placed = true;
                 if (Detail.DetailSeats.Count > 0)
                 {
                     XYZ basePt = uidoc.Selection.PickPoint("请拾取详图的插入点");
@@ -67,9 +70,23 @@ namespace ProjectPub_Rev
             }
             catch (Autodesk.Revit.Exceptions.OperationCanceledException)
             {
-                return Result.Cancelled;
+                // Esc on the detail's point comes after the members and their record are saved:
+                // they stay (Cancelled would have Revit undo them), with no detail drawn.
+                return placed ? Result.Succeeded : Result.Cancelled;
+            }
+            finally
+            {
+                Detail = null;   //下次布置重新打开节点窗口
             }
             return Result.Succeeded;
+        }
+
+        /// <summary>
+        /// 打开节点窗口。窗口只在这里出现：Mono 没有 WPF，引用窗口的方法在 Mono 下不能编译。
+        /// </summary>
+        internal static void ShowNodeWindow(PLANE002001 plane002001)
+        {
+            new PLANE002001_Wpf(plane002001.RevitModelPath, plane002001.RevitProName).ShowDialog();
         }
     }
 }

@@ -52,7 +52,6 @@ namespace ProjectPub_Rev.Tests
         {
             var line = doc.AddElement(new ModelLine { Location = new LocationCurve(Line.CreateBound(XYZ.Zero, new XYZ(3000 / 304.8, 0, 0))) });
             uiApp.ActiveUIDocument.Selection.Picks.Enqueue(new Element[] { line });
-            uiApp.ActiveUIDocument.Selection.Points.Enqueue(XYZ.Zero);
             DrawSlabEdgeDetail.Detail = detail;
             string message = "";
             return new DrawSlabEdgeDetail().Run(new ExternalCommandData(uiApp), ref message);
@@ -66,6 +65,7 @@ namespace ProjectPub_Rev.Tests
             seat.Seats.Add(new CSimSeatInfo_Rev { Type = 1, B = 200, H = 500, Dist = 100 });
             detail.DetailSeats.Add(seat);
 
+            uiApp.ActiveUIDocument.Selection.Points.Enqueue(XYZ.Zero);
             Assert.Equal(Result.Succeeded, Draw(detail));
 
             Floor floor = doc.Elements.OfType<Floor>().Single();
@@ -105,7 +105,11 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void CorrectsTheDetailAfterAChange()
         {
-            Draw(NewDetail());
+            // Esc on the detail's point: the members placed and saved stay, no detail is drawn.
+            CSimDetail_Rev detail = NewDetail();
+            detail.DetailSeats.Add(new CSimDetailSeat_Rev());
+            Assert.Equal(Result.Succeeded, Draw(detail));
+            Assert.Empty(doc.Elements.OfType<DetailCurve>());
             Wall oldWall = doc.Elements.OfType<Wall>().Single();
             CorrectSlabEdgeDetails.Change = new CSimDetailChange_Rev { DetailId = 7, IfChange = 2, ChangeId = 2, NewConcTurnup = new CSimDetailWall_Rev { Id = 2, Thick = 150, Height = 300, Dist = 1200 } };
             string message = "";
