@@ -56,23 +56,18 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void BindsTheSharedParametersOfShareParametersTxt()
         {
-            string file = Function.SoftPath + "\\ShareParameters.txt";
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ShareParameters.txt"), file, true);
-            try
-            {
-                string message = "";
-                Assert.Equal(Result.Succeeded, new CreateShareParameters().Run(commandData, ref message));
-            }
-            finally { File.Delete(file); }
+            var data = Part2ModelTests.Project(out Document model, Part2ModelTests.Export());
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateShareParameters().Run(data, ref message));
+            Assert.Equal(Function.SoftPath + "\\ShareParameters.txt", model.Application.SharedParametersFilename);
+            Assert.Equal(46, model.ParameterBindings.Size);
 
-            Assert.Equal(file, doc.Application.SharedParametersFilename);
-            Assert.Equal(46, doc.ParameterBindings.Size);
-            var pub = (InstanceBinding)doc.ParameterBindings.get_Item(new Definition("模型ID_TORBELOR"));
-            Assert.Equal(new[] { "墙", "结构柱", "结构框架", "楼板" }, pub.Categories.Select(c => c.Name));
-            var levels = (InstanceBinding)doc.ParameterBindings.get_Item(new Definition("模型ID集_TORBELOR"));
-            Assert.Equal("标高", levels.Categories.Single().Name);
-            Wall wall = Wall.Create(doc, Line.CreateBound(XYZ.Zero, XYZ.BasisX), ElementId.InvalidElementId, ElementId.InvalidElementId, 10, 0, false, true);
-            Assert.NotNull(wall.LookupParameter("更新关闭_TORBELOR"));
+            // On the model built from the export, each category carries only the parameters bound to it.
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+            string[] names = File.ReadLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ShareParameters.txt")).Where(l => l.StartsWith("PARAM")).Select(l => l.Split('\t')[2]).ToArray();
+            Element Of(string category) => model.Elements.First(e => e.Category?.Name == category && !(e is ElementType));
+            Assert.Equal(new[] { 24, 23, 7, 8, 1, 0, 0 }, new[] { Of("结构柱"), Of("结构框架"), Of("墙"), Of("楼板"), Of("标高"), Of("轴网"), model.Elements.OfType<ViewPlan>().First() }
+                .Select(e => names.Count(n => e.LookupParameter(n) != null)));
         }
     }
 }

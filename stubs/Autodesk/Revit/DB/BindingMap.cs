@@ -25,6 +25,6 @@ namespace Autodesk.Revit.DB
         public Binding get_Item(Definition key) => key != null && bindings.TryGetValue(key.Name, out Binding b) ? b : null;
         public int Size => bindings.Count;
         internal bool Binds(string name, Category category) =>
-            bindings.TryGetValue(name, out Binding b) && (!(b is ElementBinding eb) || category == null || eb.Categories.Any(c => c.Id.IntegerValue == category.Id.IntegerValue));
+            bindings.TryGetValue(name, out Binding b) && (!(b is ElementBinding eb) || category != null && eb.Categories.Any(c => c.Id.IntegerValue == category.Id.IntegerValue));
     }
 }

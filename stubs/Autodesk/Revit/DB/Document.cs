@@ -105,6 +105,6 @@ namespace Autodesk.Revit.DB
         internal readonly List<FailureMessage> postedFailures = new List<FailureMessage>();
         /// <summary>Posts a failure to the open transaction; its Commit hands it to the failures preprocessor.</summary>
         public void PostFailure(FailureMessage failure) { postedFailures.Add(failure); }
-        internal bool IsBound(string name, Category category) => boundParameters.Contains(name);
+        internal bool IsBound(string name, Category category) => ParameterBindings.Binds(name, category);
     }
 }
