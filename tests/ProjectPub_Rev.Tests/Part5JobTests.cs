@@ -218,11 +218,15 @@ namespace ProjectPub_Rev.Tests
             uiApp.RunRaisedEvents();
             ImportInstance import = doc.Elements.OfType<ImportInstance>().Single();
             Assert.True(view.GetElementOverrides(import.Id).Halftone);
-            import.AddCurve("S-COLU", Line.CreateBound(XYZ.Zero, XYZ.BasisX));
+            import.AddCurve("S-BEAM", Line.CreateBound(XYZ.Zero, XYZ.BasisX));
+            import.AddCurve("S-COLU", Line.CreateBound(XYZ.BasisY, new XYZ(1, 1, 0)));
 
-            // Picking the drawing twice lists its layer once in the column box; Esc ends the picking.
-            uiApp.ActiveUIDocument.Selection.Picks.Enqueue(new Element[] { import });
-            uiApp.ActiveUIDocument.Selection.Picks.Enqueue(new Element[] { import });
+            // Picking a column line twice lists its layer once in the column box; Esc ends the picking.
+            foreach (double x in new[] { 0.2, 0.8 })
+            {
+                uiApp.ActiveUIDocument.Selection.Picks.Enqueue(new Element[] { import });
+                uiApp.ActiveUIDocument.Selection.Points.Enqueue(new XYZ(x, 1, 0));
+            }
             window.DoOperation(4);
             uiApp.RunRaisedEvents();
             Assert.Equal("S-COLU", window.ColumnLayerBox.Text);

@@ -21,7 +21,21 @@ namespace Autodesk.Revit.DB
             symbolGeometry.Add(curve);
         }
         public override GeometryElement get_Geometry(Options options) => new GeometryElement(new[] { new GeometryInstance(Transform, new GeometryElement(symbolGeometry)) });
-        /// <summary>A pick from the stand-in's queue carries no point on the drawing: it gives the drawing's first curve.</summary>
-        public override GeometryObject GetGeometryObjectFromReference(Reference reference) => symbolGeometry.FirstOrDefault();
+        /// <summary>The curve picked: the drawing's curve nearest the point picked (the reference's GlobalPoint).</summary>
+        public override GeometryObject GetGeometryObjectFromReference(Reference reference)
+        {
+            XYZ p = Transform.Inverse.OfPoint(reference.GlobalPoint);
+            return symbolGeometry.OrderBy(g => g is Curve c ? c.Distance(p) : Distance((PolyLine)g, p)).FirstOrDefault();
+        }
+        private static double Distance(PolyLine polyLine, XYZ p)
+        {
+            IList<XYZ> pts = polyLine.GetCoordinates();
+            return Enumerable.Range(1, pts.Count - 1).Min(i =>
+            {
+                XYZ d = (pts[i] - pts[i - 1]).Normalize();
+                double s = System.Math.Max(0, System.Math.Min(pts[i - 1].DistanceTo(pts[i]), (p - pts[i - 1]).DotProduct(d)));
+                return (pts[i - 1] + d * s).DistanceTo(p);
+            });
+        }
     }
 }

@@ -8,6 +8,7 @@ namespace Autodesk.Revit.UI.Selection
     /// <summary>
     /// Picks come from queues that the caller fills, one entry a pick; an empty queue throws
     /// OperationCanceledException, as Esc does in Revit. A pick that the filter refuses is skipped.
+    /// A PointOnElement pick takes the point picked on the element from Points (its GlobalPoint).
     /// </summary>
     public class Selection
     {
@@ -26,7 +27,7 @@ namespace Autodesk.Revit.UI.Selection
         public Reference PickObject(ObjectType type, ISelectionFilter filter) => PickObject(type, filter, null);
         public Reference PickObject(ObjectType type, ISelectionFilter filter, string prompt)
         {
-            while (true) { var pick = Next(filter); if (pick.Count > 0) return new Reference(pick[0]); }
+            while (true) { var pick = Next(filter); if (pick.Count > 0) return new Reference(pick[0]) { GlobalPoint = type == ObjectType.PointOnElement ? PickPoint() : null }; }
         }
         public IList<Reference> PickObjects(ObjectType type) => PickObjects(type, null, null);
         public IList<Reference> PickObjects(ObjectType type, string prompt) => PickObjects(type, null, prompt);
