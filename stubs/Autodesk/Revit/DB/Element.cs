@@ -21,7 +21,15 @@ namespace Autodesk.Revit.DB
         /// <summary>The view that owns a view-specific element (detail and annotation instances).</summary>
         public ElementId OwnerViewId { get; set; } = ElementId.InvalidElementId;
         public bool IsValidObject => Document != null && Document.GetElement(Id) == this;
-        public ParameterSet Parameters => new ParameterSet(parameters);
+        /// <summary>Its parameters, with the shared parameters bound to its category (created on first use, as LookupParameter does).</summary>
+        public ParameterSet Parameters
+        {
+            get
+            {
+                if (Document != null) foreach (string bound in Document.boundParameters.ToList()) LookupParameter(bound);
+                return new ParameterSet(parameters);
+            }
+        }
         public IList<Parameter> GetOrderedParameters() => parameters.ToList();
         public ElementId GetTypeId() => TypeId;
         public virtual ElementId ChangeTypeId(ElementId typeId) { TypeId = typeId; return typeId; }
