@@ -102,7 +102,8 @@ namespace ProjectPub_Rev
                 }
                 MidPro.GetColumnInfo_Rev(doc, view.GenLevel.Id, 1);
                 MidPro.GetWallInfo_Rev(doc, view.GenLevel.Id, 1);
-                MidPro.GetBeamSpanInfo_Rev(doc, modelRelate.ModelId, true, "", draw ? 0 : 1, view);
+                // 绘制时本层的梁都参与（配筋视图由绘制写入）；提取时只取配筋视图为当前视图的梁
+                MidPro.GetBeamSpanInfo_Rev(doc, modelRelate.ModelId, true, "", draw ? 0 : 1, draw ? null : view);
                 MidPro.BuildReleBCW();
                 MidPro.GetBeamSpanCutLine(true);
                 MidPro.GetBeamSpanType(doc, beam_001001);
