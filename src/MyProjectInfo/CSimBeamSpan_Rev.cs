@@ -33,7 +33,15 @@ namespace MyProjectInfo
         public XYZ PtOnArc = null;              // 弧梁中点
         public XYZ pointOnArc = null;
         public double HArc = 0;                 // 弧高
-        public double Ang = 0;
+        /// <summary>梁跨的方位角（度），起点指向终点，[0,360)</summary>
+        public double Ang
+        {
+            get
+            {
+                double ang = Math.Atan2(Endy - Sty, Endx - Stx) * 180.0 / Math.PI;
+                return ang < 0 ? ang + 360.0 : ang;
+            }
+        }
         public double strAng = 0;               // 标注文字角度（度）
         public int StJdNum = 0, EndJdNum = 0;
         public int TheAxisNum = 0;
