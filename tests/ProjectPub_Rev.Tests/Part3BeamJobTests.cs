@@ -10,82 +10,55 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    /// <summary>The beam drawing job on a floor of 6 m frame beams (250x600) between 500x500 columns.</summary>
+    /// <summary>The beam drawing job on a floor of 6 m frame beams (250x600) between 500x500 columns, built by CreateRevitModel.</summary>
     [Collection("Part3 settings files")]
     public class Part3BeamJobTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "part3-" + Guid.NewGuid().ToString("N"));
-        private readonly Document doc;
-        private readonly UIApplication uiApp;
-        private readonly Level level;
-        private readonly ViewPlan view;
+        private Document doc;
+        private ExternalCommandData data;
+        private ViewPlan view;
         private FamilyInstance beam;
 
-        private static readonly string[] BeamParameters =
+        // Columns at 0, 6000 … along x (along y if alongY) and a beam between each two, built from a model export by
+        // CreateRevitModel; the beam export has the same beams, with supportSteel mm² at their ends (endSteel at the end
+        // of the last one); beam is the first one. The view drawn is a plan of the beams' level 3.000.
+        private FamilyInstance[] Floor(int spans, int supportSteel, int endSteel = 0, bool alongY = false)
         {
-            "模型ID_TORBELOR", "配筋视图_TORBELOR", "配筋关闭_TORBELOR", "起点连接_TORBELOR", "终点连接_TORBELOR", "梁段类型_TORBELOR",
-            "关联数据_TORBELOR", "关联楼板_TORBELOR", "编号_TORBELOR", "截面_TORBELOR", "箍筋_TORBELOR", "分段数据_TORBELOR",
-            "附加箍筋吊筋_TORBELOR", "起始端负筋_TORBELOR", "上部通长筋_TORBELOR", "终止端负筋_TORBELOR", "下部纵筋_TORBELOR",
-            "腰筋_TORBELOR", "标高高差_TORBELOR", "砼等级_TORBELOR", "计算配筋_TORBELOR"
-        };
-
-        public Part3BeamJobTests()
-        {
-            Directory.CreateDirectory(dir);
-            var app = new Autodesk.Revit.ApplicationServices.Application();
-            doc = new Document(app) { PathName = dir + "/m\\x/proj.rvt" };
-            uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
-            level = Level.Create(doc, 3000 / 304.8);
-            view = ViewPlan.Create(doc, ElementId.InvalidElementId, level.Id);
-            view.Name = "3F";
-            doc.ActiveView = view;
-            // model 1 is the active analysis model of the project
-            File.WriteAllText(ProData + "PLANE001001.dat", "ModelRelateNum[1]\r\n(1,PKPM,True,0,0,0)\r\nModeFloorNum[1]\r\n(3F,True)\r\nMember(True,True,True,True)\r\n");
-        }
-
-        private string ProData => dir + "/m\\x\\proj[ProData]\\";
-
-        // Columns at x = 0, 6000 … and a beam between each two; the analysis export has the same beams, with
-        // supportSteel mm² at their ends; beam is the first one.
-        private FamilyInstance[] Floor(int spans, int supportSteel)
-        {
-            var colFamily = doc.AddElement(new Family { Name = "混凝土柱-矩形" });
-            var colSym = doc.AddElement(new FamilySymbol { Family = colFamily, Name = "500x500", Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
-            colSym.Add(new Parameter("B")).Set(500 / 304.8);
-            colSym.Add(new Parameter("H")).Set(500 / 304.8);
-            for (int i = 0; i <= spans; i++)
-            {
-                var col = doc.AddElement(new FamilyInstance { Category = colSym.Category, TypeId = colSym.Id, Location = new LocationPoint(new XYZ(6000 * i / 304.8, 0, 0)) });
-                col.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(level.Id);
-                col.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(level.Id);
-                col.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TYPE_PARAM).Set(0);
-                col.Add(new Parameter("模型ID_TORBELOR")).Set(1);
-            }
-            var beamFamily = doc.AddElement(new Family { Name = "混凝土梁-矩形" });
-            var beamSym = doc.AddElement(new FamilySymbol { Family = beamFamily, Name = "250x600", Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralFraming) });
-            beamSym.Add(new Parameter("B")).Set(250 / 304.8);
-            beamSym.Add(new Parameter("H")).Set(600 / 304.8);
-            var beams = new FamilyInstance[spans];
+            string At(int i) => alongY ? "6000," + 6000 * i : 6000 * i + ",0";
+            var m = new StringBuilder();
+            m.AppendLine("PKPM export").AppendLine("#Model,1,0").AppendLine("-").AppendLine("-").AppendLine("NodeNum:" + 2 * (spans + 1));
+            for (int i = 0; i < 2 * (spans + 1); i++)
+                m.AppendLine("Node#" + (i + 1) + "(" + At(i % (spans + 1)) + "," + 3000 * (i / (spans + 1)) + ",0,0,0,0,0)");
+            m.AppendLine("-").AppendLine("-").AppendLine("BeamSecNum:1").AppendLine("Sec#1(1,250,600,0,0,0,0,0,0,0,0)");
+            m.AppendLine("-").AppendLine("-").AppendLine("ColumnSecNum:1").AppendLine("Sec#1(1,500,500,0,0,0,0,0,0,0,0,0,0,0,0)");
+            m.AppendLine("-").AppendLine("-").AppendLine("WallSecNum:0").AppendLine("-").AppendLine("-").AppendLine("PlateTypeNum:0");
+            m.AppendLine("-").AppendLine("-").AppendLine("FloorNum:1").AppendLine("Floor#1(" + spans + ",0,0," + (spans + 1) + ",0,0,3000,3000)");
+            for (int i = 0; i < 5; i++) m.AppendLine("-");
+            for (int i = 0; i <= spans; i++) m.AppendLine("Column#1#" + (i + 1) + "(" + (spans + 2 + i) + "," + (i + 1) + ",1,0,0," + At(i) + ",3000," + At(i) + ",0,3,6)");
+            for (int i = 0; i < 20; i++) m.AppendLine("-");
             for (int i = 0; i < spans; i++)
             {
-                var b = doc.AddElement(new FamilyInstance { Category = beamSym.Category, TypeId = beamSym.Id, Location = new LocationCurve(Line.CreateBound(new XYZ(6000 * i / 304.8, 0, 3000 / 304.8), new XYZ(6000 * (i + 1) / 304.8, 0, 3000 / 304.8))) });
-                b.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(level.Id);
-                foreach (string name in BeamParameters) b.Add(new Parameter(name));
-                b.LookupParameter("模型ID_TORBELOR").Set(1);
-                b.LookupParameter("配筋关闭_TORBELOR").Set(0);
-                b.LookupParameter("梁段类型_TORBELOR").Set("KL");
-                b.LookupParameter("配筋视图_TORBELOR").Set(view.UniqueId);
-                beams[i] = b;
+                m.AppendLine("Beam#1#" + (i + 1) + "(" + (spans + 2 + i) + "," + (spans + 3 + i) + ",1,0," + At(i) + ",3000," + At(i + 1) + ",3000,0,0,3,1)");
+                foreach (string r in new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }) m.AppendLine(r + "(10,10,10,10,10,10,10,10,10)");
             }
+            m.AppendLine("-").AppendLine("-");
+            data = Part2ModelTests.Project(out doc, m.ToString());
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+            view = doc.Elements.OfType<ViewPlan>().First(v => v.GenLevel?.Name == "3.000");
+            doc.ActiveView = view;
+            File.WriteAllText(ProData + "ID1.Beam", BeamExport(spans, supportSteel, endSteel == 0 ? supportSteel : endSteel, At), Encoding.Default);
+            var beams = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构框架").ToArray();
             beam = beams[0];
-            File.WriteAllText(ProData + "ID1.Beam", BeamExport(spans, supportSteel), Encoding.Default);
             return beams;
         }
 
-        public void Dispose() { Directory.Delete(dir, true); }
+        private string ProData => Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\";
+
+        public void Dispose() { if (doc != null) Directory.Delete(Path.GetDirectoryName(doc.PathName), true); }
 
         // The analysis export as LoadingBeamInfo_Rev reads it: nodes, sections, floors, beams (9 stations each), wall beams.
-        private static string BeamExport(int spans, int supportSteel)
+        private static string BeamExport(int spans, int supportSteel, int endSteel, Func<int, string> at)
         {
             var s = new StringBuilder();
             s.AppendLine("梁配筋数据").AppendLine("#1,MBASE,0");
@@ -93,7 +66,7 @@ namespace ProjectPub_Rev.Tests
             for (int i = 0; i <= spans; i++)
             {
                 string beamsAtNode = i == 0 ? "1,1" : i == spans ? "1," + spans : "2," + i + "," + (i + 1);
-                s.AppendLine("#" + (i + 1) + ",J,(" + 6000 * i + ",0,3000)," + beamsAtNode + ",0,1,0,0");
+                s.AppendLine("#" + (i + 1) + ",J,(" + at(i) + ",3000)," + beamsAtNode + ",0,1,0,0");
             }
             s.AppendLine("").AppendLine("").AppendLine("截面数:1");
             s.AppendLine("#1,S,(1,250,600,0,0,0,0,0,0,0,0)");
@@ -103,9 +76,9 @@ namespace ProjectPub_Rev.Tests
             for (int i = 1; i <= spans; i++)
             {
                 // beam i: node i to i+1, section 1, grade 2, frame beam (type 1), C30, HRB400 bars and stirrups
-                s.AppendLine("#" + i + ",B," + i + ",(" + i + "," + (i + 1) + ",1,0," + 6000 * (i - 1) + ",0,3000," + 6000 * i + ",0,3000,0,0,2,1,30,360,360)");
+                s.AppendLine("#" + i + ",B," + i + ",(" + i + "," + (i + 1) + ",1,0," + at(i - 1) + ",3000," + at(i) + ",3000,0,0,2,1,30,360,360)");
                 s.AppendLine("TM,-200,-120,-60,0,40,0,-60,-120,-200");
-                s.AppendLine("TAst," + supportSteel + ",900,500,400,400,400,500,900," + supportSteel);
+                s.AppendLine("TAst," + supportSteel + ",900,500,400,400,400,500,900," + (i == spans ? endSteel : supportSteel));
                 s.AppendLine("BM,0,40,90,120,140,120,90,40,0");
                 s.AppendLine("BAst,600,700,900,1100,1200,1100,900,700,600");
                 s.AppendLine("V,200,160,120,80,40,80,120,160,200");
@@ -126,7 +99,7 @@ namespace ProjectPub_Rev.Tests
 
         private ExternalCommandData Tables()
         {
-            var cmd = new ExternalCommandData(uiApp);
+            var cmd = data;
             string setDir = Function.GetBIMIPath(cmd);
             foreach (string f in new[] { "beam4.set", "beam5.set", "beam6.set" }) File.Delete(setDir + "\\" + f);
             // tables that leave every choice to the rules ("!!!!!"), side bars 4d12 for every web height, stirrups d8 up to 800
@@ -145,9 +118,10 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
-        public void DrawsTheLabelsOfTheFloorWritesTheBeamParametersAndReadsThemBack()
+        public void DrawsTheLabelsOfABeamAlongYWritesItsParametersAndReadsThemBack()
         {
-            Floor(1, 1500);
+            // one beam from (6000,0) to (6000,6000), needing 1500 mm² over its start support and 800 over its end one
+            Floor(1, 1500, 800, alongY: true);
             var cmd = Tables();
             string message = "";
             Assert.Equal(Result.Succeeded, new BeamReinPlot().Run(cmd, ref message));
@@ -162,10 +136,15 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal("(0.000)", beam.LookupParameter("标高高差_TORBELOR").AsString());
             // stirrups: ends need 80 per 100 mm, two legs of d8 @100 give 100.5 (@150 only 67); the middle needs 40, @200 gives 50.3
             Assert.Equal("$8@100/200(2)", beam.LookupParameter("箍筋_TORBELOR").AsString());
-            // supports: 1500 mm² → 5 bars of d20 (1571); two of them run through
+            // supports: 1500 mm² at y = 0 → 5 bars of d20 (1571), 800 at y = 6000 → 3 (942); two of them run through
             Assert.Equal("5$20", beam.LookupParameter("起始端负筋_TORBELOR").AsString());
-            Assert.Equal("5$20", beam.LookupParameter("终止端负筋_TORBELOR").AsString());
+            Assert.Equal("3$20", beam.LookupParameter("终止端负筋_TORBELOR").AsString());
             Assert.Equal("2$20", beam.LookupParameter("上部通长筋_TORBELOR").AsString());
+            // their labels (3rd and 4th link) stand beside the beam (x 6000 - 250/2) at the face of their own column
+            string[] link = beam.LookupParameter("关联数据_TORBELOR").AsString().Split(',');
+            XYZ At(string uid) => ((LocationPoint)doc.GetElement(uid).Location).Point * 304.8;
+            Assert.Equal((5875.0, 627.0), (Math.Round(At(link[2]).X), Math.Round(At(link[2]).Y)));
+            Assert.Equal((5875.0, 5373.0), (Math.Round(At(link[3]).X), Math.Round(At(link[3]).Y)));
             // bottom: 1200 mm² → 8 d14 (1232) in rows 3/5; half of it (616) must reach the supports: the lower 5 (770) do,
             // so the 3 upper bars stop short
             Assert.Equal("8$14 3(-3)/5", beam.LookupParameter("下部纵筋_TORBELOR").AsString());
@@ -214,20 +193,17 @@ namespace ProjectPub_Rev.Tests
         public void ABeamRestingOnAnotherGetsItsAdditionalStirrups()
         {
             FamilyInstance main = Floor(1, 1500)[0];
-            var colSym = doc.Elements.OfType<FamilySymbol>().First(x => x.Name == "500x500");
+            var colSym = doc.Elements.OfType<FamilySymbol>().First(x => x.Name == "500x500x0x0x0x0");
+            Level level = view.GenLevel;
             var col = doc.AddElement(new FamilyInstance { Category = colSym.Category, TypeId = colSym.Id, Location = new LocationPoint(new XYZ(3000 / 304.8, 4000 / 304.8, 0)) });
             col.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(level.Id);
             col.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(level.Id);
             col.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TYPE_PARAM).Set(0);
-            col.Add(new Parameter("模型ID_TORBELOR")).Set(1);
+            col.LookupParameter("模型ID_TORBELOR").Set(1);
             var beamSym = doc.Elements.OfType<FamilySymbol>().First(x => x.Name == "250x600");
             var b = doc.AddElement(new FamilyInstance { Category = beamSym.Category, TypeId = beamSym.Id, Location = new LocationCurve(Line.CreateBound(new XYZ(3000 / 304.8, 0, 3000 / 304.8), new XYZ(3000 / 304.8, 4000 / 304.8, 3000 / 304.8))) });
             b.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(level.Id);
-            foreach (string name in BeamParameters) b.Add(new Parameter(name));
             b.LookupParameter("模型ID_TORBELOR").Set(1);
-            b.LookupParameter("配筋关闭_TORBELOR").Set(0);
-            b.LookupParameter("梁段类型_TORBELOR").Set("KL");
-            b.LookupParameter("配筋视图_TORBELOR").Set(view.UniqueId);
             var x = new StringBuilder();
             x.AppendLine("梁配筋数据").AppendLine("#1,MBASE,0").AppendLine("").AppendLine("").AppendLine("节点数:4");
             x.AppendLine("#1,J,(0,0,3000),1,1,0,1,0,0").AppendLine("#2,J,(6000,0,3000),1,2,0,1,0,0").AppendLine("#3,J,(3000,0,3000),3,1,2,3,0,0,0,0").AppendLine("#4,J,(3000,4000,3000),1,3,0,1,0,0");
