@@ -30,7 +30,7 @@ namespace MyProjectInfo
         public double Stx = 0, Sty = 0, Stz = 0, Endx = 0, Endy = 0, Endz = 0;
         public XYZ StPt = null, EndPt = null;
         public bool IsCyclic = false;
-        public XYZ PtOnArc = null;              // 弧梁中点
+        public XYZ PtOnArc = new XYZ();         // 弧梁中点
         public XYZ pointOnArc = null;
         public double HArc = 0;                 // 弧高
         public double Ang = 0;

@@ -636,6 +636,7 @@ namespace MyProjectInfo
                         if (PlateType[Kj].H < 0.01) { continue; }
                         FloorType Temp0 = Doc.GetElement(PlateType[Kj].PlateEleID) as FloorType;
                         Floor FloorTemp = Doc.Create.NewFloor(Floor[i].Plate[j].PlateCurveArr, Temp0, l_ForPlate, true);
+                        Floor[i].Plate[j].PlateElement = FloorTemp;
                         // The model-id parameter must exist on the floor type. First() throws if
                         // it is absent.
                         FloorTemp.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);

@@ -267,7 +267,7 @@ namespace MyProjectInfo
                                         // The model ID is written to the first parameter with this
                                         // name. If the family does not have that parameter,
                                         // First() throws and the floor's transaction is never
-                                        // committed. Secondary beams skip this tag.
+                                        // committed.
                                         MyInstance.GetParameters("模型ID_TORBELOR").First().Set(this.ModelId_Rev);
                                         
                                     }
@@ -338,6 +338,7 @@ namespace MyProjectInfo
                                         }
                                     }
                                 }
+                                Floor[i].BeamComp[j].BeamSpanList[k].BeamSpanElement = MyInstance;
                             }
                         }
                     }
@@ -355,7 +356,7 @@ namespace MyProjectInfo
                         for (int k = 0; k < Floor[i].BeamComp[j].BeamSpanList.Count; k++)
                         {
                             // This second pass takes every span whose BeamSpanType is not 0. The
-                            // branches mirror the first pass but do not set the model ID.
+                            // branches mirror the first pass.
                             if (Floor[i].BeamComp[j].BeamSpanList[k].BeamSpanType != 0)
                             {
                                 if (Floor[i].BeamComp[j].BeamSpanList[k].IfStanSec == 0)
@@ -455,6 +456,8 @@ namespace MyProjectInfo
 
                                     }
                                 }
+                                MyInstance.GetParameters("模型ID_TORBELOR").First().Set(this.ModelId_Rev);
+                                Floor[i].BeamComp[j].BeamSpanList[k].BeamSpanElement = MyInstance;
                             }
                         }
                     }

@@ -74,7 +74,7 @@ namespace MyProjectInfo
         public bool IfRect = false;//矩形边界墙
         public List<Curve> CurveRect = new List<Curve>();
         public XYZ Normal;
-        public XYZ PtOnArc;
+        public XYZ PtOnArc = new XYZ();
         public bool IsCyclic = false;
         public XYZ StPt;
         public XYZ EndPt;

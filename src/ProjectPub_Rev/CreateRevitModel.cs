@@ -10,7 +10,7 @@ namespace ProjectPub_Rev
 {
     /// <summary>
     /// 导入计算模型：读入活动计算模型的导出文件（"&lt;项目路径&gt;\&lt;项目名&gt;[ProData]\ID&lt;模型ID&gt;.Model"），
-    /// 在Revit中创建标高与平面视图、柱墙梁板的类型与构件、轴网，处理构件的剪切关系并检查模型。
+    /// 在Revit中创建标高与平面视图、柱墙梁板的类型与构件（梁墙记下其关联楼板）、轴网，处理构件的剪切关系并检查模型。
     /// </summary>
     [Transaction(TransactionMode.Manual)]
     public class CreateRevitModel : IExternalCommand
@@ -61,12 +61,21 @@ namespace ProjectPub_Rev
                 pro.ModifyPlate(doc, plane);
                 pro.CreatePlateTypes_Rev(doc);
                 pro.CreatePlate_Rev(doc);
+                LinkPlates(pro, doc, plane);
                 pro.Exchange_Rev(doc, plane);
                 pro.GetFloorInfo_Rev(doc);
                 pro.GetColumnInfo_Rev(doc, new List<int>() { relate.ModelId });
                 pro.GetWallInfo_Rev(doc, new List<int>() { relate.ModelId });
                 pro.CreateAxis_Rev(doc);
                 pro.ModleCheck(doc, plane);
+                // 检查发现的问题在各层的提资平面（UpDateImportErrorInfo 按层号取 Floor_Rev 的第一个视图）中以云线标记
+                // （ShowImportErrorInfo 的标记部分；其列表窗口为WPF窗口）
+                for (int i = 1; i <= pro.FloorNum; i++)
+                {
+                    pro.Floor_Rev[i].views_Rev = pro.Floor[i].views_Rev;
+                }
+                pro.UpDateImportErrorInfo();
+                PubConflict.PubMathMethod2.CreateCheckErrorCloud2(pro.ImportErrorInfo, doc);
             }
             finally
             {
@@ -140,6 +149,34 @@ namespace ProjectPub_Rev
                 {
                     pro.Floor[i].Column[j].FamilySymId = pro.ZuSection[pro.Floor[i].Column[j].ZuSec - 1].ColumnId;
                 }
+            }
+        }
+
+        /// <summary>
+        /// 梁、墙的关联楼板（关联楼板_TORBELOR）：与其相连的板的UniqueId，以逗号分隔
+        /// </summary>
+        internal static void LinkPlates(CSimProject_Rev pro, Document doc, PLANE001001 plane)
+        {
+            pro.GetBeamSpanLinkPlate(plane);
+            pro.GetWallLinkPlate(plane);
+            using (Transaction t = new Transaction(doc, "关联楼板"))
+            {
+                t.Start();
+                for (int i = 1; i <= pro.FloorNum; i++)
+                {
+                    for (int j = 1; j <= pro.Floor[i].BeamCompNum; j++)
+                    {
+                        foreach (CSimBeamSpan_Rev span in pro.Floor[i].BeamComp[j].BeamSpanList)
+                        {
+                            span.BeamSpanElement?.GetParameters("关联楼板_TORBELOR").First().Set(span.LinkPlateUid);
+                        }
+                    }
+                    for (int j = 1; j <= pro.Floor[i].WallNum; j++)
+                    {
+                        pro.Floor[i].Wall[j].WallElement?.GetParameters("关联楼板_TORBELOR").First().Set(pro.Floor[i].Wall[j].LinkPlateUid);
+                    }
+                }
+                t.Commit();
             }
         }
 

@@ -8,7 +8,7 @@ namespace ProjectPub_Rev
 {
     /// <summary>
     /// 更新计算模型：重新读入活动计算模型的导出文件，标高按模型合并，逐层将柱墙梁板与Revit中本模型的构件比对，
-    /// 新增的创建、移动的移位、截面变化的换类型、已删除的删除（MemberMerge1，CreatOrTag = true）。
+    /// 新增的创建、移动的移位、截面变化的换类型、已删除的删除（MemberMerge1，CreatOrTag = true），再重记梁墙的关联楼板。
     /// </summary>
     [Transaction(TransactionMode.Manual)]
     public class UpdateRevitModel : IExternalCommand
@@ -58,6 +58,7 @@ namespace ProjectPub_Rev
                 pro.ModifyPlate(doc, plane);
                 pro.CreatePlateTypes_Rev(doc);
                 pro.MemberMerge1(commandData, doc, uiDoc, plane, relate, null, true);
+                CreateRevitModel.LinkPlates(pro, doc, plane);
             }
             finally
             {

@@ -91,6 +91,13 @@ namespace ProjectPub_Rev.Tests
         public void CreateRevitModelBuildsTheTwoStoreys()
         {
             var data = Project(out Document doc, Export());
+            ViewPlan template;
+            using (var t = new Transaction(doc, "view template"))
+            {
+                t.Start();
+                template = doc.AddElement(new ViewPlan { Name = "模板平面", IsTemplate = true });
+                t.Commit();
+            }
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
 
@@ -98,6 +105,10 @@ namespace ProjectPub_Rev.Tests
             var levels = doc.Elements.OfType<Level>().OrderBy(l => l.Elevation).ToList();
             Assert.Equal(new[] { "0.000", "3.000", "6.000" }, levels.Select(l => l.Name));
             Assert.All(levels, l => Assert.Equal("1", l.LookupParameter("模型ID集_TORBELOR").AsString()));
+            // three plan views a level (S02, S03, S04), each given the template
+            var views = doc.Elements.OfType<ViewPlan>().Where(v => v.GenLevel != null).ToList();
+            Assert.Equal(9, views.Count);
+            Assert.All(views, v => Assert.Equal(template.Id, v.LookupParameter("视图样板").AsElementId()));
 
             // columns: one 500x500 type, placed at the top of each storey at the three corners
             var columns = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构柱").ToList();
@@ -126,6 +137,9 @@ namespace ProjectPub_Rev.Tests
             var floors = doc.Elements.OfType<Floor>().ToList();
             Assert.Equal(new[] { levels[1].Id, levels[2].Id }, floors.Select(f => f.LevelId));
             Assert.All(floors, f => Assert.Equal("h=120", f.FloorType.Name));
+            // each storey's beams and wall carry the slab they hold up
+            Assert.All(beams.Concat<Element>(walls), e => Assert.Equal(floors.Single(f => System.Math.Abs(((Level)doc.GetElement(f.LevelId)).Elevation - ((LocationCurve)e.Location).Curve.GetEndPoint(0).Z) < 1).UniqueId + ",",
+                e.LookupParameter("关联楼板_TORBELOR").AsString()));
 
             // grids on the wall line and on the column lines: x = 0, 6000 and y = 0, 6000, 2 m past the storey
             var grids = doc.Elements.OfType<Grid>().Select(g => (Mm(g.Curve.GetEndPoint(0).X), Mm(g.Curve.GetEndPoint(0).Y), Mm(g.Curve.GetEndPoint(1).X), Mm(g.Curve.GetEndPoint(1).Y))).ToList();

@@ -13,27 +13,63 @@ namespace ProjectPub_Rev.Tests
     {
         private static double Mm(double feet) => System.Math.Round(feet * 304.8);
 
+        private static readonly string Results = string.Concat(new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }
+            .Select(r => r + "(10,10,10,10,10,10,10,10,10)" + System.Environment.NewLine));
+
+        // The two-storey export with a secondary beam 13-14 (200x600) on storey 1 along x = 3000, resting on the
+        // beams along y = 0 and y = 6000, which the analysis model splits at its ends; it parts the slab in two.
+        private static string SecondaryBeamExport()
+        {
+            string nl = System.Environment.NewLine, export = Part2ModelTests.Export();
+            string Beam(int b, int st, int end, int sec, int x1, int y1, int x2, int y2) => $"Beam#1#{b}({st},{end},{sec},0,{x1},{y1},3000,{x2},{y2},3000,0,0,3,1)" + nl + Results;
+            // the secondary beam's shear runs from +10 to -10 (simply supported at both ends)
+            string storey1 = Beam(1, 5, 13, 1, 0, 0, 3000, 0) + Beam(2, 13, 6, 1, 3000, 0, 6000, 0) + Beam(3, 6, 7, 1, 6000, 0, 6000, 6000)
+                + Beam(4, 7, 14, 1, 6000, 6000, 3000, 6000) + Beam(5, 14, 8, 1, 3000, 6000, 0, 6000)
+                + Beam(6, 13, 14, 2, 3000, 0, 3000, 6000).Replace(nl + "V(10,10,10,10,10,10,10,10,10)", nl + "V(10,8,5,2,0,-2,-5,-8,-10)");
+            return (export.Substring(0, export.IndexOf("Beam#1#1(")) + storey1 + export.Substring(export.IndexOf("Beam#2#1(")))
+                .Replace("NodeNum:12", "NodeNum:14")
+                .Replace("Node#12(0,6000,6000,0,0,0,0,0)" + nl, "Node#12(0,6000,6000,0,0,0,0,0)" + nl + "Node#13(3000,0,3000,0,0,0,0,0)" + nl + "Node#14(3000,6000,3000,0,0,0,0,0)" + nl)
+                .Replace("BeamSecNum:1" + nl + "Sec#1(1,200,500,0,0,0,0,0,0,0,0)", "BeamSecNum:2" + nl + "Sec#1(1,200,500,0,0,0,0,0,0,0,0)" + nl + "Sec#2(1,200,600,0,0,0,0,0,0,0,0)")
+                .Replace("Floor#1(3,0,0,3,1,1,", "Floor#1(6,0,0,3,1,2,")
+                .Replace("Plate#1#1(4,30,0,1,5,6,7,8,0,0,3000,6000,0,3000,6000,6000,3000,0,6000,3000)",
+                    "Plate#1#1(4,30,0,1,5,13,14,8,0,0,3000,3000,0,3000,3000,6000,3000,0,6000,3000)" + nl + "Plate#1#2(4,30,0,1,13,6,7,14,3000,0,3000,6000,0,3000,6000,6000,3000,3000,6000,3000)");
+        }
+
+        private static Curve CurveOf(Element e) => ((LocationCurve)e.Location).Curve;
+
         // Storey k's walls and columns stand on level k-1 and reach level k; the update takes them by their top level.
         [Fact]
         public void UpdateRevitModelCreatesMovesAndDeletes()
         {
-            var data = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
+            var data = Part2ModelTests.Project(out Document doc, SecondaryBeamExport());
             doc.Elements.OfType<FloorType>().Single().FamilyName = "楼板";
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
             var column = doc.Elements.OfType<FamilyInstance>().Single(e => e.Category?.Name == "结构柱"
                 && Mm(((LocationPoint)e.Location).Point.X) == 6000 && Mm(((LocationPoint)e.Location).Point.Y) == 0 && Mm(((LocationPoint)e.Location).Point.Z) == 3000);
-            var wall1 = doc.Elements.OfType<Wall>().OrderBy(w => ((LocationCurve)w.Location).Curve.GetEndPoint(0).Z).First();
-            var slabs = doc.Elements.OfType<Floor>().Select(f => f.Id).ToList();
+            var wall1 = doc.Elements.OfType<Wall>().OrderBy(w => CurveOf(w).GetEndPoint(0).Z).First();
+            var beams = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构框架").ToList();
+            // storey 1: three frame beams and the secondary beam, which carries both slabs; storey 2: three beams
+            Assert.Equal(7, beams.Count);
+            var slabs = doc.Elements.OfType<Floor>().ToList();
+            var secondary = beams.Single(b => b.Symbol.Name == "200x600");
+            Assert.Equal(slabs[0].UniqueId + "," + slabs[1].UniqueId + ",", secondary.LookupParameter("关联楼板_TORBELOR").AsString());
+            // the model check finds the secondary beam deeper than the beams it rests on, at both ends, and marks
+            // them in storey 1's plan view S02
+            var s02 = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
+            Assert.Equal(new[] { "支座梁高小于次梁", "支座梁高小于次梁" }, doc.Elements.OfType<RevisionCloud>().Where(c => c.OwnerViewId == s02.Id).Select(c => c.LookupParameter("注释").AsString()));
+            var beam2 = beams.Single(b => Mm(CurveOf(b).GetEndPoint(0).Z) == 6000 && Mm(CurveOf(b).GetEndPoint(0).X) == 6000 && Mm(CurveOf(b).GetEndPoint(1).X) == 6000);
 
-            // storey 1: its column at (6000,0) moves 200 to x 5800; storey 2: its wall on x = 0 gives way to a beam 12-9
+            // storey 1: its column at (6000,0) moves 200 to x 5800, its wall 100 to x = 100; storey 2: its beam on
+            // x = 6000 moves 300 to x = 6300, its wall on x = 0 gives way to a beam 12-9
             string nl = System.Environment.NewLine;
-            string results = string.Concat(new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }.Select(r => r + "(10,10,10,10,10,10,10,10,10)" + nl));
-            string export = Part2ModelTests.Export()
+            string export = SecondaryBeamExport()
                 .Replace("Floor#2(3,0,0,3,1,1,", "Floor#2(4,0,0,3,0,1,")
                 .Replace("Column#1#2(6,2,1,0,0,6000,0,3000,6000,0,0,", "Column#1#2(6,2,1,0,0,5800,0,3000,5800,0,0,")
+                .Replace("Wall#1#1(8,5,4,1,1,0,3000,0,0,6000,3000,0,0,3000,", "Wall#1#1(8,5,4,1,1,0,3000,0,100,6000,3000,100,0,3000,")
+                .Replace("Beam#2#2(10,11,1,0,6000,0,6000,6000,6000,6000,", "Beam#2#2(10,11,1,0,6300,0,6000,6300,6000,6000,")
                 .Replace("Wall#2#1(12,9,8,5,1,0,3000,0,0,6000,6000,0,0,6000,0,0,0,0,0)" + nl, "")
-                .Replace("-" + nl + "-" + nl + "Plate#1#1(", "Beam#2#4(12,9,1,0,0,6000,6000,0,0,6000,0,0,3,1)" + nl + results + "-" + nl + "-" + nl + "Plate#1#1(");
+                .Replace("-" + nl + "-" + nl + "Plate#1#1(", "Beam#2#4(12,9,1,0,0,6000,6000,0,0,6000,0,0,3,1)" + nl + Results + "-" + nl + "-" + nl + "Plate#1#1(");
             File.WriteAllText(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model", export, Encoding.Default);
             Assert.Equal(Result.Succeeded, new UpdateRevitModel().Run(data, ref message));
 
@@ -41,15 +77,24 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(6, doc.Elements.OfType<FamilyInstance>().Count(e => e.Category?.Name == "结构柱"));
             var p = ((LocationPoint)column.Location).Point;
             Assert.Equal(new[] { 5800.0, 0, 3000 }, new[] { Mm(p.X), Mm(p.Y), Mm(p.Z) });
-            // the new beam is created at 6000 along x = 0; the six beams that stayed are kept
-            var beams = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构框架").ToList();
-            Assert.Equal(7, beams.Count);
-            Curve bc = ((LocationCurve)beams.Last().Location).Curve;
+            // the new beam is created at 6000 along x = 0; the secondary beam is kept, not made again; storey 2's beam is moved
+            beams = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构框架").ToList();
+            Assert.Equal(8, beams.Count);
+            Curve bc = CurveOf(beams.Last());
             Assert.Equal(new[] { 0.0, 6000, 6000, 0, 0, 6000 }, new[] { Mm(bc.GetEndPoint(0).X), Mm(bc.GetEndPoint(0).Y), Mm(bc.GetEndPoint(0).Z), Mm(bc.GetEndPoint(1).X), Mm(bc.GetEndPoint(1).Y), Mm(bc.GetEndPoint(1).Z) });
             Assert.Equal(1, beams.Last().LookupParameter("模型ID_TORBELOR").AsInteger());
-            // storey 2's wall is deleted, storey 1's is kept; the slabs are matched and kept
+            Assert.Equal(new[] { 6300.0, 6300 }, new[] { Mm(CurveOf(beam2).GetEndPoint(0).X), Mm(CurveOf(beam2).GetEndPoint(1).X) });
+            // storey 2's wall is deleted, storey 1's is moved to x = 100; the slabs along the moved wall and beam are made
+            // again to their new outlines, the other is kept
             Assert.Equal(new[] { wall1.Id }, doc.Elements.OfType<Wall>().Select(w => w.Id));
-            Assert.Equal(slabs, doc.Elements.OfType<Floor>().Select(f => f.Id));
+            Assert.Equal(new[] { 100.0, 100 }, new[] { Mm(CurveOf(wall1).GetEndPoint(0).X), Mm(CurveOf(wall1).GetEndPoint(1).X) });
+            var remade = doc.Elements.OfType<Floor>().Except(slabs).ToList();
+            Assert.Equal(new[] { slabs[1] }, doc.Elements.OfType<Floor>().Intersect(slabs));
+            Assert.Equal(2, remade.Count);
+            // the members carry the slabs as they are now
+            Assert.Equal(remade[0].UniqueId + ",", wall1.LookupParameter("关联楼板_TORBELOR").AsString());
+            Assert.Equal(remade[0].UniqueId + "," + slabs[1].UniqueId + ",", secondary.LookupParameter("关联楼板_TORBELOR").AsString());
+            Assert.Equal(remade[1].UniqueId + ",", beam2.LookupParameter("关联楼板_TORBELOR").AsString());
         }
 
         // Storey 1's wall on x = 0 as a chain of four pieces, 200, 200, 300, 300 thick, whose joint C between the two

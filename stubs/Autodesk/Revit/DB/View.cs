@@ -3,8 +3,8 @@ namespace Autodesk.Revit.DB
 {
     public class View : Element
     {
-        /// <summary>Views carry the sub-discipline (子规程) of the Chinese template, empty until set.</summary>
-        public View() { Add(new Parameter("子规程", StorageType.String)); }
+        /// <summary>Views carry the sub-discipline (子规程) of the Chinese template and their view template (视图样板), empty until set.</summary>
+        public View() { Add(new Parameter("子规程", StorageType.String)); Add(new Parameter("视图样板", StorageType.ElementId)); }
         public ViewType ViewType { get; set; } = ViewType.Undefined;
         public Level GenLevel { get; set; }
         public int Scale { get; set; } = 100;
