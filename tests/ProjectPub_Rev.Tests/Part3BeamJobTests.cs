@@ -21,8 +21,9 @@ namespace ProjectPub_Rev.Tests
 
         // Columns at 0, 6000 … along x (along y if alongY) and a beam between each two, built from a model export by
         // CreateRevitModel; the beam export has the same beams, with supportSteel mm² at their ends (endSteel at the end
-        // of the last one); beam is the first one. The view drawn is a plan of the beams' level 3.000.
-        private FamilyInstance[] Floor(int spans, int supportSteel, int endSteel = 0, bool alongY = false)
+        // of the last one); beam is the first one. The view drawn is a plan of the beams' level 3.000. edit changes the
+        // model export before the build.
+        private FamilyInstance[] Floor(int spans, int supportSteel, int endSteel = 0, bool alongY = false, Func<string, string> edit = null)
         {
             string At(int i) => alongY ? "6000," + 6000 * i : 6000 * i + ",0";
             var m = new StringBuilder();
@@ -42,7 +43,7 @@ namespace ProjectPub_Rev.Tests
                 foreach (string r in new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }) m.AppendLine(r + "(10,10,10,10,10,10,10,10,10)");
             }
             m.AppendLine("-").AppendLine("-");
-            data = Part2ModelTests.Project(out doc, m.ToString());
+            data = Part2ModelTests.Project(out doc, edit?.Invoke(m.ToString()) ?? m.ToString());
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
             view = doc.Elements.OfType<ViewPlan>().First(v => v.GenLevel?.Name == "3.000");
@@ -187,30 +188,29 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal("4$25/4$25/4$22/2$22", beam.LookupParameter("起始端负筋_TORBELOR").AsString());
             Assert.Equal(2, doc.Elements.OfType<RevisionCloud>().Count(c => c.OwnerViewId == view.Id));
         }
-        // A second beam rests on the first at x = 3000 and runs to a column at (3000, 4000); the analysis model splits
-        // the first beam at that node.
+        // A second beam runs from a column at (3000, 4000) to rest on the first at x = 3000; the analysis model splits
+        // the first beam at that node (5). CreateRevitModel builds the first beam as one, and the second after it, as
+        // it builds the beams that end on beams.
         [Fact]
         public void ABeamRestingOnAnotherGetsItsAdditionalStirrups()
         {
-            FamilyInstance main = Floor(1, 1500)[0];
-            var colSym = doc.Elements.OfType<FamilySymbol>().First(x => x.Name == "500x500x0x0x0x0");
-            Level level = view.GenLevel;
-            var col = doc.AddElement(new FamilyInstance { Category = colSym.Category, TypeId = colSym.Id, Location = new LocationPoint(new XYZ(3000 / 304.8, 4000 / 304.8, 0)) });
-            col.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(level.Id);
-            col.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(level.Id);
-            col.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TYPE_PARAM).Set(0);
-            col.LookupParameter("模型ID_TORBELOR").Set(1);
-            var beamSym = doc.Elements.OfType<FamilySymbol>().First(x => x.Name == "250x600");
-            var b = doc.AddElement(new FamilyInstance { Category = beamSym.Category, TypeId = beamSym.Id, Location = new LocationCurve(Line.CreateBound(new XYZ(3000 / 304.8, 0, 3000 / 304.8), new XYZ(3000 / 304.8, 4000 / 304.8, 3000 / 304.8))) });
-            b.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(level.Id);
-            b.LookupParameter("模型ID_TORBELOR").Set(1);
+            string nl = Environment.NewLine, results = "";
+            foreach (string r in new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }) results += r + "(10,10,10,10,10,10,10,10,10)" + nl;
+            string Beam(int n, int st, int end, string from, string to) => "Beam#1#" + n + "(" + st + "," + end + ",1,0," + from + ",3000," + to + ",3000,0,0,3,1)" + nl + results;
+            FamilyInstance[] beams = Floor(1, 1500, edit: m => m.Replace("NodeNum:4", "NodeNum:7")
+                .Replace("Node#4(6000,0,3000,0,0,0,0,0)", "Node#4(6000,0,3000,0,0,0,0,0)" + nl + "Node#5(3000,0,3000,0,0,0,0,0)" + nl + "Node#6(3000,4000,0,0,0,0,0,0)" + nl + "Node#7(3000,4000,3000,0,0,0,0,0)")
+                .Replace("Floor#1(1,0,0,2,", "Floor#1(3,0,0,3,")
+                .Replace("Column#1#2(4,2,1,0,0,6000,0,3000,6000,0,0,3,6)", "Column#1#2(4,2,1,0,0,6000,0,3000,6000,0,0,3,6)" + nl + "Column#1#3(7,6,1,0,0,3000,4000,3000,3000,4000,0,3,6)")
+                .Replace(Beam(1, 3, 4, "0,0", "6000,0"), Beam(1, 3, 5, "0,0", "3000,0") + Beam(2, 5, 4, "3000,0", "6000,0") + Beam(3, 7, 5, "3000,4000", "3000,0")));
+            Assert.Equal(2, beams.Length);
+            FamilyInstance main = beams.Single(e => ((LocationCurve)e.Location).Curve.GetEndPoint(0).Y == 0), b = beams.Single(e => e != main);
             var x = new StringBuilder();
             x.AppendLine("梁配筋数据").AppendLine("#1,MBASE,0").AppendLine("").AppendLine("").AppendLine("节点数:4");
             x.AppendLine("#1,J,(0,0,3000),1,1,0,1,0,0").AppendLine("#2,J,(6000,0,3000),1,2,0,1,0,0").AppendLine("#3,J,(3000,0,3000),3,1,2,3,0,0,0,0").AppendLine("#4,J,(3000,4000,3000),1,3,0,1,0,0");
             x.AppendLine("").AppendLine("").AppendLine("截面数:1").AppendLine("#1,S,(1,250,600,0,0,0,0,0,0,0,0)");
             x.AppendLine("").AppendLine("").AppendLine("楼层数:1").AppendLine("#1,F,(3,0,0,3,0,0,3000,3000)");
             for (int i = 0; i < 16; i++) x.AppendLine("");
-            foreach (var (n, a, bb, x1, y1, x2, y2) in new[] { (1, 1, 3, 0, 0, 3000, 0), (2, 3, 2, 3000, 0, 6000, 0), (3, 3, 4, 3000, 0, 3000, 4000) })
+            foreach (var (n, a, bb, x1, y1, x2, y2) in new[] { (1, 1, 3, 0, 0, 3000, 0), (2, 3, 2, 3000, 0, 6000, 0), (3, 4, 3, 3000, 4000, 3000, 0) })
             {
                 x.AppendLine("#" + n + ",B," + n + ",(" + a + "," + bb + ",1,0," + x1 + "," + y1 + ",3000," + x2 + "," + y2 + ",3000,0,0,2,1,30,360,360)");
                 x.AppendLine("TM,-200,-120,-60,0,40,0,-60,-120,-200").AppendLine("TAst,1200,900,500,400,400,400,500,900,1200");
