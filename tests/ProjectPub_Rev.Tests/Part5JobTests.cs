@@ -170,27 +170,26 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
-        public void MatchCADWindowMovesBeamAndWallOntoDwgLines()
+        public void MatchCADWindowMovesBeamWallAndSlabEdgesOntoDwgLines()
         {
-            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
-            ElementId levelId = view.GenLevel.Id;
+            // the two-storey model built by CreateRevitModel; the plan of level 3.000 shows storey 1's beams and slab and
+            // storey 2's wall, which stands on that level
+            ExternalCommandData data = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
+            string message = "";
+            Assert.Equal(Result.Succeeded, new ProjectPub_Rev.CreateRevitModel().Run(data, ref message));
+            UIApplication uiApp = data.Application;
+            ExternalEvent.Host = uiApp;
+            ViewPlan view = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
+            doc.ActiveView = view;
             const string path = "D:\\图纸\\一层结构.dwg";
             doc.Link(path, new DWGImportOptions(), view, out ElementId linkId);
             var import = (ImportInstance)doc.GetElement(linkId);
-            // Beam edges 300 apart about y = 100 mm; wall edges 200 apart about y = 5100 mm (drawing in feet).
-            foreach (double y in new[] { -50.0, 250.0 }) import.AddCurve("S-BEAM", Line.CreateBound(new XYZ(0, y / 304.8, 0), new XYZ(6000 / 304.8, y / 304.8, 0)));
-            foreach (double y in new[] { 5000.0, 5200.0 }) import.AddCurve("S-WALL", Line.CreateBound(new XYZ(0, y / 304.8, 0), new XYZ(6000 / 304.8, y / 304.8, 0)));
-
-            var family = doc.AddElement(new Family { Name = "混凝土梁-矩形" });
-            FamilyInstance beam = AddBeam(doc, AddSymbol(doc, family, "300x600", ("B", 300), ("H", 600)), XYZ.Zero, new XYZ(6000 / 304.8, 0, 0));
-            beam.Add(new Parameter("关联楼板_TORBELOR")).Set("");
-            var wallType = doc.AddElement(new WallType { Name = "200" });
-            Wall wall = Wall.Create(doc, Line.CreateBound(new XYZ(0, 5000 / 304.8, 0), new XYZ(6000 / 304.8, 5000 / 304.8, 0)), wallType.Id, levelId, 10, 0, false, true);
-            wall.Add(new Parameter("关联楼板_TORBELOR")).Set("");
+            // the 200 wide beam on y = 0 drawn at y = 100 (edges 200 apart), the 200 wall on x = 0 at x = 100 (drawing in feet)
+            foreach (double y in new[] { 0.0, 200.0 }) import.AddCurve("S-BEAM", Line.CreateBound(new XYZ(0, y / 304.8, 0), new XYZ(6000 / 304.8, y / 304.8, 0)));
+            foreach (double x in new[] { 0.0, 200.0 }) import.AddCurve("S-WALL", Line.CreateBound(new XYZ(x / 304.8, 0, 0), new XYZ(x / 304.8, 6000 / 304.8, 0)));
 
             var command = new ProjectPub_Rev.MatchCADCommand();
-            string message = "";
-            Assert.Equal(Result.Succeeded, command.Run(new ExternalCommandData(uiApp), ref message));
+            Assert.Equal(Result.Succeeded, command.Run(data, ref message));
             var window = command.Window;
             window.PathBox.Text = path;
             window.BeamLayerBox.Text = "S-BEAM";
@@ -200,9 +199,13 @@ namespace ProjectPub_Rev.Tests
             uiApp.RunRaisedEvents();
             window.Close();
 
-            Curve b = ((LocationCurve)beam.Location).Curve, w = ((LocationCurve)wall.Location).Curve;
-            Assert.True(b.GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 100 / 304.8, 0), 1e-6) && b.GetEndPoint(1).IsAlmostEqualTo(new XYZ(6000 / 304.8, 100 / 304.8, 0), 1e-6));
-            Assert.True(w.GetEndPoint(0).IsAlmostEqualTo(new XYZ(0, 5100 / 304.8, 0), 1e-6));
+            // storey 1's beam on y = 0 and storey 2's wall are moved onto the drawn lines (storey 1's wall, below the plan, stays)
+            string Mm(Element e) => string.Join(",", new[] { 0, 1 }.Select(k => ((LocationCurve)e.Location).Curve.GetEndPoint(k)).SelectMany(p => new[] { p.X, p.Y }).Select(v => System.Math.Round(v * 304.8)));
+            Assert.Equal(new[] { "0,100,6000,100", "6000,0,6000,6000", "6000,6000,0,6000" }, doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构框架" && e.LevelId == view.GenLevel.Id).Select(Mm));
+            Assert.Equal(new[] { "0,6000,0,0", "100,6000,100,0" }, doc.Elements.OfType<Wall>().Select(Mm));
+            // and so is the slab edge along each (the beam carries storey 1's slab, the wall storey 2's); the edges beside it follow
+            Assert.Equal(new[] { "3.000:0,100,6000,100", "3.000:6000,100,6000,6000", "3.000:6000,6000,0,6000", "3.000:0,6000,0,100", "6.000:100,0,6000,0", "6.000:6000,0,6000,6000", "6.000:6000,6000,100,6000", "6.000:100,6000,100,0" },
+                doc.Elements.OfType<ModelLine>().Select(l => doc.GetElement(l.LevelId).Name + ":" + Mm(l)));
         }
         [Fact]
         public void MatchCADWindowLinksPicksLayerHidesAndRemovesDwg()
