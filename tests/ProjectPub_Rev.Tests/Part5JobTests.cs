@@ -133,16 +133,18 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void MemReNewWindowLocksAndUnlocksMembers()
         {
-            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            // a beam and a column of the two-storey model built by CreateRevitModel, on the plan of level 3.000
+            ExternalCommandData data = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
+            string message = "";
+            Assert.Equal(Result.Succeeded, new ProjectPub_Rev.CreateRevitModel().Run(data, ref message));
+            UIApplication uiApp = ExternalEvent.Host = data.Application;
             Autodesk.Revit.UI.Selection.Selection picks = uiApp.ActiveUIDocument.Selection;
-            var beam = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralFraming) });
-            beam.Add(new Parameter("更新关闭_TORBELOR")).Set(0);
-            var column = doc.AddElement(new FamilyInstance { Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
-            column.Add(new Parameter("更新关闭_TORBELOR")).Set(0);
+            View view = doc.ActiveView = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
+            var beam = doc.Elements.OfType<FamilyInstance>().First(e => e.Category?.Name == "结构框架");
+            var column = doc.Elements.OfType<FamilyInstance>().First(e => e.Category?.Name == "结构柱");
 
             var command = new ProjectPub_Rev.MemReNewCommand();
-            string message = "";
-            Assert.Equal(Result.Succeeded, command.Run(new ExternalCommandData(uiApp), ref message));
+            Assert.Equal(Result.Succeeded, command.Run(data, ref message));
             var window = command.Window;
 
             // Beams only: the column pick is refused, the beam is locked and shown magenta.
@@ -267,40 +269,19 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void PlaneCheckReportsBeamThatMissesItsColumn()
         {
-            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
-            Level level = view.GenLevel;
-            level.Add(new Parameter("模型ID集_TORBELOR")).Set("1");
-            // Under Mono "<dir>\\proj[ProData]\\PLANE001001.dat" is one file name beside <dir>.
-            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "part5-" + System.Guid.NewGuid().ToString("N"));
-            doc.PathName = dir + "/proj.rvt";
-            string data = dir + "\\proj[ProData]\\PLANE001001.dat";
-            // Model 1 (PKPM) is the active analysis model of the project.
-            System.IO.File.WriteAllText(data, "ModelRelateNum[1]\r\n(1,PKPM,True,0,0,0)\r\nModeFloorNum[0]\r\nMember(True,True,True,True)\r\n");
-
-            // A 500x500 column at the origin and a 300 wide beam from it.
-            var columns = doc.AddElement(new Family { Name = "混凝土柱-矩形" });
-            var colType = doc.AddElement(new FamilySymbol { Family = columns, Name = "500x500", Category = Category.GetCategory(doc, BuiltInCategory.OST_StructuralColumns) });
-            colType.Add(new Parameter("B")).Set(500 / 304.8);
-            colType.Add(new Parameter("H")).Set(500 / 304.8);
-            var column = doc.AddElement(new FamilyInstance { Category = colType.Category, Location = new LocationPoint(XYZ.Zero), LevelId = level.Id });
-            column.Symbol = colType;
-            column.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(level.Id);
-            column.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(level.Id);
-            column.Add(new Parameter("模型ID_TORBELOR")).Set(1);
-            var family = doc.AddElement(new Family { Name = "混凝土梁-矩形" });
-            FamilyInstance beam = AddBeam(doc, AddSymbol(doc, family, "300x600", ("B", 300), ("H", 600)), XYZ.Zero, new XYZ(6000 / 304.8, 0, 0));
-            beam.Add(new Parameter("模型ID_TORBELOR")).Set(1);
-
-            var command = new ProjectPub_Rev.PlaneCheckCommand();
+            // the two-storey model built by CreateRevitModel (model 1, PKPM, the project's active one), checked on the plan of level 3.000
+            ExternalCommandData commandData = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
             string message = "";
-            var commandData = new ExternalCommandData(uiApp);
-            // On the column's axis: nothing to report.
+            Assert.Equal(Result.Succeeded, new ProjectPub_Rev.CreateRevitModel().Run(commandData, ref message));
+            doc.ActiveView = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
+            var command = new ProjectPub_Rev.PlaneCheckCommand();
+            // As built: nothing to report.
             Assert.Equal(new[] { "平面校审完成，未发现异常！" }, MessagesOf(() => command.Run(commandData, ref message)));
-            // 200 mm off it: the beam (300 wide) leaves the 500 column's face; the fault goes to the
-            // result list and its clouds (a WPF window, which Mono lacks), and no message box says all is well.
-            ((LocationCurve)beam.Location).Curve = Line.CreateBound(new XYZ(0, 200 / 304.8, 0), new XYZ(6000 / 304.8, 200 / 304.8, 0));
+            // The beam on y = 0 200 mm off the columns' axis: the beam (200 wide) leaves the 500 columns' faces; the fault goes to
+            // the result list and its clouds (a WPF window, which Mono lacks), and no message box says all is well.
+            var beam = doc.Elements.OfType<FamilyInstance>().First(e => e.Category?.Name == "结构框架");
+            ((LocationCurve)beam.Location).Curve = Line.CreateBound(new XYZ(0, 200 / 304.8, 3000 / 304.8), new XYZ(6000 / 304.8, 200 / 304.8, 3000 / 304.8));
             Assert.Empty(MessagesOf(() => command.Run(commandData, ref message)));
-            System.IO.File.Delete(data);
         }
     }
 }
