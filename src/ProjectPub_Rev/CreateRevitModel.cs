@@ -68,14 +68,21 @@ namespace ProjectPub_Rev
                 pro.GetWallInfo_Rev(doc, new List<int>() { relate.ModelId });
                 pro.CreateAxis_Rev(doc);
                 pro.ModleCheck(doc, plane);
-                // 检查发现的问题在各层的提资平面（UpDateImportErrorInfo 按层号取 Floor_Rev 的第一个视图）中以云线标记
-                // （ShowImportErrorInfo 的标记部分；其列表窗口为WPF窗口）
+                // 检查发现的问题列于结果窗口，并在各层的提资平面（UpDateImportErrorInfo 按层号取 Floor_Rev 的第一个视图）中以云线标记
                 for (int i = 1; i <= pro.FloorNum; i++)
                 {
                     pro.Floor_Rev[i].views_Rev = pro.Floor[i].views_Rev;
                 }
-                pro.UpDateImportErrorInfo();
-                PubConflict.PubMathMethod2.CreateCheckErrorCloud2(pro.ImportErrorInfo, doc);
+                try
+                {
+                    pro.ShowImportErrorInfo(doc, "模型检查结果列表");
+                }
+                catch
+                {
+                    // 结果窗口（WPF）打不开时只以云线标记
+                    pro.UpDateImportErrorInfo();
+                    PubConflict.PubMathMethod2.CreateCheckErrorCloud2(pro.ImportErrorInfo, doc);
+                }
             }
             finally
             {
