@@ -10,20 +10,19 @@ namespace Autodesk.Revit.DB
     /// </summary>
     public class BindingMap
     {
-        private readonly Document document;
         private readonly Dictionary<string, Binding> bindings = new Dictionary<string, Binding>();
-        internal BindingMap(Document document) { this.document = document; }
+        internal BindingMap() { }
         public bool Insert(Definition key, Binding item) => Insert(key, item, BuiltInParameterGroup.INVALID);
         public bool Insert(Definition key, Binding item, BuiltInParameterGroup parameterGroup)
         {
             if (key == null || item == null || bindings.ContainsKey(key.Name)) return false;
             bindings[key.Name] = item;
-            document.boundParameters.Add(key.Name);
             return true;
         }
         public bool Contains(Definition key) => key != null && bindings.ContainsKey(key.Name);
         public Binding get_Item(Definition key) => key != null && bindings.TryGetValue(key.Name, out Binding b) ? b : null;
         public int Size => bindings.Count;
+        internal IEnumerable<string> Names => bindings.Keys;
         internal bool Binds(string name, Category category) =>
             bindings.TryGetValue(name, out Binding b) && (!(b is ElementBinding eb) || category != null && eb.Categories.Any(c => c.Id.IntegerValue == category.Id.IntegerValue));
     }

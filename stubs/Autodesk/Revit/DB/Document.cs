@@ -8,7 +8,6 @@ namespace Autodesk.Revit.DB
     public class Document
     {
         private readonly SortedDictionary<int, Element> elements = new SortedDictionary<int, Element>();
-        internal readonly HashSet<string> boundParameters = new HashSet<string>();
         private int nextId = 1000;
         public Document(ApplicationServices.Application application = null)
         {
@@ -51,7 +50,7 @@ namespace Autodesk.Revit.DB
         private Settings settings;
         public Settings Settings => settings ?? (settings = new Settings(this));
         private BindingMap parameterBindings;
-        public BindingMap ParameterBindings => parameterBindings ?? (parameterBindings = new BindingMap(this));
+        public BindingMap ParameterBindings => parameterBindings ?? (parameterBindings = new BindingMap());
         /// <summary>.rfa files are not read: the loaded family is named after the file and has one type of that name.</summary>
         public bool LoadFamily(string filename, IFamilyLoadOptions familyLoadOptions, out Family family)
         {

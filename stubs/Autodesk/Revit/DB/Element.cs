@@ -26,7 +26,7 @@ namespace Autodesk.Revit.DB
         {
             get
             {
-                if (Document != null) foreach (string bound in Document.boundParameters.ToList()) LookupParameter(bound);
+                if (Document != null) foreach (string bound in Document.ParameterBindings.Names) LookupParameter(bound);
                 return new ParameterSet(parameters);
             }
         }
