@@ -73,22 +73,29 @@ namespace ProjectPub_Rev
                 {
                     pro.Floor_Rev[i].views_Rev = pro.Floor[i].views_Rev;
                 }
-                try
-                {
-                    pro.ShowImportErrorInfo(doc, "模型检查结果列表");
-                }
-                catch
-                {
-                    // 结果窗口（WPF）打不开时只以云线标记
-                    pro.UpDateImportErrorInfo();
-                    PubConflict.PubMathMethod2.CreateCheckErrorCloud2(pro.ImportErrorInfo, doc);
-                }
+                ShowFindings(pro, doc, "模型检查结果列表");
             }
             finally
             {
                 pro.MyWinPro.Close();
             }
             return Result.Succeeded;
+        }
+
+        /// <summary>
+        /// 发现的问题列于结果窗口并以云线标记；结果窗口（WPF）打不开时只以云线标记
+        /// </summary>
+        internal static void ShowFindings(CSimProject_Rev pro, Document doc, string title)
+        {
+            try
+            {
+                pro.ShowImportErrorInfo(doc, title);
+            }
+            catch
+            {
+                pro.UpDateImportErrorInfo();
+                PubConflict.PubMathMethod2.CreateCheckErrorCloud2(pro.ImportErrorInfo, doc);
+            }
         }
 
         /// <summary>

@@ -97,6 +97,44 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(remade[1].UniqueId + ",", beam2.LookupParameter("关联楼板_TORBELOR").AsString());
         }
 
+        // Storey 1's beam on y = 0 is locked by the lock job; both storeys' beams on y = 0 move to y = -200 in the export.
+        [Fact]
+        public void UpdateRevitModelKeepsLockedBeamsAndCloudsTheirDifference()
+        {
+            var data = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+            // the user's S05_梁配筋平面 plan of each level, and the marker family with its width B, as its .rfa has it
+            var vft = doc.Elements.OfType<ViewFamilyType>().First();
+            var s05 = doc.Elements.OfType<Level>().OrderBy(l => l.Elevation).Select(l => ViewPlan.Create(doc, vft.Id, l.Id)).ToList();
+            s05.ForEach(v => v.GetParameters("子规程").First().Set("S05_梁配筋平面"));
+            var marker = doc.AddElement(new FamilySymbol { Family = doc.AddElement(new Family { Name = "差异标记_直线" }), Name = "差异标记_直线", FamilyName = "差异标记_直线" });
+            marker.Add(new Parameter("B", StorageType.Double));
+            var beams = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构框架" && Mm(CurveOf(e).GetEndPoint(0).Y) == 0 && Mm(CurveOf(e).GetEndPoint(1).Y) == 0)
+                .OrderBy(b => CurveOf(b).GetEndPoint(0).Z).ToList();
+
+            UIApplication uiApp = ExternalEvent.Host = data.Application;
+            doc.ActiveView = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
+            var lockCommand = new MemReNewCommand();
+            Assert.Equal(Result.Succeeded, lockCommand.Run(data, ref message));
+            lockCommand.Window.BeamBox.Checked = true;
+            uiApp.ActiveUIDocument.Selection.Picks.Enqueue(new Element[] { beams[0] });
+            lockCommand.Window.DoOperation(1);
+            uiApp.RunRaisedEvents();
+            lockCommand.Window.Close();
+
+            string export = Part2ModelTests.Export()
+                .Replace("Beam#1#1(5,6,1,0,0,0,3000,6000,0,3000,", "Beam#1#1(5,6,1,0,0,-200,3000,6000,-200,3000,")
+                .Replace("Beam#2#1(9,10,1,0,0,0,6000,6000,0,6000,", "Beam#2#1(9,10,1,0,0,-200,6000,6000,-200,6000,");
+            File.WriteAllText(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model", export, Encoding.Default);
+            Assert.Equal(Result.Succeeded, new UpdateRevitModel().Run(data, ref message));
+
+            // the locked beam stays, the other moves; the locked one's difference is clouded in storey 1's S05 plan
+            Assert.Equal(new[] { 0.0, -200 }, beams.Select(b => Mm(CurveOf(b).GetEndPoint(0).Y)));
+            Assert.Equal(new[] { "位置偏移" }, doc.Elements.OfType<RevisionCloud>().Where(c => c.OwnerViewId == s05[1].Id).Select(c => c.LookupParameter("注释").AsString().Trim()));
+            Assert.DoesNotContain(doc.Elements.OfType<RevisionCloud>(), c => c.OwnerViewId == s05[2].Id);
+        }
+
         // Storey 1's wall on x = 0 as a chain of four pieces, 200, 200, 300, 300 thick, whose joint C between the two
         // widths lies 25 off the line of the thin pieces (PKPM puts the joint half way between the two centre lines).
         [Theory]
