@@ -25,24 +25,7 @@ namespace ProjectPub_Rev
         {
             Document doc = commandData.Application.ActiveUIDocument.Document;
             PLANE001001 plane = new PLANE001001();
-            if (!plane.GetRevitModelPath(doc, commandData, false))
-            {
-                message = "请先保存项目文件";
-                return Result.Cancelled;
-            }
-            plane.LoadModelRelateData();
-            CSimModelRelateInfo relate = plane.ModelRelate.Find(m => m.IfActiv);
-            if (relate == null)
-            {
-                message = "没有活动的计算模型";
-                return Result.Cancelled;
-            }
-            string modelPath = ModelPath(plane, relate);
-            if (!System.IO.File.Exists(modelPath))
-            {
-                message = "未找到计算模型的导出文件：" + modelPath;
-                return Result.Cancelled;
-            }
+            if (!FindActiveModel(doc, commandData, plane, out CSimModelRelateInfo relate, out string modelPath, ref message)) return Result.Cancelled;
 
             CSimProject_Rev pro = new CSimProject_Rev(commandData);
             pro.ModelId_Rev = relate.ModelId;
@@ -96,6 +79,34 @@ namespace ProjectPub_Rev
                 pro.UpDateImportErrorInfo();
                 PubConflict.PubMathMethod2.CreateCheckErrorCloud2(pro.ImportErrorInfo, doc);
             }
+        }
+
+        /// <summary>
+        /// 已保存项目的活动计算模型及其导出文件；项目未保存、无活动模型或导出文件不在时给出提示并返回 false
+        /// </summary>
+        internal static bool FindActiveModel(Document doc, ExternalCommandData commandData, PLANE001001 plane, out CSimModelRelateInfo relate, out string modelPath, ref string message)
+        {
+            relate = null;
+            modelPath = null;
+            if (!plane.GetRevitModelPath(doc, commandData, false))
+            {
+                message = "请先保存项目文件";
+                return false;
+            }
+            plane.LoadModelRelateData();
+            relate = plane.ModelRelate.Find(m => m.IfActiv);
+            if (relate == null)
+            {
+                message = "没有活动的计算模型";
+                return false;
+            }
+            modelPath = ModelPath(plane, relate);
+            if (!System.IO.File.Exists(modelPath))
+            {
+                message = "未找到计算模型的导出文件：" + modelPath;
+                return false;
+            }
+            return true;
         }
 
         /// <summary>

@@ -25,24 +25,7 @@ namespace ProjectPub_Rev
             UIDocument uiDoc = commandData.Application.ActiveUIDocument;
             Document doc = uiDoc.Document;
             PLANE001001 plane = new PLANE001001();
-            if (!plane.GetRevitModelPath(doc, commandData, false))
-            {
-                message = "请先保存项目文件";
-                return Result.Cancelled;
-            }
-            plane.LoadModelRelateData();
-            CSimModelRelateInfo relate = plane.ModelRelate.Find(m => m.IfActiv);
-            if (relate == null)
-            {
-                message = "没有活动的计算模型";
-                return Result.Cancelled;
-            }
-            string modelPath = CreateRevitModel.ModelPath(plane, relate);
-            if (!System.IO.File.Exists(modelPath))
-            {
-                message = "未找到计算模型的导出文件：" + modelPath;
-                return Result.Cancelled;
-            }
+            if (!CreateRevitModel.FindActiveModel(doc, commandData, plane, out CSimModelRelateInfo relate, out string modelPath, ref message)) return Result.Cancelled;
 
             CSimProject_Rev pro = new CSimProject_Rev(commandData);
             pro.ModelId_Rev = relate.ModelId;
