@@ -71,7 +71,7 @@ namespace ProjectPub_Rev.Tests
                 "ModelRelateNum[1]\r\n(1,PKPM,True,0,0,0)\r\nModeFloorNum[2]\r\n(1F,True)\r\n(2F,True)\r\nMember(True,True,True,True)\r\n", Encoding.Default);
             File.WriteAllText(data + "\\ID1.Model", export, Encoding.Default);
             string shared = MyFunction.Function.SoftPath + "\\ShareParameters.txt";
-            try { File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "ShareParameters.txt"), shared, true); }
+            try { File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Part2ModelTests).Assembly.Location), "ShareParameters.txt"), shared, true); }
             catch (IOException) when (File.Exists(shared)) { }
             using (var t = new Transaction(doc, "template"))
             {

@@ -64,7 +64,7 @@ namespace ProjectPub_Rev.Tests
 
             // On the model built from the export, each category carries only the parameters bound to it.
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
-            string[] names = File.ReadLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ShareParameters.txt")).Where(l => l.StartsWith("PARAM")).Select(l => l.Split('\t')[2]).ToArray();
+            string[] names = File.ReadLines(Path.Combine(Path.GetDirectoryName(typeof(Part2ModelTests).Assembly.Location), "ShareParameters.txt")).Where(l => l.StartsWith("PARAM")).Select(l => l.Split('\t')[2]).ToArray();
             Element Of(string category) => model.Elements.First(e => e.Category?.Name == category && !(e is ElementType));
             Assert.Equal(new[] { 24, 23, 7, 8, 1, 0, 0 }, new[] { Of("结构柱"), Of("结构框架"), Of("墙"), Of("楼板"), Of("标高"), Of("轴网"), model.Elements.OfType<ViewPlan>().First() }
                 .Select(e => names.Count(n => e.LookupParameter(n) != null)));
