@@ -41,24 +41,8 @@ namespace ProjectPub_Rev
             }
             // 计算模型的关联及其梁配筋数据（项目的[ProData]目录中的 ID<模型号>.Beam）
             PLANE001001 plane_001001 = new PLANE001001();
-            if (!plane_001001.GetRevitModelPath(doc, commandData, false))
-            {
-                message = "请先保存项目";
+            if (!CreateRevitModel.FindActiveModel(doc, commandData, plane_001001, out CSimModelRelateInfo modelRelate, out string beamPath, ref message, ".Beam", "没有计算模型的梁配筋数据："))
                 return Result.Failed;
-            }
-            plane_001001.LoadModelRelateData();
-            CSimModelRelateInfo modelRelate = plane_001001.ModelRelate.Find(m => m.IfActiv);
-            if (modelRelate == null)
-            {
-                message = "没有关联的计算模型";
-                return Result.Failed;
-            }
-            string beamPath = CreateRevitModel.ModelPath(plane_001001, modelRelate, ".Beam");
-            if (!File.Exists(beamPath))
-            {
-                message = "没有计算模型的梁配筋数据：" + beamPath;
-                return Result.Failed;
-            }
 
             // 配筋规则与配筋倾向表（beam.set … beam6.set）；beam4、beam5、beam6 缺少时由各自的读入取默认值
             BEAM001001 beam_001001 = new BEAM001001();

@@ -82,9 +82,11 @@ namespace ProjectPub_Rev
         }
 
         /// <summary>
-        /// 已保存项目的活动计算模型及其导出文件；项目未保存、无活动模型或导出文件不在时给出提示并返回 false
+        /// 已保存项目的活动计算模型及其导出文件（extension：.Model、.Beam、.Col …）；项目未保存、无活动模型或导出文件不在时
+        /// 给出提示（导出文件不在时为 missing 加文件路径）并返回 false
         /// </summary>
-        internal static bool FindActiveModel(Document doc, ExternalCommandData commandData, PLANE001001 plane, out CSimModelRelateInfo relate, out string modelPath, ref string message)
+        internal static bool FindActiveModel(Document doc, ExternalCommandData commandData, PLANE001001 plane, out CSimModelRelateInfo relate, out string modelPath, ref string message,
+            string extension = ".Model", string missing = "未找到计算模型的导出文件：")
         {
             relate = null;
             modelPath = null;
@@ -100,21 +102,13 @@ namespace ProjectPub_Rev
                 message = "没有活动的计算模型";
                 return false;
             }
-            modelPath = ModelPath(plane, relate);
+            modelPath = plane.RevitModelPath + "\\" + plane.RevitProName + "[ProData]\\ID" + relate.ModelId + extension;
             if (!System.IO.File.Exists(modelPath))
             {
-                message = "未找到计算模型的导出文件：" + modelPath;
+                message = missing + modelPath;
                 return false;
             }
             return true;
-        }
-
-        /// <summary>
-        /// 计算模型的导出文件（扩展名 .Model、.Beam、.Col …）
-        /// </summary>
-        internal static string ModelPath(PLANE001001 plane, CSimModelRelateInfo relate, string extension = ".Model")
-        {
-            return plane.RevitModelPath + "\\" + plane.RevitProName + "[ProData]\\ID" + relate.ModelId + extension;
         }
 
         /// <summary>

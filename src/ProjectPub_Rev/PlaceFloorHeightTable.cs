@@ -1,4 +1,3 @@
-using System.IO;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -26,24 +25,8 @@ namespace ProjectPub_Rev
             UIDocument uidoc = commandData.Application.ActiveUIDocument;
             Document doc = uidoc.Document;
             PLANE001001 plane_001001 = new PLANE001001();
-            if (!plane_001001.GetRevitModelPath(doc, commandData, false))
-            {
-                message = "请先保存项目";
+            if (!CreateRevitModel.FindActiveModel(doc, commandData, plane_001001, out CSimModelRelateInfo modelRelate, out string columnPath, ref message, ".Col", "没有计算模型的柱数据："))
                 return Result.Failed;
-            }
-            plane_001001.LoadModelRelateData();
-            CSimModelRelateInfo modelRelate = plane_001001.ModelRelate.Find(m => m.IfActiv);
-            if (modelRelate == null)
-            {
-                message = "没有关联的计算模型";
-                return Result.Failed;
-            }
-            string columnPath = CreateRevitModel.ModelPath(plane_001001, modelRelate, ".Col");
-            if (!File.Exists(columnPath))
-            {
-                message = "没有计算模型的柱数据：" + columnPath;
-                return Result.Failed;
-            }
             CSimProject_Rev proInfo = new CSimProject_Rev(commandData);
             proInfo.MyWinPro = new TheWindows(Function.GetWindowRectangle(commandData));
             proInfo.MyWinPro.Show();

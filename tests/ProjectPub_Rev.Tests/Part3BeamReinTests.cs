@@ -31,7 +31,7 @@ namespace ProjectPub_Rev.Tests
 
                 doc.ActiveView = ViewPlan.Create(doc, ElementId.InvalidElementId, Level.Create(doc, 0).Id);
                 Assert.Equal(Result.Failed, new BeamReinPlot().Run(cmd, ref message));
-                Assert.Equal("请先保存项目", message);
+                Assert.Equal("请先保存项目文件", message);
 
                 // model 1 (PKPM, active, no offset) is related to the project; its beam export ID1.Beam is not there yet
                 doc.PathName = dir + "/m\\x/proj.rvt";
