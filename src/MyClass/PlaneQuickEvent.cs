@@ -280,9 +280,9 @@ namespace MyClass
                                 FloorType targetType = null;
                                 FloorType templateType = null;
                                 // The scan stops at the first exact name match. Until then, each
-                                // "h=" type that is not a cantilever ("挑板") type becomes the
-                                // template, so the template is the last such type seen before the
-                                // match or the end of the list.
+                                // "h=" type of the slab's thickness that is not a cantilever
+                                // ("挑板") type becomes the template, so the template is the last
+                                // such type seen before the match or the end of the list.
                                 foreach (Element typeElement in typeCollector)
                                 {
                                     if (typeElement.Name == typeName)
@@ -290,7 +290,7 @@ namespace MyClass
                                         targetType = typeElement as FloorType;
                                         break;
                                     }
-                                    if (typeElement.Name.Contains("h=") && !typeElement.Name.Contains("挑板"))
+                                    if (typeElement.Name.Contains("h=") && !typeElement.Name.Contains("挑板") && Convert.ToInt32(typeElement.get_Parameter(BuiltInParameter.FLOOR_ATTR_DEFAULT_THICKNESS_PARAM).AsDouble() * 304.8) == thickness)
                                     {
                                         templateType = typeElement as FloorType;
                                     }
@@ -307,7 +307,7 @@ namespace MyClass
                                     {
                                         // When no type with the wanted name exists, the template
                                         // is duplicated under that name. The duplicate keeps the
-                                        // template's layers and is given no new thickness.
+                                        // template's layers, and so the slab's thickness.
                                         targetType = templateType.Duplicate(typeName) as FloorType;
                                         floor.FloorType = targetType;
                                     }
@@ -365,7 +365,7 @@ namespace MyClass
                                         targetType = typeElement as FloorType;
                                         break;
                                     }
-                                    if (typeElement.Name.Contains("h=") && !typeElement.Name.Contains("挑板"))
+                                    if (typeElement.Name.Contains("h=") && !typeElement.Name.Contains("挑板") && Convert.ToInt32(typeElement.get_Parameter(BuiltInParameter.FLOOR_ATTR_DEFAULT_THICKNESS_PARAM).AsDouble() * 304.8) == thickness)
                                     {
                                         templateType = typeElement as FloorType;
                                     }

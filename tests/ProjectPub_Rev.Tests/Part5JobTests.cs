@@ -87,12 +87,15 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(100 / 304.8, beam.get_Parameter(BuiltInParameter.Z_OFFSET_VALUE).AsDouble(), 9);
             Assert.Equal(0, floor.get_Parameter(BuiltInParameter.Z_OFFSET_VALUE).AsDouble());
 
-            // 3: the slab turns composite (a new type h=120-叠合板), and a second pick turns it back.
+            // 3: the slab turns composite (a new type h=120-叠合板, a copy of a 120 type, not of the later h=100), and a
+            // second pick turns it back.
+            AddFloorType(doc, "h=100", 100);
             window.SelectTypeBox.Checked = false;
             picks.Picks.Enqueue(new Element[] { floor });
             window.DoOperation(3);
             uiApp.RunRaisedEvents();
             Assert.Equal("h=120-叠合板", floor.Name);
+            Assert.Equal(120, floor.FloorType.GetCompoundStructure().GetWidth() * 304.8, 6);
             picks.Picks.Enqueue(new Element[] { floor });
             window.DoOperation(3);
             uiApp.RunRaisedEvents();
