@@ -10,18 +10,6 @@ namespace ProjectPub_Rev.Tests
     [Collection("Revit session")]
     public class Part5PlanJobTests
     {
-        private static UIApplication NewSession(out Document doc, out ViewPlan view)
-        {
-            var app = new Autodesk.Revit.ApplicationServices.Application();
-            doc = new Document(app);
-            Level level = Level.Create(doc, 0);
-            view = ViewPlan.Create(doc, ElementId.InvalidElementId, level.Id);
-            doc.ActiveView = view;
-            var uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
-            ExternalEvent.Host = uiApp;
-            return uiApp;
-        }
-
         private static FloorType AddFloorType(Document doc, string name, double thickMm)
         {
             var type = doc.AddElement(new FloorType { Name = name, Category = Category.GetCategory(doc, BuiltInCategory.OST_Floors) });
@@ -51,7 +39,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void PlaneQuickWindowRunsEachMode()
         {
-            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            UIApplication uiApp = Part5PlanToolsTests.NewSession(out Document doc, out ViewPlan view);
             Autodesk.Revit.UI.Selection.Selection picks = uiApp.ActiveUIDocument.Selection;
             FloorType cast = AddFloorType(doc, "h=120", 120);
             Floor floor = AddFloor(doc, cast);
@@ -215,7 +203,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void MatchCADWindowLinksPicksLayerHidesAndRemovesDwg()
         {
-            UIApplication uiApp = NewSession(out Document doc, out ViewPlan view);
+            UIApplication uiApp = Part5PlanToolsTests.NewSession(out Document doc, out ViewPlan view);
             const string path = "D:\\图纸\\二层结构.dwg";
             var command = new ProjectPub_Rev.MatchCADCommand();
             string message = "";

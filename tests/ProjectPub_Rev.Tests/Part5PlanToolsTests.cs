@@ -11,7 +11,7 @@ namespace ProjectPub_Rev.Tests
     [Collection("Revit session")]
     public class Part5PlanToolsTests
     {
-        private static UIApplication NewSession(out Document doc, out ViewPlan view)
+        internal static UIApplication NewSession(out Document doc, out ViewPlan view)
         {
             var app = new Autodesk.Revit.ApplicationServices.Application();
             doc = new Document(app);
