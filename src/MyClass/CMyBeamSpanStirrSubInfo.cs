@@ -108,7 +108,7 @@ namespace MyClass
                     }
                     else
                     {
-                        theStr = theStr + Dist.ToString() + "(" + Num.ToString() + ")";
+                        theStr = theStr + Dist.ToString() + "(" + Num.ToString() + ")" + (Num != Numm ? "/" + Distm.ToString() + "(" + Numm.ToString() + ")" : "");
                     }
                 }
                 else

@@ -61,6 +61,11 @@ namespace ProjectPub_Rev.Tests
             // ends: 2·π/4·8²/100 = 1.005 ≥ 1.0; middle: @200 gives 0.503 < 0.6, @150 gives 0.670
             Assert.Equal("$8@100/150(2)", sub.SubStirr.theText);
 
+            // Same diameter and spacing but legs apart (ends 4, middle 2): both leg counts are shown.
+            var legs = new CMyBeamSpanStirrSubInfo("$") { IfIn = 1, Asv = 100, Asvm = 60 };
+            legs.GetSubStirr(beam, 0, 8, 100, 4, 8, 100, 2);
+            Assert.Equal("$8@100(4)/100(2)", legs.SubStirr.theText);
+
             // One set for the whole zone (IfIn 0) must meet the larger of both: 150 needs 1.5, d8 gives 1.005, d10 1.571.
             var whole = new CMyBeamSpanStirrSubInfo("$") { IfIn = 0, Asv = 150, Asvm = 60 };
             whole.GetSubStirr(beam, 0, 8, 100, 2, 8, 200, 2);
