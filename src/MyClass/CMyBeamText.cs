@@ -652,6 +652,7 @@ namespace MyClass
                     {
                         // A label without a bracketed number is accepted only for the two types
                         // tested here. beamNum stays 0.
+                        ifOk = 1;
                         if (ss[0].Contains(beam_001001.str_Num3))
                         {
                             beamType = 5;
