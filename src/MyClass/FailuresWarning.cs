@@ -24,9 +24,9 @@ namespace MyClass
                     return FailureProcessingResult.ProceedWithRollBack;
                 }
             }
-            // Reached when there is no error at all; warnings alone still cause a rollback here,
+            // Reached when there is no error at all; warnings alone let the transaction continue,
             // and FailureMessage stays null.
-            return FailureProcessingResult.ProceedWithRollBack;
+            return FailureProcessingResult.Continue;
         }
     }
 }

@@ -92,9 +92,9 @@ namespace ProjectPub_Rev.Tests
             // Manual with warnings only: they stay, and the edit still commits.
             Assert.Equal(TransactionStatus.Committed, CommitWith(doc, new MyFailuresPreProcessor { ifAuto = false }, warning));
 
-            // FailuresWarning rolls back on warnings too, and records an error's elements.
+            // FailuresWarning lets warnings alone commit, and rolls back on an error, recording its elements.
             var onlyWarning = new FailuresWarning();
-            Assert.Equal(TransactionStatus.RolledBack, CommitWith(doc, onlyWarning, warning));
+            Assert.Equal(TransactionStatus.Committed, CommitWith(doc, onlyWarning, warning));
             Assert.Null(onlyWarning.FailureMessage);
             var withError = new FailuresWarning();
             Assert.Equal(TransactionStatus.RolledBack, CommitWith(doc, withError, warning, new FailureMessage("柱重叠", FailureSeverity.Error).SetFailingElements(new[] { new ElementId(7) })));
