@@ -212,6 +212,7 @@ namespace MyClass
                     foreach (Autodesk.Revit.DB.Element ele11 in collector)
                     {
                         dwglinktype = (doc.GetElement(ele11.GetTypeId())) as CADLinkType;
+                        if (dwglinktype == null || !dwglinktype.IsExternalFileReference()) continue;
                         string linkpath = ModelPathUtils.ConvertModelPathToUserVisiblePath(dwglinktype.GetExternalFileReference().GetAbsolutePath());
                         // The link is found only when its full user-visible path equals Str4
                         // exactly.

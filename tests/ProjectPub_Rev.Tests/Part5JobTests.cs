@@ -238,6 +238,27 @@ namespace ProjectPub_Rev.Tests
             Assert.Empty(doc.Elements.OfType<ImportInstance>());
             window.Close();
         }
+        [Fact]
+        public void MatchCADWindowFindsItsLinkBesideAnImportedDwg()
+        {
+            UIApplication uiApp = Part5PlanToolsTests.NewSession(out Document doc, out ViewPlan view);
+            // an imported (not linked) drawing, found before the link: its type has no file
+            var importedType = doc.AddElement(new CADLinkType { Name = "底图.dwg" });
+            var imported = doc.AddElement(new ImportInstance { TypeId = importedType.Id, LevelId = view.GenLevel.Id });
+            const string path = "D:\\图纸\\三层结构.dwg";
+            doc.Link(path, new DWGImportOptions(), view, out ElementId linkId);
+            var command = new ProjectPub_Rev.MatchCADCommand();
+            string message = "";
+            command.Run(new ExternalCommandData(uiApp), ref message);
+            var window = command.Window;
+            window.PathBox.Text = path;
+
+            // The matching finds the link (no failure message, not linked again).
+            window.DoOperation(7);
+            Assert.Empty(MessagesOf(() => uiApp.RunRaisedEvents()));
+            Assert.Equal(new[] { imported.Id, linkId }, doc.Elements.OfType<ImportInstance>().Select(i => i.Id));
+            window.Close();
+        }
         /// <summary>Runs the job, closing the message boxes it shows (a WinForms timer ticks in their modal loop); returns their texts.</summary>
         private static string[] MessagesOf(System.Action job)
         {
