@@ -24,6 +24,10 @@ namespace MyClass
         public bool AllowElement(Element elem)
         {
             string elefamilyname;
+            if (elem.Category == null)
+            {
+                return false;
+            }
             elefamilyname = elem.Category.Name;
             
             // Stays null if the element has no 名称 parameter. The test then fails for any element

@@ -34,6 +34,10 @@ namespace MyClass
         {
             // Starts false, so with every flag off nothing can be picked.
             bool b = false;
+            if (elem.Category == null)
+            {
+                return b;
+            }
             if (ifbeam == true)
             {
                 if (elem.Category.Name == "结构框架")

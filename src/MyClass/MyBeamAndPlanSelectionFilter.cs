@@ -21,7 +21,7 @@ namespace MyClass
         /// </summary>
         public bool AllowElement(Element elem)
         {
-            if (elem.Category.Name == "结构框架"|| elem.Category.Name == "楼板")
+            if (elem.Category != null && (elem.Category.Name == "结构框架"|| elem.Category.Name == "楼板"))
             {
                 return true;
             }

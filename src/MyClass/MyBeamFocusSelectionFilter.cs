@@ -20,7 +20,7 @@ namespace MyClass
         /// </summary>
         public bool AllowElement(Element elem)
         {
-            if (elem.Category.Name == "常规注释")
+            if (elem.Category != null && elem.Category.Name == "常规注释")
             {
                 if (elem.Name.Contains("梁集中标注"))
                 {

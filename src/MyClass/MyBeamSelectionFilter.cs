@@ -18,7 +18,7 @@ namespace MyClass
         /// </summary>
         public bool AllowElement(Element elem)
         {
-            if (elem.Category.Name == "结构框架")
+            if (elem.Category != null && elem.Category.Name == "结构框架")
                 return true;
             return false;
         }
