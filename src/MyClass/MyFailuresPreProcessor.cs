@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace MyClass
 {
     /// <summary>
-    /// With ifAuto on, errors are resolved and warnings deleted so the transaction commits; with it
+    /// With ifAuto on, resolvable errors are resolved and warnings deleted so the transaction commits; with it
     /// off, the first error rolls everything back and keeps its text.
     /// </summary>
     public class MyFailuresPreProcessor : IFailuresPreprocessor
@@ -42,6 +42,11 @@ namespace MyClass
                     {
                         // Resolving an error applies Revit's default resolution for it instead of
                         // failing the transaction.
+                        if (!failure.HasResolutions())
+                        {
+                            _failureMessage = failure.GetDescriptionText();
+                            return FailureProcessingResult.ProceedWithRollBack;
+                        }
                         failuresAccessor.ResolveFailure(failure);
                     }
                     if (failure.GetSeverity() == FailureSeverity.Warning)

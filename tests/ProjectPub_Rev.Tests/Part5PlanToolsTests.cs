@@ -84,6 +84,10 @@ namespace ProjectPub_Rev.Tests
 
             // Automatic: the error is resolved and the warning deleted, so the edit commits.
             Assert.Equal(TransactionStatus.Committed, CommitWith(doc, new MyFailuresPreProcessor(), warning, error1));
+            // An error Revit offers no resolution for rolls back, keeping its text.
+            var unresolvable = new MyFailuresPreProcessor();
+            Assert.Equal(TransactionStatus.RolledBack, CommitWith(doc, unresolvable, warning, new FailureMessage("柱无法连接", FailureSeverity.Error) { Resolvable = false }));
+            Assert.Equal("柱无法连接", unresolvable.FailureMessage);
 
             // Manual: the first error's text is kept and everything rolls back.
             var manual = new MyFailuresPreProcessor { ifAuto = false };

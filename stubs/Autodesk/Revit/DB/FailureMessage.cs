@@ -10,6 +10,8 @@ namespace Autodesk.Revit.DB
         public string Description { get; }
         public FailureSeverity Severity { get; }
         public ICollection<ElementId> FailingElementIds { get; private set; } = new List<ElementId>();
+        /// <summary>Whether the failure offers a resolution (Revit's FailureMessage.AddResolution); an unresolvable one can't be resolved.</summary>
+        public bool Resolvable { get; set; } = true;
         public FailureMessage SetFailingElements(ICollection<ElementId> ids) { FailingElementIds = new List<ElementId>(ids); return this; }
     }
 }

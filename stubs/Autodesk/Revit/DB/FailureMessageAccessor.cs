@@ -7,6 +7,7 @@ namespace Autodesk.Revit.DB
     {
         internal FailureMessageAccessor(FailureMessage message) { Message = message; }
         internal FailureMessage Message { get; }
+        public bool HasResolutions() => Message.Resolvable;
         public FailureSeverity GetSeverity() => Message.Severity;
         public string GetDescriptionText() => Message.Description;
         public ICollection<ElementId> GetFailingElementIds() => new List<ElementId>(Message.FailingElementIds);

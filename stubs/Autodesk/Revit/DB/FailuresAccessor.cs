@@ -10,7 +10,12 @@ namespace Autodesk.Revit.DB
         private readonly List<FailureMessageAccessor> messages;
         internal FailuresAccessor(IEnumerable<FailureMessage> failures) { messages = failures.Select(f => new FailureMessageAccessor(f)).ToList(); }
         public IList<FailureMessageAccessor> GetFailureMessages() => messages.ToList();
-        public void ResolveFailure(FailureMessageAccessor failure) { messages.Remove(failure); }
+        /// <summary>As in Revit, a failure with no resolution can't be resolved.</summary>
+        public void ResolveFailure(FailureMessageAccessor failure)
+        {
+            if (!failure.HasResolutions()) throw new Exceptions.InvalidOperationException("The failure has no resolution.");
+            messages.Remove(failure);
+        }
         public void DeleteWarning(FailureMessageAccessor failure) { if (failure.GetSeverity() == FailureSeverity.Warning) messages.Remove(failure); }
         internal bool HasErrors => messages.Any(m => m.GetSeverity() >= FailureSeverity.Error);
     }
