@@ -419,6 +419,7 @@ namespace MyClass
                                     // The outer loop is ended first, so the continue below exits
                                     // it without changing the mixed layout.
                                     i = n_MaxByWidth + 2;
+                                    extendStr_M = extendStr_L_R;
                                     double n1 = theMax_LR * 100 / (Math.PI * theMaxDia * theMaxDia / 4);
 
                                     int n2 = (int)Math.Ceiling(n1);
@@ -430,8 +431,8 @@ namespace MyClass
 
                                     if (n2 * 0.25 * Math.PI * theMaxDia * theMaxDia <= extendStr_L_R.dou_num0 || (int)(n2 * 0.25 * Math.PI * theMaxDia * theMaxDia / 100) == (int)(extendStr_L_R.dou_num0 / 100))
                                     {
-                                        // When the plain layout is chosen, midspan takes the same
-                                        // string, but dou_num0 is only written for the supports.
+                                        // When the plain layout is chosen, midspan shares the
+                                        // extendStr_L_R object, so it takes the same string and area.
                                         extendStr_M.Str = extendStr_L_R.Str = extendStr_R_L.Str = n2.ToString() + (GradeStr) + theMaxDia.ToString();
                                         extendStr_L_R.dou_num0 = extendStr_R_L.dou_num0 = n2 * 0.25 * Math.PI * theMaxDia * theMaxDia;
 

@@ -164,5 +164,29 @@ namespace ProjectPub_Rev.Tests
             var adjusted = table.SeatReinAdjust1(new CMyExtendStr { Str = "6$25 4/2" }, 250, rein, 1, new BEAM001001(), 2);
             Assert.Equal(expected, adjusted.Str);
         }
+
+        [Fact]
+        public void SeatBarsAreFittedToANarrowerBeam()
+        {
+            var table = new UserHabitTable();
+            var beam = new BEAM001001();
+            // at width 200 a row holds 2 bars of d25 (60 + 87.5 < 200, 3 bars need 210): both rows of "12$25 6/6" drop to 2
+            Assert.Equal("4$25 2/2", table.SeatReinAdjust2(new CMyExtendStr { Str = "12$25 6/6" }, 200, 15, 1, beam, 2).Str);
+            // width 250: the first row is full at 3$25; the lower row's bars are taken from both of its groups
+            Assert.Equal("3$25/2$22+1$20", table.SeatReinAdjust1(new CMyExtendStr { Str = "4$25/2$22+2$20" }, 250, 24, 1, beam, 2).Str);
+            // d10 is not in list_Num0, so no second-row diameter is found
+            Assert.Equal("!!!!!", table.SeatReinAdjust2(new CMyExtendStr { Str = "2$10" }, 250, 6, 1, beam, 2).Str);
+        }
+
+        // Three spans of width 300 with a 2 m middle span that the support bars cover; the outer left support (20) governs.
+        // The inner supports (13) take 3d20 + 2d16 (1344 mm²), as 5d20 (1571) would be more; midspan shows the same.
+        [Fact]
+        public void MidspanTakesTheInnerSupportsMixedBars()
+        {
+            var table = new UserHabitTable();
+            CMyExtendStr ll = new CMyExtendStr(), lr = new CMyExtendStr(), mid = new CMyExtendStr(), rl = new CMyExtendStr(), rr = new CMyExtendStr();
+            table.CalMultiUpRein_4(300, 300, 300, 20, 13, 13, 8, 1, 1, 1, 1, 6000, 2000, 6000, new BEAM001001(), 4, 2, ref ll, ref lr, ref mid, ref rl, ref rr);
+            Assert.Equal(new[] { "3$20/2$16", "3$20/2$16", "3$20/2$16" }, new[] { lr.Str, mid.Str, rl.Str });
+        }
     }
 }
