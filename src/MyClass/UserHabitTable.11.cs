@@ -81,6 +81,7 @@ namespace MyClass
                 {
                    
                     int nn = 0;
+                    flag = 0;
                     for (int i = 0; i < source_BeamStrInfo.RowReinStr[row].Count; i++)
                     {
 
@@ -217,7 +218,7 @@ namespace MyClass
                         int nn = 0;
                         // Removes first-row bars until the row fits. The test uses strict "<",
                         // while adding bars elsewhere uses "<=".
-                        for (int i = 0; i < source_BeamStrInfo.RowNum[0]; i++)
+                        for (int i = 0; i < source_BeamStrInfo.RowNum[0]; )
                         {
                             nn++;
                             source_BeamStrInfo.DecreaseOne(0, GradeStr);
@@ -233,7 +234,7 @@ namespace MyClass
                         {
                             if (source_BeamStrInfo.RowNum[i] > source_BeamStrInfo.RowNum[0])
                             {
-                                for (int j = 0; j < source_BeamStrInfo.RowNum[i] - source_BeamStrInfo.RowNum[0]; j++)
+                                for (int j = 0; j < source_BeamStrInfo.RowNum[i] - source_BeamStrInfo.RowNum[0]; )
                                 {
                                     source_BeamStrInfo.DecreaseOne(i, GradeStr);
                                 }
@@ -412,7 +413,7 @@ namespace MyClass
                                     // As a last resort, a full second row is added at the
                                     // first-row diameter, even if the area is still short. flag
                                     // stays 1, so the result becomes "!!!!!".
-                                    source_BeamStrInfo.AddreinPart(1, new BeamStrPart(source_BeamStrInfo.RowNum[0], beam_001001.list_Num0[midCount], GradeStr), GradeStr);
+                                    source_BeamStrInfo.AddreinPart(1, new BeamStrPart(source_BeamStrInfo.RowNum[0], midDia, GradeStr), GradeStr);
                                     source_BeamStrInfo.theRows = 2;
                                 }
                             }
