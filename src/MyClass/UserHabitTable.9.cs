@@ -161,7 +161,7 @@ namespace MyClass
                     // arrangement for the larger area.
                     extendStr_L = extendStr_M = extendStr_R = GetUpRein(beamWidth, maxRein, Math.Max(Type_L, Type_R), diaIndex, beam_001001, Nfb, null, theMinDia);
                 }
-                else if (maxRowUsing > maxRowUsing1 && maxRowUsing <= 2 * maxRowUsing1)  // 上下双排
+                else if (maxRowUsing > maxRowUsing1 && maxRowUsing <= 2 * maxRowUsing1 && minRow <= maxRowUsing1)  // 上下双排
                 {
                     // Fresh objects are used so the caller's objects are not changed while the
                     // search runs.
@@ -451,8 +451,8 @@ namespace MyClass
                     // ** 5、超出断面限制的情况 **
                     if (theRein_L >= theRein_R)
                     {
-                        // More than two rows would be needed, so the stronger support is designed
-                        // alone.
+                        // More than two rows would be needed, or the minimum count does not fit in
+                        // one row, so the stronger support is designed alone.
                         extendStr_L = GetUpRein(beamWidth, maxRein, Math.Max(Type_L, Type_R), diaIndex, beam_001001, Nfb, null, theMinDia);
                         if (Nfb == 0 || Nfb == 1 || Nfb == 2)
                         {
