@@ -32,13 +32,17 @@ namespace MyFunction
                 collector = collector.OfClass(typeof(ImportInstance));
                 foreach (Element element in collector)
                 {
-                    // Import instances whose type is not a CADLinkType are skipped, so only linked
-                    // drawings are ever matched, not imported ones.
+                    // Import instances whose type is not a CADLinkType, or has no external file
+                    // (an imported drawing), are skipped, so only linked drawings are ever matched.
                     if (!(doc.GetElement(element.GetTypeId()) as CADLinkType != null))
                     {
                         continue;
                     }
                     cadType = doc.GetElement(element.GetTypeId()) as CADLinkType;
+                    if (!cadType.IsExternalFileReference())
+                    {
+                        continue;
+                    }
                     string CADLinkPath = ModelPathUtils.ConvertModelPathToUserVisiblePath(cadType.GetExternalFileReference().GetAbsolutePath());
                     // The match is an exact, case-sensitive string comparison against the absolute
                     // path Revit reports, so the caller must pass the path in the same form Revit
@@ -148,6 +152,10 @@ namespace MyFunction
                         continue;
                     }
                     cadType = doc.GetElement(element.GetTypeId()) as CADLinkType;
+                    if (!cadType.IsExternalFileReference())
+                    {
+                        continue;
+                    }
                     string CADLinkPath = ModelPathUtils.ConvertModelPathToUserVisiblePath(cadType.GetExternalFileReference().GetAbsolutePath());
                     if (LinkPath == CADLinkPath)
                     {
@@ -238,11 +246,15 @@ namespace MyFunction
             collector = collector.OfClass(typeof(ImportInstance));
             foreach (Element Ele in collector)
             {
-                // Only the first import on the active view's level is used. The active view must
+                // Only the first linked drawing on the active view's level is used. The active view must
                 // have an associated level, because views without one give a null GenLevel.
                 if (Ele.LevelId == doc.ActiveView.GenLevel.Id)
                 {
                     var cadType = doc.GetElement(Ele.GetTypeId()) as CADLinkType;
+                    if (cadType == null || !cadType.IsExternalFileReference())
+                    {
+                        continue;
+                    }
                     LinkCADPath = ModelPathUtils.ConvertModelPathToUserVisiblePath(cadType.GetExternalFileReference().GetAbsolutePath());
                     break;
                 }
@@ -267,7 +279,7 @@ namespace MyFunction
             foreach (Element Ele in collector)
             {
                 cadType = doc.GetElement(Ele.GetTypeId()) as CADLinkType;
-                if (cadType == null)
+                if (cadType == null || !cadType.IsExternalFileReference())
                 {
                     continue;
                 }

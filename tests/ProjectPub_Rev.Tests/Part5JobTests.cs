@@ -246,17 +246,26 @@ namespace ProjectPub_Rev.Tests
             var importedType = doc.AddElement(new CADLinkType { Name = "底图.dwg" });
             var imported = doc.AddElement(new ImportInstance { TypeId = importedType.Id, LevelId = view.GenLevel.Id });
             const string path = "D:\\图纸\\三层结构.dwg";
-            doc.Link(path, new DWGImportOptions(), view, out ElementId linkId);
             var command = new ProjectPub_Rev.MatchCADCommand();
             string message = "";
             command.Run(new ExternalCommandData(uiApp), ref message);
             var window = command.Window;
             window.PathBox.Text = path;
+            window.DoOperation(1);
+            Assert.Empty(MessagesOf(() => uiApp.RunRaisedEvents()));
+            ElementId linkId = doc.Elements.OfType<ImportInstance>().Single(i => i.Id != imported.Id).Id;
 
             // The matching finds the link (no failure message, not linked again).
             window.DoOperation(7);
             Assert.Empty(MessagesOf(() => uiApp.RunRaisedEvents()));
             Assert.Equal(new[] { imported.Id, linkId }, doc.Elements.OfType<ImportInstance>().Select(i => i.Id));
+            // Hiding and removing reach the link too; the imported drawing stays.
+            window.DoOperation(6);
+            uiApp.RunRaisedEvents();
+            Assert.True(doc.GetElement(linkId).IsHidden(view));
+            window.DoOperation(2);
+            Assert.Empty(MessagesOf(() => uiApp.RunRaisedEvents()));
+            Assert.Equal(new[] { imported.Id }, doc.Elements.OfType<ImportInstance>().Select(i => i.Id));
             window.Close();
         }
         /// <summary>Runs the job, closing the message boxes it shows (a WinForms timer ticks in their modal loop); returns their texts.</summary>
