@@ -139,8 +139,12 @@ namespace MyFunction
             //加载族的方法
             MyFamilyLoadOption op = new MyFamilyLoadOption();
             FamilySymbol FamSymb = null;
-            Doc.LoadFamilySymbol(LibPath+"\\" + FamilyName + ".rfa", FamilySymbolName, op,out FamSymb);
-            if (!FamSymb.IsActive)
+            if (!Doc.LoadFamilySymbol(LibPath+"\\" + FamilyName + ".rfa", FamilySymbolName, op,out FamSymb) || FamSymb == null)
+            {
+                FamSymb = new FilteredElementCollector(Doc).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
+                    .FirstOrDefault(s => s.Family != null && s.Family.Name == FamilyName && s.Name == FamilySymbolName);
+            }
+            if (FamSymb != null && !FamSymb.IsActive)
             {
                 FamSymb.Activate();
             }
