@@ -479,11 +479,10 @@ namespace MyFunction
                                                     CMyPoint pt2 = csim.Floor_Rev[1].Plate_Rev[i].OutLineList[k].GetPoint(false);
                                                     CMyLine line1 = new CMyLine(arccenter, pt1);
                                                     CMyLine line2 = new CMyLine(arccenter, pt2);
-                                                    // Radial gap between the arc and each edge end. A
-                                                    // negative value (end outside the arc) also passes
-                                                    // the width test below.
-                                                    double d1 = arcr - MathCal.CalDist(arccenter, pt1);
-                                                    double d2 = arcr - MathCal.CalDist(arccenter, pt2);
+                                                    // Radial gap between the arc and each edge end,
+                                                    // measured the same on either side of the arc.
+                                                    double d1 = Math.Abs(arcr - MathCal.CalDist(arccenter, pt1));
+                                                    double d2 = Math.Abs(arcr - MathCal.CalDist(arccenter, pt2));
                                                     // H > 100 repeats the depth test on this beam, so
                                                     // shallow members are never treated as supporting
                                                     // beams.
