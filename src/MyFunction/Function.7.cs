@@ -514,9 +514,10 @@ namespace MyFunction
                                                     ccol.GetOutline();
 
                                                     string s = PublicFunction.First(theEle.GetParameters("计算配筋_TORBELOR")).AsString();
-                                                    // Unlike the wall branch, this string has no null
-                                                    // check. A column with no stored reinforcement
-                                                    // throws here, and at least 11 fields are needed.
+                                                    // Like the wall branch, a column with no stored
+                                                    // reinforcement gives no data to this member, and
+                                                    // at least 11 fields are needed.
+                                                    if (s == null) { continue; }
                                                     string[] strSplit = s.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                                                     // 如果第一条长边可以用，那么第二条长边一定无法用
                                                     if (MathCal.IfParallel(ccol.Line1, project_Rev.Floor_Rev[1].WallMember_Rev[k].MemRein[j].ColumnEle1.XCenL, 0.1))
@@ -569,6 +570,7 @@ namespace MyFunction
                                                     ccol.GetOutline();
 
                                                     string s = PublicFunction.First(theEle.GetParameters("计算配筋_TORBELOR")).AsString();
+                                                    if (s == null) { continue; }
                                                     string[] strSplit = s.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                                                     // 如果第一条长边可以用，那么第二条长边一定无法用
                                                     if (MathCal.IfParallel(ccol.Line1, project_Rev.Floor_Rev[1].WallMember_Rev[k].MemRein[j].ColumnEle1.XCenL, 0.1))

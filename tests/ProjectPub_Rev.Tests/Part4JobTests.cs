@@ -230,6 +230,35 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
+        public void DetailJobPassesOverAColumnWithoutComputedSteel()
+        {
+            ExternalCommandData commandData = Part2ModelTests.Project(out Document doc, WallExport());
+            doc.ParameterBindings.Insert(new Definition("子规程"), new InstanceBinding(new CategorySet()));
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(commandData, ref message));
+            foreach (Wall w in doc.Elements.OfType<Wall>())
+                w.LookupParameter("计算配筋_TORBELOR").Set("2,40,360,360,360,0.25,0.25,0.3,0.3,900,0");
+            Family(doc, "L字形_平面", "编号", "B1", "B2", "H1", "H2");
+            Family(doc, "T字形_平面", "编号", "B1", "B2", "B3", "H1", "H2", "H3");
+            Family(doc, "一字形_平面", "编号", "B", "H");
+            Family(doc, "普通墙身_平面", "宽度", "墙身编号");
+            foreach (string tag in new[] { "边缘构件编号_截面注写", "边缘构件编号_列表注写", "普通墙身编号_平面" }) Family(doc, tag, "编号", "角度", "图纸名称", "横向开", "横线长", "附注信息");
+            doc.AddElement(new ViewFamilyType { ViewFamily = ViewFamily.Drafting, Name = "绘图视图" });
+            Family(doc, "详图_图框", "编号", "标高区间", "集中标注纵筋", "集中标注箍筋");
+            Family(doc, "配筋文字_详图", "注释内容");
+            Family(doc, "墙身配筋表_表头", "列表行数");
+            Family(doc, "墙身配筋表_内容", "编号", "标高(m)", "墙厚(mm)", "水平分布筋", "垂直分布筋", "拉筋");
+            var plan = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
+            doc.ActiveView = plan;
+            Assert.Equal(Result.Succeeded, new WallMemberPlan().Run(commandData, ref message));
+            // a column of model 1 in storey 1 at (0,0), within reach of the T member (whose column point is the origin), that the mapping has given no steel yet
+            Column(doc, plan.GenLevel, 0, 0).LookupParameter("模型ID_TORBELOR").Set(1);
+
+            Assert.Equal(Result.Succeeded, new WallMemberDetail().Run(commandData, ref message));
+            Assert.Equal("0.000~3.000标高边缘构件详图", doc.Elements.OfType<ViewDrafting>().Single().Name);
+        }
+
+        [Fact]
         public void MappingJobStopsBeforeTheDataServiceWithoutAProjectOrModel()
         {
             // an unsaved project has no [ProData] folder; a saved one whose floor plan has no active model has nothing to map
