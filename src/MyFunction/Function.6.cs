@@ -90,7 +90,7 @@ namespace MyFunction
                         //只有当前活动模型相关的标高才参与计算
                         if (e.GetParameters("模型ID集_TORBELOR").First().AsString() != null)
                         {
-                            if (e.GetParameters("模型ID集_TORBELOR").First().AsString().Contains(ModelID.ToString()))
+                            if (e.GetParameters("模型ID集_TORBELOR").First().AsString().Split(',').Contains(ModelID.ToString()))
                             {
                                 // Only levels strictly above the active plan's level are kept.
                                 // After sorting, the first one is the floor directly above, used

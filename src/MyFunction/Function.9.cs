@@ -330,9 +330,9 @@ namespace MyFunction
                     {
                         if (p.AsString() != null)
                         {
-                            // The ID is matched as a substring, so ID 12 also matches a stored set
-                            // that holds 123.
-                            if (p.AsString().Contains(ModelId.ToString()))
+                            // The ID is matched against each whole item of the comma list, so ID 12
+                            // does not match a stored set that holds only 123.
+                            if (p.AsString().Split(',').Contains(ModelId.ToString()))
                             {
                                 isModelExist = true;
                                 break;

@@ -31,10 +31,10 @@ namespace MyProjectInfo
 				global::Autodesk.Revit.DB.Level level = item as global::Autodesk.Revit.DB.Level;
 				foreach (global::Autodesk.Revit.DB.Parameter parameter in level.Parameters)
 				{
-					// Only levels whose ID-set parameter contains ModelId_Rev as a substring
-					// belong to this model. The check is a plain Contains, so one ID that is a
-					// substring of another will also match.
-					if (parameter.Definition.Name == "模型ID集_TORBELOR" && parameter.AsString() != null && parameter.AsString().Contains(ModelId_Rev.ToString()))
+					// Only levels whose ID-set parameter holds ModelId_Rev as a whole item of
+					// its comma list belong to this model, so ID 12 does not match a set that
+					// holds only 123.
+					if (parameter.Definition.Name == "模型ID集_TORBELOR" && parameter.AsString() != null && parameter.AsString().Split(',').Contains(ModelId_Rev.ToString()))
 					{
 						list.Add(item as global::Autodesk.Revit.DB.Level);
 						break;

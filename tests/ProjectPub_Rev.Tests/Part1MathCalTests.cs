@@ -65,6 +65,46 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
+        public void ContainedLinesOverlapAndALineMeetsTheWallFaceItReaches()
+        {
+            // A short wall piece inside a long member line overlaps it, whichever is given first.
+            Assert.Equal(1, MathCal.IfOverlap(L(0, 0, 6000, 0), L(2000, 0, 3000, 0)));
+            Assert.Equal(1, MathCal.IfOverlap(L(2000, 0, 3000, 0), L(0, 0, 6000, 0)));
+            // Wall (0,0)-(6000,0), 200 thick: a line ending 400 short of it meets its face y = 100 when extended;
+            // a line past the wall's end meets no face.
+            var wall = new CSimWall_Rev { Stx = 0, Sty = 0, Endx = 6000, Endy = 0, B = 200 };
+            AssertPt(MathCal.GetCross(wall, L(3000, 1000, 3000, 500)), 3000, 100);
+            Assert.Null(MathCal.GetCross(wall, L(7000, 1000, 7000, -1000)));
+        }
+
+        [Fact]
+        public void DesignBeamMapsOntoOneSegmentOfABentSpan()
+        {
+            // The span bends at (4000,0) and goes up to (4000,6000); the design beam lies on its first segment.
+            var span = new CSimBeamSpan_Rev { Stx = 0, Sty = 0, Endx = 4000, Endy = 6000, B = 200, ifMultSec = true, ifBend = 1 };
+            span.beamEles.Add(new CSimBeamEle_Rev { Stx = 0, Sty = 0, Endx = 4000, Endy = 0 });
+            span.beamEles.Add(new CSimBeamEle_Rev { Stx = 4000, Sty = 0, Endx = 4000, Endy = 6000 });
+            Assert.True(MathCal.IfCanMapp(new CSimBeam_Rev { Stx = 0, Sty = 0, Endx = 4000, Endy = 0, B = 200 }, span));
+        }
+
+        [Fact]
+        public void RemovingAModelIdFromALevelKeepsTheOtherIdsWhole()
+        {
+            // Removing model 1 from "21,1,12" leaves 21 and 12 whole; removing the last model 2 leaves 12.
+            Assert.Equal("21,12", MathCal.StringDe("21,1,12", "1"));
+            Assert.Equal("12,3", MathCal.StringDe("12,3,2", "2"));
+        }
+
+        [Fact]
+        public void ALevelOfModel123IsNotModel12s()
+        {
+            var doc = new Document();
+            Level.Create(doc, 0).Add(new Parameter("模型ID集_TORBELOR")).Set("123");
+            Assert.False(Function.IfModelExist(doc, 12));
+            Assert.True(Function.IfModelExist(doc, 123));
+        }
+
+        [Fact]
         public void ArcCentreAndRadiusFromThreePoints()
         {
             // Chord 8, sagitta 2: R = (4 + 16) / 4 = 5, centre 3 below the chord.
