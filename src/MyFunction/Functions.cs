@@ -304,9 +304,10 @@ namespace MyFunction
                         }
                         else if (MathCal.IfCross(line1, ConvertToLine(modelLines[j])))
                         {
-                            // crsLines has room for two lines, so this step assumes line i crosses
-                            // at most two of the others.
-                            crsLines[cNum] = ConvertToLine(modelLines[j]);
+                            // crsLines has room for two lines, so only the first two crossings are
+                            // stored. cNum still counts every crossing.
+                            if (cNum < 2)
+                                crsLines[cNum] = ConvertToLine(modelLines[j]);
                             cNum++;
                         }
 
@@ -363,7 +364,8 @@ namespace MyFunction
                         }
                         else if (MathCal.IfCross(line1, ConvertToLine(modelLines[j])))
                         {
-                            crsLines[cNum] = ConvertToLine(modelLines[j]);
+                            if (cNum < 2)
+                                crsLines[cNum] = ConvertToLine(modelLines[j]);
                             cNum++;
                         }
 
