@@ -166,9 +166,9 @@ namespace MyMath
             double f1 = Num / Module;
             // Floor goes toward negative infinity. For Num = -250 and Module = 100, nInt is -3.
             int nInt = Convert.ToInt32(Math.Floor(Num / Module));
-            // Off-module values move one module past nInt. That rounds up for nInt >= 0, so 250
-            // with 100 gives 300. For negative nInt it moves one more module down, so -250 gives
-            // 100 * (-3 - 1) = -400. A value within 0.01 of a multiple keeps Num itself, rounded
+            // Off-module values with nInt >= 0 move one module past nInt, rounding up, so 250
+            // with 100 gives 300. For negative nInt, Floor has already moved down, so -250 gives
+            // 100 * -3 = -300. A value within 0.01 of a multiple keeps Num itself, rounded
             // by Convert.ToInt32, which uses banker's rounding.
             if (Math.Abs(f1 - nInt) > 0.01)
             {
@@ -178,7 +178,7 @@ namespace MyMath
                 }
                 else
                 {
-                    result = Module * (nInt - 1);
+                    result = Module * nInt;
                 }
             }
             else
