@@ -263,13 +263,12 @@ namespace MyMath
                                 Ang2 = GetAng(Beam2.beamEles[i].GetLine());
                                 if (Math.Abs(Ang1 - Ang2) <= EachAngle || (180 - Math.Abs(Ang1 - Ang2)) <= EachAngle)//判断角度
                                 {
-                                    // The distance and foot are measured against the whole span
-                                    // line, not the segment, even though the angle was taken from
-                                    // the segment.
-                                    if (CalDist(Beam2.GetLine(), Beam1.GetMidPt(), 0.001) <= Beam2.B)
+                                    // The distance and foot are measured against the segment
+                                    // line, the same segment the angle was taken from.
+                                    if (CalDist(Beam2.beamEles[i].GetLine(), Beam1.GetMidPt(), 0.001) <= Beam2.B)
                                     {
-                                        CMyPoint Foot = Calfoot(Beam2.GetLine(), Beam1.GetMidPt(), 0.001);
-                                        if (IfOnLine(Beam2.GetLine(), Foot, 1.0)) //垂足点在内部
+                                        CMyPoint Foot = Calfoot(Beam2.beamEles[i].GetLine(), Beam1.GetMidPt(), 0.001);
+                                        if (IfOnLine(Beam2.beamEles[i].GetLine(), Foot, 1.0)) //垂足点在内部
                                         {
                                             CanMapp = true;
                                             i = 1000;
