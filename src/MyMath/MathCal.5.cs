@@ -821,15 +821,14 @@ namespace MyMath
         }
         /// <summary>
         /// This removes one item from a comma-separated list. The first pattern that is found
-        /// decides, and Replace removes every occurrence of it. Because the plain "Str," check
-        /// comes first, removing "1" from "11,2" gives "12".
+        /// decides, and only whole items match, so removing "1" from "11,2" leaves "11,2".
         /// </summary>
         public static string StringDe(string SouStr, string Str)
         {
             string DeStr = null;
-            if (SouStr.Contains(Str + ","))
+            if (SouStr.StartsWith(Str + ",", StringComparison.Ordinal))
             {
-                DeStr = SouStr.Replace(Str + ",", "");
+                DeStr = SouStr.Substring(Str.Length + 1);
                 return DeStr;
             }
             else if (SouStr.Contains("," + Str + ","))
@@ -837,9 +836,9 @@ namespace MyMath
                 DeStr = SouStr.Replace("," + Str + ",", ",");
                 return DeStr;
             }
-            else if (SouStr.Contains("," + Str))
+            else if (SouStr.EndsWith("," + Str, StringComparison.Ordinal))
             {
-                DeStr = SouStr.Replace("," + Str, "");
+                DeStr = SouStr.Substring(0, SouStr.Length - Str.Length - 1);
                 return DeStr;
             }
             else
