@@ -157,7 +157,7 @@ namespace MyMath
                         }
                     }
 
-                    if (theFam != null)
+                    if (theFam != null && theFam.Location is LocationPoint)
                     {
                         LocationPoint thePt = theFam.Location as LocationPoint;
                         CMyPoint footPt = new CMyPoint();
