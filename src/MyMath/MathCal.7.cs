@@ -397,6 +397,7 @@ namespace MyMath
                         MemReinTrans(ref resultSimMemRein, WallMem2.MemRein[i], WallMem1.WallMemberType, WallMem2.WallMemberType);
                         resultSimMemRein.GetMemRein(WallMem1.WallMemberType, wall_001001);
                         resultSimMemRein.GetMemStirrup(WallMem1.WallMemberType, wall_001001, totalInfo);
+                        resultSimMemRein.GetMemStCont(WallMem1.WallMemberType);
 
                     }
                 }
