@@ -366,7 +366,7 @@ namespace MyMath
 
         /// <summary>
         /// The lines are first tested for being parallel, then for distance, then for containment.
-        /// It is enough for one endpoint of Line1 to lie on Line2, so segments that only touch end
+        /// It is enough for one endpoint of either line to lie on the other, so segments that only touch end
         /// to end also count. The kind of overlap is judged from Line1's direction alone.
         /// </summary>
         public static int IfOverlap(CMyLine Line1, CMyLine Line2)
@@ -379,7 +379,7 @@ namespace MyMath
                 // Line1, and it must be under 1.
                 if (CalDist(Line1, Line2, 0.001) < 1)//先判断平行，再判断距离，再判断包含
                 {
-                    if (IfOnLine(Line2, Line1.GetPoint(true)) || IfOnLine(Line2, Line1.GetPoint(false)))
+                    if (IfOnLine(Line2, Line1.GetPoint(true)) || IfOnLine(Line2, Line1.GetPoint(false)) || IfOnLine(Line1, Line2.GetPoint(true)) || IfOnLine(Line1, Line2.GetPoint(false)))
                     {
                         if (IsNumAlmostEqual(Line1.Stx, Line1.Endx, 0.01))
                         {
@@ -923,11 +923,11 @@ namespace MyMath
             CMyLine WallLine = Wall.GetLine();
             CMyLine Line1 = GetTheLine(WallLine, WallLine.GetPoint(true), Wall.B / 2, 0);
             CMyLine Line2 = GetTheLine(WallLine, WallLine.GetPoint(true), Wall.B / 2, 1);
-            if (IfCross(Line1, Line, true))
+            if (IfCross(Line, Line1, true))
             {
                 Pt1 = GetLineCross(Line1, Line);
             }
-            else if (IfCross(Line2, Line, true))
+            else if (IfCross(Line, Line2, true))
             {
                 Pt1 = GetLineCross(Line2, Line);
             }
