@@ -897,12 +897,12 @@ namespace MyProjectInfo
                         VerReinList.Add(verInfo_R);
                     }
                 }
-                // As written, the B-direction end groups add rowS1Num, while the total above
-                // counts rowS2Num on those arms.
+                // The B-direction end groups add rowS2Num, matching the total above for those
+                // arms.
                 if (VerRow_D > 0)//端部
                 {
-                    CSimVerReinInfo verInfo_D = new CSimVerReinInfo(VerRow_D * 2 + rowS1Num, VerDia_D);
-                    countNum += VerRow_D * 2 + rowS1Num;
+                    CSimVerReinInfo verInfo_D = new CSimVerReinInfo(VerRow_D * 2 + rowS2Num, VerDia_D);
+                    countNum += VerRow_D * 2 + rowS2Num;
                     bool isAdd = false;
                     foreach (var item in VerReinList)
                     {
@@ -920,8 +920,8 @@ namespace MyProjectInfo
                 }
                 if (VerRow_U > 0)//端部
                 {
-                    CSimVerReinInfo verInfo_U = new CSimVerReinInfo(VerRow_U * 2 + rowS1Num, VerDia_U);
-                    countNum += VerRow_U * 2 + rowS1Num;
+                    CSimVerReinInfo verInfo_U = new CSimVerReinInfo(VerRow_U * 2 + rowS2Num, VerDia_U);
+                    countNum += VerRow_U * 2 + rowS2Num;
                     bool isAdd = false;
                     foreach (var item in VerReinList)
                     {

@@ -115,6 +115,31 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal((5, 16, 100), (heavy.HorRow, heavy.HorDia, heavy.HorDist));
         }
 
+        // Cross member: arms H1 (L) and H3 (R) of width B2 are wall 1, arms B1 (U) and B3 (D) of width H2 are wall 2; links are the arms' cut lines.
+        private static CSimMemRein CrossRein(int[] size, double as1, double as2, int[] links, int maxDistL1, int maxDistL2)
+        {
+            var type = new CSimWallMemberType_Rev { TypeName = "十字形_平面", B1 = size[0], B2 = size[1], B3 = size[2], H1 = size[3], H2 = size[4], H3 = size[5],
+                ifLink_L = links[0], ifLink_R = links[1], ifLink_U = links[2], ifLink_D = links[3] };
+            var rein = new CSimMemRein();
+            foreach (var (ele, asv, maxDistL) in new[] { (rein.WallEle1, as1, maxDistL1), (rein.WallEle2, as2, maxDistL2) })
+            {
+                ele.IfUse = true; ele.Nfw = 2; ele.Rcw = 40; ele.Uc = 0.3; ele.Fy = 360; ele.Fyv = 360; ele.Fyw = 360;
+                ele.As = asv; ele.MaxDistL = maxDistL;
+            }
+            rein.GetMemRein(type, new WALL001001());
+            return rein;
+        }
+
+        [Fact]
+        public void CrossMemberEndGroupsTakeTheirArmsShortSideBars()
+        {
+            // B2 200 gives the H arms no bar across their width, H2 400 gives the B arms one (ceil(300/200) − 1):
+            // each B arm's end group is a pair of Φ16 rows plus that bar, each H arm's a pair of Φ18; 22 bars in all
+            var rein = CrossRein(new[] { 400, 200, 400, 400, 400, 400 }, 500, 500, new[] { 0, 0, 0, 0 }, 201, 201);
+            Assert.Equal((1, 16, 1, 16), (rein.VerRow_U, rein.VerDia_U, rein.VerRow_D, rein.VerDia_D));
+            Assert.Equal("12$14+6$16+4$18", rein.VerReinStr);
+        }
+
         private static CSimWallMember_Rev LMember(double as1)
         {
             var member = new CSimWallMember_Rev { WallMemberType = LType() };
