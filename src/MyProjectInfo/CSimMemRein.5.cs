@@ -648,10 +648,10 @@ namespace MyProjectInfo
                     }
 
                     //端柱沿B方向筛筋
-                    L = wallMemberType.B2 + wallMemberType.B3 + wallMemberType.B4;
-                    // The end-column hoop is B2 + B3 + B4 long and H1 + H2 + H3 wide. It is
+                    L = wallMemberType.B1 + wallMemberType.B2 + wallMemberType.B3;
+                    // The end-column hoop is B1 + B2 + B3 long and H2 + H3 + H4 wide. It is
                     // counted in full, in addition to the two wall hoops above.
-                    W = wallMemberType.H1 + wallMemberType.H2 + wallMemberType.H3;
+                    W = wallMemberType.H2 + wallMemberType.H3 + wallMemberType.H4;
                     // StirDia_ZU applies to this single column hoop only. All of the column's
                     // distributed bars use StirDia.
                     dia = StirDia_ZU;
@@ -685,7 +685,7 @@ namespace MyProjectInfo
                     LL = (wallMemberType.B1 / Qty_SpDist + 25 + dia);
                     Qty_LdDist = (Qty_SpDist - 1) / 2;
                     // The B1 and B3 zones put their narrow hoops and ties across W, the column
-                    // width H1 + H2 + H3.
+                    // width H2 + H3 + H4.
                     L_Sp_Net = (2.0 * (LL + ((W - 2 * cover) - dia)) + 2.0 * (Math.Max(10.0 * dia, 75) + 1.9 * dia)) * Qty_LdDist;
                     totalvol += 0.25 * Math.PI * dia * dia * L_Sp_Net;
                     Qty_IS = (Qty_SpDist - 1) % 2;

@@ -1,3 +1,4 @@
+using System;
 using MyProjectInfo;
 using Xunit;
 
@@ -79,6 +80,17 @@ namespace ProjectPub_Rev.Tests
             over.GetMemStirrup(LType(), new WALL001001(), new CSimTotalInfo_Rev());
             Assert.Equal(150, over.StirDist_H);
             Assert.Equal("箍筋配筋过大，请核对！", over.WarnInfo);
+        }
+
+        [Fact]
+        public void EndColumnHoopRunsRoundTheColumnItself()
+        {
+            // T with end column: the column is B1 + B2 + B3 = 800 by H2 + H3 + H4 = 800; its one hoop is the only bar of StirDia_ZU
+            var type = new CSimWallMemberType_Rev { TypeName = "T字形+端柱_平面", B1 = 300, B2 = 200, B3 = 300, B4 = 1000, H1 = 600, H2 = 300, H3 = 200, H4 = 300, H5 = 600 };
+            double Vol(int zu) => new CSimMemRein { StirDia = 8, StirDia_B = 8, StirDia_H = 8, StirDia_ZU = zu }.GetStirVol(type);
+            // hoop with cover 15 on each face, to the bar centre, and two hooks of max(10d, 75) + 1.9d
+            double Hoop(int d) => Math.PI / 4 * d * d * (2 * ((800 - 30 - d) + (800 - 30 - d)) + 2 * (Math.Max(10 * d, 75) + 1.9 * d));
+            Assert.Equal(Hoop(12) - Hoop(10), Vol(12) - Vol(10), 6);
         }
 
         [Theory]
