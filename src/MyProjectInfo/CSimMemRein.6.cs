@@ -491,9 +491,9 @@ namespace MyProjectInfo
                     {
                         if (Math.PI*correbarnum1*correbarnum1*0.25*num>= ColumnEle1.BAs&&Math.PI*correbarnum1*correbarnum1*0.25*(num*2-2)>=(ColumnEle1.BAs*2+ ColumnEle1.HAs*2- ColumnEle1.CorAs*4 +area_D)/2)
                         {
-                            // Dist_HL is rewritten only when num is more than the minimum plus 2,
-                            // which is a threshold different from the starting value.
-                            if (num > dist + 2)
+                            // Dist_HL is rewritten only when more bars were needed than the
+                            // starting value gave.
+                            if (num > dist + 1)
                             {
                                 Dist_HL= Convert.ToInt32(Math.Ceiling(Convert.ToDecimal((wallMemberType.H1- 2 * EdgeDist) / (num - 1))));
                                 if ((wallMemberType.H1) / (num - 1) < wall_001001.int_Num5)
@@ -2438,7 +2438,7 @@ namespace MyProjectInfo
                             }
 
                         }
-                        else if (test4 + test2 < distmin1 + distmin3)
+                        else if (test4 + test2 < distmin2 + distmin4)
                         {
                             if (distmin2 > distmin4)
                             {
@@ -2455,9 +2455,9 @@ namespace MyProjectInfo
                         }
                         else
                         {
-                            // This sets the joint rows from distmin1 and distmin3, which are the
-                            // vertical minimums.
-                            VerRow_L = 0; VerDia_L = 0; VerRow_R = 0; VerDia_R = 0; VerRow_CL = distmin1; VerRow_CR = distmin3;
+                            // This sets the joint rows from distmin2 and distmin4, which are the
+                            // horizontal minimums.
+                            VerRow_L = 0; VerDia_L = 0; VerRow_R = 0; VerDia_R = 0; VerRow_CL = distmin2; VerRow_CR = distmin4;
                         }
                     }
                     else
@@ -2467,11 +2467,11 @@ namespace MyProjectInfo
                         while (bool1)
                         {
                             // The rows are added until the two sides, with 4 joint bars, cover
-                            // twice WallEle1.As. The result in B2 comes out as shortfall minus
-                            // surplus, which is zero or negative.
+                            // twice WallEle1.As. B2 keeps half the surplus, which is zero or
+                            // positive.
                             if (Math.PI*correbarnum1*correbarnum1*0.25*(2*dist+GetAddNum(wallMemberType.B2, WallEle1.MaxdistS)*2+4) >= WallEle1.As * 2)
                             {
-                                B2= (WallEle1.As * 2 - Math.PI * correbarnum1 * correbarnum1 * 0.25 * (2 * dist + GetAddNum(wallMemberType.B2, WallEle1.MaxdistS) * 2 + 4)) / 2;
+                                B2= (Math.PI * correbarnum1 * correbarnum1 * 0.25 * (2 * dist + GetAddNum(wallMemberType.B2, WallEle1.MaxdistS) * 2 + 4) - WallEle1.As * 2) / 2;
                                 if (dist > distmin2 + distmin4)
                                 {
                                     var dist1 = 5;
@@ -2533,9 +2533,9 @@ namespace MyProjectInfo
                     {
                         if (Math.PI * correbarnum1 * correbarnum1 * 0.25 * (2 * test2 + GetAddNum(wallMemberType.B2, WallEle1.MaxdistS) + 4) >= WallEle1.As)
                         {
-                            // B2 here is WallEle1.As minus the area provided, which is zero or
-                            // negative once the test above passes.
-                            B2 = WallEle1.As - Math.PI * correbarnum1 * correbarnum1 * 0.25 * (2 * test2 + GetAddNum(wallMemberType.B2, WallEle1.MaxdistS) + 4);
+                            // B2 here is the area provided minus WallEle1.As, which is zero or
+                            // positive once the test above passes.
+                            B2 = Math.PI * correbarnum1 * correbarnum1 * 0.25 * (2 * test2 + GetAddNum(wallMemberType.B2, WallEle1.MaxdistS) + 4) - WallEle1.As;
                             if (test2 > distmin2 + distmin4)
                             {
                                 var dist = 5;
@@ -2594,7 +2594,7 @@ namespace MyProjectInfo
                     {
                         if (Math.PI * correbarnum1 * correbarnum1 * 0.25 * (2 * test2 + GetAddNum(wallMemberType.B2, WallEle1.MaxdistS) + 4) >= WallEle1.As)
                         {
-                            B2 = WallEle1.As - Math.PI * correbarnum1 * correbarnum1 * 0.25 * (2 * test2 + GetAddNum(wallMemberType.B2, WallEle1.MaxdistS) + 4);
+                            B2 = Math.PI * correbarnum1 * correbarnum1 * 0.25 * (2 * test2 + GetAddNum(wallMemberType.B2, WallEle1.MaxdistS) + 4) - WallEle1.As;
                             if (test2 > distmin2 + distmin4)
                             {
                                 var dist = 5;
@@ -2747,10 +2747,10 @@ namespace MyProjectInfo
                             var dist = 5;
                             while (dist < 200)
                             {
-                                // This spacing search divides B1 and B3 by WallEle1.MaxDistL, and
-                                // stores the result in Dist_BL against WallEle2.MaxDistL.
-                                var distmax1 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B1 / (WallEle1.MaxDistL - dist))));
-                                var distmax3 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B3 / (WallEle1.MaxDistL - dist))));
+                                // This spacing search divides B1 and B3 by WallEle2.MaxDistL, and
+                                // stores the result in Dist_BL against the same limit.
+                                var distmax1 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B1 / (WallEle2.MaxDistL - dist))));
+                                var distmax3 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B3 / (WallEle2.MaxDistL - dist))));
                                 if (distmax1 + distmax3 >= test4 + test2)
                                 {
                                     VerRow_U = 0; VerDia_U = 0; VerRow_D = 0; VerDia_D = 0;
@@ -2861,13 +2861,13 @@ namespace MyProjectInfo
                                 var dist = 5;
                                 while (dist < 200)
                                 {
-                                    var distmax1 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B1 / (WallEle1.MaxDistL - dist))));
-                                    var distmax3 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B3 / (WallEle1.MaxDistL - dist))));
+                                    var distmax1 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B1 / (WallEle2.MaxDistL - dist))));
+                                    var distmax3 = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal(wallMemberType.B3 / (WallEle2.MaxDistL - dist))));
                                     if (distmax1 + distmax3 >= test2)
                                     {
                                         VerRow_U = 0; VerDia_U = 0; VerRow_D = 0; VerDia_D = 0;
                                         VerRow_CU = distmax1; VerRow_CD = distmax3; 
-                                        Dist_BL = WallEle1.MaxDistL - dist;
+                                        Dist_BL = WallEle2.MaxDistL - dist;
                                         dist = 250;
                                     }
                                     else

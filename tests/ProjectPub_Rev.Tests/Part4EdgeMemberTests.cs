@@ -152,6 +152,24 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal("12$14+6$16+4$18", rein.VerReinStr);
         }
 
+        [Theory]
+        // H arms free, too heavy for their minimum rows (600/251 → 2, 1000/251 → 3): the 2 + 3 joint rows are those minimums
+        [InlineData(new[] { 600, 200, 600, 600, 400, 1000 }, 4000, 3000, new[] { 0, 0, 1, 1 }, 251, 201, 2, 3, 0, 0, 200, "20$16+14$32")]
+        // B arms free and heavy: their joint rows and the spacing both follow wall 2's 151 (600/146 → 4, 1000/146 → 6 at 146)
+        [InlineData(new[] { 600, 200, 1000, 600, 400, 600 }, 3000, 8000, new[] { 1, 1, 0, 0 }, 251, 151, 0, 0, 4, 6, 146, "18$14+24$32")]
+        // U arm linked, D arm heavy: the same with wall 2's 251 (1000/246 → 4, 600/246 → 2 at 246)
+        [InlineData(new[] { 1000, 200, 600, 600, 400, 600 }, 3000, 10000, new[] { 1, 1, 1, 0 }, 151, 251, 0, 0, 4, 2, 246, "18$16+16$32")]
+        // L arm linked: the spare area of the R arm's joint bars lowers the B arms' need, 4 + 4 joint rows at 146 instead of 5 + 5 at 116
+        [InlineData(new[] { 600, 200, 600, 600, 400, 600 }, 5000, 7000, new[] { 1, 0, 0, 0 }, 201, 201, 0, 2, 4, 4, 146, "14$16+24$32")]
+        // all arms free, the H arms sharing 3 + 3 joint rows: their spare area lowers the B arms' need the same way
+        [InlineData(new[] { 600, 200, 600, 600, 400, 600 }, 5000, 7000, new[] { 0, 0, 0, 0 }, 201, 201, 3, 3, 4, 4, 146, "10$16+32$32")]
+        public void CrossMemberRowsFollowEachArmsMinimumsSpacingAndSpareArea(int[] size, double as1, double as2, int[] links, int maxDistL1, int maxDistL2,
+            int rowsCL, int rowsCR, int rowsCU, int rowsCD, int distBL, string text)
+        {
+            var rein = CrossRein(size, as1, as2, links, maxDistL1, maxDistL2);
+            Assert.Equal((rowsCL, rowsCR, rowsCU, rowsCD, distBL, text), (rein.VerRow_CL, rein.VerRow_CR, rein.VerRow_CU, rein.VerRow_CD, rein.Dist_BL, rein.VerReinStr));
+        }
+
         private static CSimWallMember_Rev LMember(double as1)
         {
             var member = new CSimWallMember_Rev { WallMemberType = LType() };
