@@ -383,11 +383,12 @@ namespace MyProjectInfo
             {
                 //插板
                 int j = 0;
-                // Arrays are sized by ProIds.Count to hold every plate that is probed. j counts
-                // the used slots, so this assumes there are no more matching plates than nodes.
-                ICollection<ElementId>[] MyDelIds = new ICollection<ElementId>[ProIds.Count];
-                int[] MyInd1 = new int[ProIds.Count];
-                int[] MyInd2 = new int[ProIds.Count];
+                // Arrays are sized by the total plate count to hold every plate that is probed.
+                // j counts the used slots.
+                int PlateNum = ProIds.Sum(p => p.OverhangPlateIdList.Count);
+                ICollection<ElementId>[] MyDelIds = new ICollection<ElementId>[PlateNum];
+                int[] MyInd1 = new int[PlateNum];
+                int[] MyInd2 = new int[PlateNum];
                 Transaction TaOld = new Transaction(Doc);
                 TaOld.Start("tempDelete");
                 for (int i = 0; i < ProIds.Count; i++)
