@@ -28,6 +28,7 @@ namespace MyProjectInfo
             // i, j and n are declared outside the loops so that the match handling can force n
             // past the end of the inner loop.
             int i = 0; int j = 0; int n = 0;
+            Transaction trans = null;
             try
             { 
                 //操作之前，把BT移动一下避免影响按钮点击
@@ -42,7 +43,7 @@ namespace MyProjectInfo
 
                 // The transaction starts before the user picks. Every dimension created below
                 // belongs to this one transaction and is kept or dropped as a whole.
-                Transaction trans = new Transaction(Doc, "创建标注"); //启动事务
+                trans = new Transaction(Doc, "创建标注"); //启动事务
                 // Failure handling goes through MyFailuresPreProcessor. Rollback failures are
                 // cleared, so a failed commit is not left pending.
                 FailureHandlingOptions failOpt = trans.GetFailureHandlingOptions();//警告处理
@@ -516,7 +517,10 @@ namespace MyProjectInfo
             }
             catch   //超出返回值时，结束
             {
-                ;
+                if (trans != null && trans.GetStatus() == TransactionStatus.Started)
+                    trans.RollBack();
+                if (trans != null)
+                    trans.Dispose();
             }
 
         }
