@@ -97,8 +97,7 @@ namespace MyProjectInfo
                     else//如果是内部墙
                     {
                         // Creation from the CurveRect outline and all the parameter writes share
-                        // one empty catch. A failure at any step leaves WallElement null or partly
-                        // set up, and execution goes on to the openings.
+                        // one catch. A failure at any step is passed on to the caller.
                         try
                         {
                             // This overload builds the wall from the closed CurveRect profile,
@@ -122,6 +121,7 @@ namespace MyProjectInfo
                         }
                         catch
                         {
+                            throw;
                         }
 
                     }
@@ -289,9 +289,7 @@ namespace MyProjectInfo
                     {
                         try
                         {
-                            // On the outline path, any exception is swallowed. The caller cannot
-                            // tell a created wall from a failed one except by checking
-                            // theWall.WallElement.
+                            // On the outline path, any exception is passed on to the caller.
                             theWall.WallElement = Autodesk.Revit.DB.Wall.Create(Doc, theWall.CurveRect, WallSection[theWall.WallSec - 1].WallId, Floor[FloorNum].levelId_Rev, true, theWall.Normal);
                             theWall.WallElement.GetParameters("模型ID_TORBELOR").First().Set(ModelId_Rev);
                             theWall.WallElement.GetParameters("砼等级_TORBELOR").First().Set(theWall.Rcw.ToString());
@@ -307,6 +305,7 @@ namespace MyProjectInfo
                         }
                         catch
                         {
+                            throw;
                         }
 
                     }
