@@ -284,9 +284,10 @@ namespace MyProjectInfo
                         Column.ColumnElement.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TOP_CUT_STYLE).Set(2);
                     }
                    
-                    // This overload reloads the element but never sets the section rotation,
-                    // unlike the index-based version.
+                    // This overload reloads the element and sets the section rotation,
+                    // like the index-based version.
                     Column.ColumnElement = Doc.GetElement(Column.ColumnElement.Id);
+                    Column.ColumnElement.GetParameters("横截面旋转").First().Set(-Column.ZuAngle);
                     //创建实例后才会生成真实的族类型，
                     if (Column.ColumnElement != null)
                     {
@@ -456,6 +457,7 @@ namespace MyProjectInfo
                             // style 1, whatever its slope or height difference.
                             beam.get_Parameter(BuiltInParameter.SLANTED_COLUMN_BASE_CUT_STYLE).Set(1);
                             beam.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TOP_CUT_STYLE).Set(1);
+                            beam.GetParameters("横截面旋转").First().Set(-Floor[floorId].Column[ColumnId].ZuAngle);
                         }
 
                     }

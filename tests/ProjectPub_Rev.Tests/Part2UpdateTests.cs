@@ -135,6 +135,44 @@ namespace ProjectPub_Rev.Tests
             Assert.DoesNotContain(doc.Elements.OfType<RevisionCloud>(), c => c.OwnerViewId == s05[2].Id);
         }
 
+        // A brace at a plan angle of 30 degrees across each storey's bay, from (0,6000) at the top to (6000,0) at the foot: storey 1's
+        // is in the export the model is built from, storey 2's is added by the update. Each is a slanted column turned by the angle.
+        [Fact]
+        public void BracesAreTurnedByTheirAngle()
+        {
+            string nl = System.Environment.NewLine;
+            string export = Part2ModelTests.Export().Replace("Floor#1(3,0,0,3,", "Floor#1(3,0,0,4,")
+                .Replace("Column#1#3(7,3,1,0,0,6000,6000,3000,6000,6000,0,3,6)" + nl, "Column#1#3(7,3,1,0,0,6000,6000,3000,6000,6000,0,3,6)" + nl + "Column#1#4(8,2,1,30,1,0,6000,3000,6000,0,0,3,6)" + nl);
+            var data = Part2ModelTests.Project(out Document doc, export);
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+            File.WriteAllText(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model", export.Replace("Floor#2(3,0,0,3,", "Floor#2(3,0,0,4,")
+                .Replace("Column#2#3(11,7,1,0,0,6000,6000,6000,6000,6000,3000,3,6)" + nl, "Column#2#3(11,7,1,0,0,6000,6000,6000,6000,6000,3000,3,6)" + nl + "Column#2#4(12,6,1,30,1,0,6000,6000,6000,0,3000,3,6)" + nl), Encoding.Default);
+            Assert.Equal(Result.Succeeded, new UpdateRevitModel().Run(data, ref message));
+
+            var braces = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构柱" && e.Location is LocationCurve).ToList();
+            Assert.Equal(2, braces.Count);
+            Assert.All(braces, b => Assert.Equal(-System.Math.PI / 6, b.LookupParameter("横截面旋转").AsDouble(), 6));
+        }
+
+        // An export whose slab types are numbered from 0 (PlateType#0(...), slabs of type 0), as CreatePlate_Rev allows:
+        // the model is built, then updated to 150 thick slabs with storey 1's wall moved, so its slab is made again.
+        [Fact]
+        public void ZeroBasedSlabTypesAreCreatedAndUpdated()
+        {
+            string export = Part2ModelTests.Export().Replace("PlateType#1(1,120)", "PlateType#0(0,120)").Replace("(4,30,0,1,", "(4,30,0,0,");
+            var data = Part2ModelTests.Project(out Document doc, export);
+            doc.Elements.OfType<FloorType>().Single().FamilyName = "楼板";
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+            Assert.Equal(new[] { "h=120", "h=120" }, doc.Elements.OfType<Floor>().Select(f => f.FloorType.Name));
+
+            File.WriteAllText(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model", export.Replace("PlateType#0(0,120)", "PlateType#0(0,150)")
+                .Replace("Wall#1#1(8,5,4,1,1,0,3000,0,0,6000,3000,0,0,3000,", "Wall#1#1(8,5,4,1,1,0,3000,0,100,6000,3000,100,0,3000,"), Encoding.Default);
+            Assert.Equal(Result.Succeeded, new UpdateRevitModel().Run(data, ref message));
+            Assert.Equal(new[] { "h=150", "h=150" }, doc.Elements.OfType<Floor>().Select(f => f.FloorType.Name));
+        }
+
         // Storey 1's wall on x = 0 as a chain of four pieces, 200, 200, 300, 300 thick, whose joint C between the two
         // widths lies 25 off the line of the thin pieces (PKPM puts the joint half way between the two centre lines).
         [Theory]

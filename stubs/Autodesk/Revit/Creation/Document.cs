@@ -64,6 +64,12 @@ namespace Autodesk.Revit.Creation
             {
                 instance.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(level.Id);
                 instance.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(level.Id);
+                // A column along a curve is slanted (end-point driven, 2) and has its cross-section rotation (横截面旋转).
+                if (location is LocationCurve)
+                {
+                    instance.get_Parameter(BuiltInParameter.SLANTED_COLUMN_TYPE_PARAM).Set(2);
+                    instance.Add(new Parameter(BuiltInParameter.STRUCTURAL_BEND_DIR_ANGLE, "横截面旋转"));
+                }
             }
             else
             {

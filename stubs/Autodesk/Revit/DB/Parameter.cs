@@ -7,6 +7,8 @@ namespace Autodesk.Revit.DB
         private object value;
         public Parameter(string name, StorageType storageType = StorageType.None) { Definition = new Definition(name); StorageType = storageType; }
         public Parameter(BuiltInParameter id) : this(id.ToString()) { BuiltIn = id; }
+        /// <summary>A built-in parameter under its (Chinese) display name, found by either.</summary>
+        public Parameter(BuiltInParameter id, string name) : this(name) { BuiltIn = id; }
         public Definition Definition { get; }
         public BuiltInParameter BuiltIn { get; } = BuiltInParameter.INVALID;
         public ElementId Id => new ElementId((int)BuiltIn);
