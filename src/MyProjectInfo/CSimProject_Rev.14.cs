@@ -65,7 +65,7 @@ namespace MyProjectInfo
                         try
                         {
                             // Duplicate throws if a type with this name already exists in the
-                            // family. The catch then leaves NewSymbol null.
+                            // family. The catch then reuses the existing type of that name.
                             NewSymbol = Symbol.Duplicate(SymbolName) as FamilySymbol;
                             if (NewSymbol != null)
                             {
@@ -124,6 +124,10 @@ namespace MyProjectInfo
                         }
                         catch
                         {
+                            if (NewSymbol == null)
+                            {
+                                NewSymbol = ids2.Select(id => Doc.GetElement(id) as FamilySymbol).FirstOrDefault(s => s != null && s.Name == SymbolName);
+                            }
                         }
 
                         CSimEleCategory_Rev MyEleCategory = new CSimEleCategory_Rev();
@@ -247,6 +251,10 @@ namespace MyProjectInfo
                         }
                         catch
                         {
+                            if (NewSymbol == null)
+                            {
+                                NewSymbol = ids2.Select(id => Doc.GetElement(id) as FamilySymbol).FirstOrDefault(s => s != null && s.Name == SymbolName);
+                            }
                         }
 
                         CSimEleCategory_Rev MyEleCategory = new CSimEleCategory_Rev();
@@ -546,13 +554,14 @@ namespace MyProjectInfo
                 transaction.Commit();
             }
 
+            int IndexOffset = PlateTypeIndexOffset();
             // Floor levels are indexed from 1 to FloorNum, so Floor[0] is never visited.
             for (int i = 1; i <= FloorNum; i++)
             {
                 for (int j = 0; j < Floor[i].PlateNum; j++)
                 {
-                    // MdlPlateTypeIndex is 1-based here: index 1 maps to PlateType[0].
-                    int KK = Floor[i].Plate[j].MdlPlateTypeIndex - 1;
+                    // MdlPlateTypeIndex is 1-based unless the model uses 0-based indices.
+                    int KK = Floor[i].Plate[j].MdlPlateTypeIndex - IndexOffset;
                     if (PlateType[KK].PlateEleID == null) { continue; }
                     else
                     {
@@ -671,9 +680,9 @@ namespace MyProjectInfo
             if (!Floor[FloorNum].Plate[PlateNum].CanbeCreate) { return; }
 
             Level l_ForPlate = Doc.GetElement(Floor[FloorNum].levelId_Rev) as Level;
-            // In this overload the index is always treated as 1-based, regardless of the
-            // NeedNoOrderDel convention.
-            int Kj = Floor[FloorNum].Plate[PlateNum].MdlPlateTypeIndex - 1;
+            // The index is treated as 1-based unless the model uses 0-based indices, following
+            // the NeedNoOrderDel convention.
+            int Kj = Floor[FloorNum].Plate[PlateNum].MdlPlateTypeIndex - PlateTypeIndexOffset();
             if (Floor[FloorNum].Plate[PlateNum].MdlPlateThick == 0) { return; }
             if (PlateType[Kj].PlateEleID == null) { return; }
             FloorType Temp0 = Doc.GetElement(PlateType[Kj].PlateEleID) as FloorType;
@@ -844,6 +853,18 @@ namespace MyProjectInfo
             }
             // This disables the analytical model for both the flat and sloped paths.
             Floor[FloorNum].Plate[PlateNum].PlateElement.get_Parameter(BuiltInParameter.STRUCTURAL_ANALYTICAL_MODEL).Set(0);
+        }
+
+        private int PlateTypeIndexOffset()
+        {
+            for (int i = 1; i <= FloorNum; i++)
+            {
+                for (int j = 0; j < Floor[i].PlateNum; j++)
+                {
+                    if (Floor[i].Plate[j].MdlPlateTypeIndex < 1) { return 0; }
+                }
+            }
+            return 1;
         }
         #endregion
     }

@@ -1558,9 +1558,9 @@ namespace MyProjectInfo
 							{
 								int mdlPlateTypeIndex = Floor[k].Plate[list19[num114]].MdlPlateTypeIndex;
 								// The type change is skipped when the slab type has no element id.
-								if (PlateType[mdlPlateTypeIndex - 1].PlateEleID != null)
+								if (PlateType[mdlPlateTypeIndex - PlateTypeIndexOffset()].PlateEleID != null)
 								{
-									global::Autodesk.Revit.DB.FloorType floorType = Doc.GetElement(PlateType[mdlPlateTypeIndex - 1].PlateEleID) as global::Autodesk.Revit.DB.FloorType;
+									global::Autodesk.Revit.DB.FloorType floorType = Doc.GetElement(PlateType[mdlPlateTypeIndex - PlateTypeIndexOffset()].PlateEleID) as global::Autodesk.Revit.DB.FloorType;
 									global::Autodesk.Revit.DB.Floor floor = Floor[k].Plate[list19[num114]].PlateElement as global::Autodesk.Revit.DB.Floor;
 									floor.FloorType = floorType;
 								}
