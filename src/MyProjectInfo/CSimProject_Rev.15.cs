@@ -67,8 +67,7 @@ namespace MyProjectInfo
                 if (Math.Abs(Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].HArc)<0.1)
                 {
                     // A straight span of 50 mm or less gets no element. Its BeamSpanElement keeps
-                    // any earlier value, and the parameter and splice steps below then act on that
-                    // value.
+                    // any earlier value, and the splice step below skips it.
                     if (MathCal.CalDist(p1, p2, true) * 304.8 > 50)
                     {
                         Line line = Line.CreateBound(p1, p2);
@@ -87,9 +86,9 @@ namespace MyProjectInfo
                             Parameter lvlOffSet = Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamSpanElement.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM);
                             lvlOffSet.Set(Floor[FloorNum].levelId_Rev);
                             Parameter beamOffSet1 = Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamSpanElement.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_END0_ELEVATION);
-                            beamOffSet1.Set(stZ - Floor[FloorNum].FloorLev / 304.8);
+                            beamOffSet1.Set((stYpe == 31 ? endZ : stZ) - Floor[FloorNum].FloorLev / 304.8);
                             Parameter beamOffSet2 = Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamSpanElement.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_END1_ELEVATION);
-                            beamOffSet2.Set(endZ - Floor[FloorNum].FloorLev / 304.8);
+                            beamOffSet2.Set((stYpe == 31 ? stZ : endZ) - Floor[FloorNum].FloorLev / 304.8);
                         }
 
                     }
@@ -119,7 +118,7 @@ namespace MyProjectInfo
                 }
                 // Splice flags are written only for BeamType 2. A value of 1 means hinged and 0
                 // means fixed. Any other value clears both flags of that end.
-                if (Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamType == 2)
+                if (Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamType == 2 && (Math.Abs(Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].HArc) >= 0.1 || MathCal.CalDist(p1, p2, true) * 304.8 > 50))
                 {
                     //判断梁铰接
                     if (Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].StSplice == 1)
@@ -217,9 +216,9 @@ namespace MyProjectInfo
                         Parameter lvlOffSet = Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamSpanElement.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM);
                         lvlOffSet.Set(Floor[FloorNum].levelId_Rev);
                         Parameter beamOffSet1 = Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamSpanElement.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_END0_ELEVATION);
-                        beamOffSet1.Set(stZ - Floor[FloorNum].FloorLev / 304.8);
+                        beamOffSet1.Set(endZ - Floor[FloorNum].FloorLev / 304.8);
                         Parameter beamOffSet2 = Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamSpanElement.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_END1_ELEVATION);
-                        beamOffSet2.Set(endZ - Floor[FloorNum].FloorLev / 304.8);
+                        beamOffSet2.Set(stZ - Floor[FloorNum].FloorLev / 304.8);
                     }
                 }
                 else
@@ -234,9 +233,9 @@ namespace MyProjectInfo
                         Parameter lvlOffSet = Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamSpanElement.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM);
                         lvlOffSet.Set(Floor[FloorNum].levelId_Rev);
                         Parameter beamOffSet1 = Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamSpanElement.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_END0_ELEVATION);
-                        beamOffSet1.Set(stZ - Floor[FloorNum].FloorLev / 304.8);
+                        beamOffSet1.Set((stYpe == 2 ? endZ : stZ) - Floor[FloorNum].FloorLev / 304.8);
                         Parameter beamOffSet2 = Floor[FloorNum].BeamComp[BeamCompNum].BeamSpanList[BeamSpanNum].BeamSpanElement.get_Parameter(BuiltInParameter.STRUCTURAL_BEAM_END1_ELEVATION);
-                        beamOffSet2.Set(endZ - Floor[FloorNum].FloorLev / 304.8);
+                        beamOffSet2.Set((stYpe == 2 ? stZ : endZ) - Floor[FloorNum].FloorLev / 304.8);
                     }
                     // Every parameter named L1 receives the span's L1 converted from mm to feet.
                     // Only straight non-standard beams get this value.
