@@ -77,7 +77,7 @@ namespace MyProjectInfo
                 if (Math.Abs(beamSpan.HArc) < 0.1)
                 {
                     // Spans of 50 mm or less are skipped with no element created. BeamSpanElement
-                    // then keeps its earlier value, and the fixity step below still writes to it.
+                    // then keeps its earlier value, and the fixity step below is skipped for it.
                     if (MathCal.CalDist(ST, EN) * 304.8 > 50)
                     {
                         Autodesk.Revit.DB.Line beamLine = Autodesk.Revit.DB.Line.CreateBound(ST, EN);
@@ -111,7 +111,7 @@ namespace MyProjectInfo
                     }
                 }
                 //修改梁铰接刚接情况
-                if (beamSpan.BeamType == 2)
+                if (beamSpan.BeamType == 2 && (Math.Abs(beamSpan.HArc) >= 0.1 || MathCal.CalDist(ST, EN) * 304.8 > 50))
                 {
                     // StSplice 1 means pinned, 0 means fixed, and any other value clears both
                     // flags. The pinned and fixed flags are written as a pair so only one can be
@@ -164,9 +164,7 @@ namespace MyProjectInfo
                 double Z1 = UnitUtils.ConvertToInternalUnits(beamSpan.Stz / 1000, DisplayUnitType.DUT_METERS);
                 double X2 = UnitUtils.ConvertToInternalUnits(beamSpan.Endx / 1000, DisplayUnitType.DUT_METERS);
                 double Y2 = UnitUtils.ConvertToInternalUnits(beamSpan.Endy / 1000, DisplayUnitType.DUT_METERS);
-                // Only the end height is lowered by 0.01 m, which is 10 mm. A level beam therefore
-                // ends 10 mm lower than it starts.
-                double Z2 = UnitUtils.ConvertToInternalUnits(beamSpan.Endz / 1000 - 0.01, DisplayUnitType.DUT_METERS);
+                double Z2 = UnitUtils.ConvertToInternalUnits(beamSpan.Endz / 1000, DisplayUnitType.DUT_METERS);
                 Level Fi = Doc.GetElement(Floor[FloorNum].levelId_Rev) as Level;
                 if (!fs.IsActive)
                 {
