@@ -238,9 +238,8 @@ namespace MyProjectInfo
                                         SEnd = new XYZ(Endx, Endy, Endz);
                                     }
                                     // Spans with a rise above 0.1 in magnitude are built as arcs;
-                                    // anything smaller is treated as straight. The test reads the
-                                    // span's HArc, but the offset below reads
-                                    // Floor[i].Beam[j].HArc, which is a different object.
+                                    // anything smaller is treated as straight. The test and the
+                                    // offset below both read the span's HArc.
                                     if (Math.Abs(Floor[i].BeamComp[j].BeamSpanList[k].HArc) > 0.1)
                                     {
                                         XYZ SStartForArc = new XYZ(Stx, Sty, Stz);
@@ -254,7 +253,7 @@ namespace MyProjectInfo
                                         // dividing by 304.8. For example, a 609.6 mm rise gives a
                                         // 2 ft offset along VerDir. The Z of ForTrans is never
                                         // used, because MiddlePoint takes the midpoint's Z.
-                                        XYZ ForTrans = new XYZ(VerDir.X * Floor[i].Beam[j].HArc / 304.8, VerDir.Y * Floor[i].Beam[j].HArc / 304.8, ForGetVer.Z);
+                                        XYZ ForTrans = new XYZ(VerDir.X * Floor[i].BeamComp[j].BeamSpanList[k].HArc / 304.8, VerDir.Y * Floor[i].BeamComp[j].BeamSpanList[k].HArc / 304.8, ForGetVer.Z);
                                         // The point is moved against VerDir, so the sign of HArc
                                         // and the direction returned by GetVerticalDir together
                                         // decide which side the beam bows toward.
@@ -314,7 +313,7 @@ namespace MyProjectInfo
                                         XYZ SEndForArc = new XYZ(Endx, Endy, Endz);
                                         XYZ ForGetVer = new XYZ((Stx + Endx) / 2, (Sty + Endy) / 2, (Stz + Endz) / 2);
                                         XYZ VerDir = MathCal.GetVerticalDir(SStartForArc - SEndForArc);
-                                        XYZ ForTrans = new XYZ(VerDir.X * Floor[i].Beam[j].HArc / 304.8, VerDir.Y * Floor[i].Beam[j].HArc / 304.8, ForGetVer.Z);
+                                        XYZ ForTrans = new XYZ(VerDir.X * Floor[i].BeamComp[j].BeamSpanList[k].HArc / 304.8, VerDir.Y * Floor[i].BeamComp[j].BeamSpanList[k].HArc / 304.8, ForGetVer.Z);
                                         XYZ MiddlePoint = new XYZ(ForGetVer.X - ForTrans.X, ForGetVer.Y - ForTrans.Y, ForGetVer.Z);
                                         Arc BeamArc = Arc.Create(SEndForArc, SStartForArc, MiddlePoint);
                                         MyInstance = Doc.Create.NewFamilyInstance(BeamArc, MyBeamSec, MyLevel, Autodesk.Revit.DB.Structure.StructuralType.Beam);
@@ -392,7 +391,7 @@ namespace MyProjectInfo
                                         XYZ SEndForArc = new XYZ(Endx, Endy, Endz);
                                         XYZ ForGetVer = new XYZ((Stx + Endx) / 2, (Sty + Endy) / 2, (Stz + Endz) / 2);
                                         XYZ VerDir = MathCal.GetVerticalDir(SStartForArc - SEndForArc);
-                                        XYZ ForTrans = new XYZ(VerDir.X * Floor[i].Beam[j].HArc / 304.8, VerDir.Y * Floor[i].Beam[j].HArc / 304.8, ForGetVer.Z);
+                                        XYZ ForTrans = new XYZ(VerDir.X * Floor[i].BeamComp[j].BeamSpanList[k].HArc / 304.8, VerDir.Y * Floor[i].BeamComp[j].BeamSpanList[k].HArc / 304.8, ForGetVer.Z);
                                         XYZ MiddlePoint = new XYZ(ForGetVer.X - ForTrans.X, ForGetVer.Y - ForTrans.Y, ForGetVer.Z);
                                         Arc BeamArc = Arc.Create(SEndForArc, SStartForArc, MiddlePoint);
                                         MyInstance = Doc.Create.NewFamilyInstance(BeamArc, MyBeamSec, MyLevel, Autodesk.Revit.DB.Structure.StructuralType.Beam);
@@ -436,7 +435,7 @@ namespace MyProjectInfo
                                         XYZ SEndForArc = new XYZ(Endx, Endy, Endz);
                                         XYZ ForGetVer = new XYZ((Stx + Endx) / 2, (Sty + Endy) / 2, (Stz + Endz) / 2);
                                         XYZ VerDir = MathCal.GetVerticalDir(SStartForArc - SEndForArc);
-                                        XYZ ForTrans = new XYZ(VerDir.X * Floor[i].Beam[j].HArc / 304.8, VerDir.Y * Floor[i].Beam[j].HArc / 304.8, ForGetVer.Z);
+                                        XYZ ForTrans = new XYZ(VerDir.X * Floor[i].BeamComp[j].BeamSpanList[k].HArc / 304.8, VerDir.Y * Floor[i].BeamComp[j].BeamSpanList[k].HArc / 304.8, ForGetVer.Z);
                                         XYZ MiddlePoint = new XYZ(ForGetVer.X - ForTrans.X, ForGetVer.Y - ForTrans.Y, ForGetVer.Z);
                                         Arc BeamArc = Arc.Create(SEndForArc, SStartForArc, MiddlePoint);
                                         MyInstance = Doc.Create.NewFamilyInstance(BeamArc, MyBeamSec, MyLevel, Autodesk.Revit.DB.Structure.StructuralType.Beam);

@@ -146,6 +146,23 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(new[] { (0.0, -2000.0, 0.0, 8000.0), (6000, -2000, 6000, 8000), (-2000, 0, 8000, 0), (-2000, 6000, 8000, 6000) }, grids);
         }
 
+        // Storey 1's beam on y = 0 split at node 13 (3000,0) into two spans of one beam, and its beam on x = 6000 bowed 500 off its chord.
+        [Fact]
+        public void CreateRevitModelBowsACurvedBeamByItsOwnRise()
+        {
+            string nl = System.Environment.NewLine, results = string.Concat(new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }.Select(r => r + "(10,10,10,10,10,10,10,10,10)" + nl));
+            string export = Export()
+                .Replace("NodeNum:12", "NodeNum:13").Replace("Node#12(0,6000,6000,0,0,0,0,0)" + nl, "Node#12(0,6000,6000,0,0,0,0,0)" + nl + "Node#13(3000,0,3000,0,0,0,0,0)" + nl)
+                .Replace("Floor#1(3,0,0,3,1,1,", "Floor#1(4,0,0,3,1,1,")
+                .Replace("Beam#1#3(", "Beam#1#4(").Replace("Beam#1#2(6,7,1,0,", "Beam#1#3(6,7,1,500,")
+                .Replace("Beam#1#1(5,6,1,0,0,0,3000,6000,0,3000,", "Beam#1#1(5,13,1,0,0,0,3000,3000,0,3000,0,0,3,1)" + nl + results + "Beam#1#2(13,6,1,0,3000,0,3000,6000,0,3000,");
+            var data = Project(out Document doc, export);
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+            Curve arc = doc.Elements.OfType<FamilyInstance>().Where(e => e.Category?.Name == "结构框架").Select(b => ((LocationCurve)b.Location).Curve).Single(c => c is Arc);
+            Assert.Equal(500, System.Math.Abs(Mm(arc.Evaluate(0.5, true).X) - 6000));
+        }
+
         // The export read on its own (no Revit): rules of DataLoading_Rev on a changed copy of the two-storey export.
         private static CSimProject_Rev Read(string export, CSimModelRelateInfo relate)
         {
