@@ -386,11 +386,11 @@ namespace MyProjectInfo
                                 //墙构件两端节点
                                 if (Node[Floor[i].Wall[j].StJdNum].ZuJd == 0)
                                 {
-                                    // BeamSpanFloor is not checked here, unlike in the
-                                    // column-to-beam step, so a span index listed for another
-                                    // floor is looked up in this floor's BeamComp.
+                                    // As in the column-to-beam step, only spans on the current
+                                    // floor are used, since the BeamComp lookup is per floor.
                                     for (int k = 0; k < Node[Floor[i].Wall[j].StJdNum].BeamSpan.Count; k++)
                                     {
+                                        if (Node[Floor[i].Wall[j].StJdNum].BeamSpanFloor[k] != i) continue;
                                         try
                                         {
                                             Element WallStWall = Floor[i].Wall[j].WallElement;
@@ -422,6 +422,7 @@ namespace MyProjectInfo
                                 {
                                     for (int k = 0; k < Node[Floor[i].Wall[j].EndJdNum].BeamSpan.Count; k++)
                                     {
+                                        if (Node[Floor[i].Wall[j].EndJdNum].BeamSpanFloor[k] != i) continue;
                                         try
                                         {
                                             Element WallEndWall = Floor[i].Wall[j].WallElement;
@@ -457,6 +458,7 @@ namespace MyProjectInfo
                                     {
                                         for (int kk = 0; kk < Node[Floor[i].Wall[j].MidJdNums[k]].BeamSpan.Count; kk++)
                                         {
+                                            if (Node[Floor[i].Wall[j].MidJdNums[k]].BeamSpanFloor[kk] != i) continue;
                                             try
                                             {
                                                 Element WallMidWall = Floor[i].Wall[j].WallElement;
