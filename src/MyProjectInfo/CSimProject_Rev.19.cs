@@ -199,12 +199,11 @@ namespace MyProjectInfo
             {
                 if (Node[JdN].WallEleNum_d > 0)
                 {
-                    // The second loop starts again from the original node and steps up one floor.
-                    // Because it stops once Num exceeds FloorNum, it adds at most the single node
-                    // above the start.
+                    // The second loop starts again from the original node and steps up one floor
+                    // at a time, until Num reaches the top floor of the project.
                     Num++;
-                    // If the upper floor's element index is out of range, nothing is added, but
-                    // Num has already advanced, so the loop ends.
+                    // If the upper floor's element index is out of range, nothing is added for
+                    // that floor, and the walk goes on from the same node, as the downward one does.
                     if (Floor[Num].WallEleNum >= Node[JdN].WallEle_d[0])
                     {
                         if (Floor[Num].WallEle[Node[JdN].WallEle_d[0]].StJdNum_d == JdN)
@@ -229,7 +228,7 @@ namespace MyProjectInfo
                 {
                     If = false;
                 }
-                if (Num > FloorNum)
+                if (Num >= this.FloorNum)
                 {
                     If = false;
                 }
@@ -726,10 +725,10 @@ namespace MyProjectInfo
                                     TheMdl.CheckName = "第" + m.ToString() + "计算层，第" + n.ToString() + "柱，未找到映射对象！";
                                     TheMdl.CentPt = new XYZ(Floor[m].Column[n].Stx / 304.8, Floor[m].Column[n].Sty / 304.8, 0);
                                     TheMdl.TheCloudDist = Convert.ToInt32(Math.Max(Floor[m].Column[n].B, Floor[m].Column[n].H) / 2 / 304.8);
-                                    // views_Rev[0] must exist for this Revit level. That holds
-                                    // only if GetWholeFloorInfo_Rev found at least one view whose
-                                    // GenLevel is this level.
-                                    TheMdl.TheFloorView = Floor_Rev[k].views_Rev[0];
+                                    // The first view of this Revit level is used when
+                                    // GetWholeFloorInfo_Rev found one whose GenLevel is this
+                                    // level; otherwise no view is set.
+                                    TheMdl.TheFloorView = Floor_Rev[k].views_Rev.FirstOrDefault();
                                     MyWinPro2.GetCheckRes(TheMdl);
                                 }
                             }
