@@ -169,7 +169,7 @@ namespace MyProjectInfo
                                 DeleteWall_Rev(Doc, level.Id, ModelId);
                                 Doc.Delete(level.Id);
                             }
-                            else if (aa.AsString().Contains(ModelId.ToString()))
+                            else if (aa.AsString().Split(',').Contains(ModelId.ToString()))
                             {
                                 //多模型楼层，需保留模型ID
                                 DeleteColumn_Rev(Doc, level.Id, ModelId);
@@ -209,7 +209,7 @@ namespace MyProjectInfo
                 {
                     if (Floor_Rev[i].ModelIds != null)
                     {
-                        if (Floor_Rev[i].ModelIds.Contains(ModelId_Rev.ToString()))
+                        if (Floor_Rev[i].ModelIds.Split(',').Contains(ModelId_Rev.ToString()))
                         {
                             alike.Add(i);
                         }
@@ -235,7 +235,7 @@ namespace MyProjectInfo
                                 {
                                     if (Floor_Rev[j].FloorLev == Floor[i].FloorLev)    //在其他标高找到与之相同
                                     {
-                                        if (Floor_Rev[j].ModelIds.Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
+                                        if ((Floor_Rev[j].ModelIds ?? "").Split(',').Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
                                         {
                                             Floor_Rev[j].level_Rev.GetParameters("模型ID集_TORBELOR").First().Set(Floor_Rev[j].ModelIds + "," + ModelId_Rev.ToString());
                                             Floor[i].levelId_Rev = Floor_Rev[j].levelId_Rev;
@@ -286,7 +286,7 @@ namespace MyProjectInfo
                                 {
                                     if (Floor_Rev[j].FloorLev == Floor[i].FloorLev)    //在其他标高找到与之相同
                                     {
-                                        if (Floor_Rev[j].ModelIds.Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
+                                        if ((Floor_Rev[j].ModelIds ?? "").Split(',').Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
                                         {
                                             Floor_Rev[j].level_Rev.GetParameters("模型ID集_TORBELOR").First().Set(Floor_Rev[j].ModelIds + "," + ModelId_Rev.ToString());
                                             Floor[i].levelId_Rev = Floor_Rev[j].levelId_Rev;
@@ -332,7 +332,7 @@ namespace MyProjectInfo
                                 {
                                     if (Floor_Rev[j].FloorLev == Floor[i].FloorLev)    //在其他标高找到与之相同
                                     {
-                                        if (Floor_Rev[j].ModelIds.Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
+                                        if ((Floor_Rev[j].ModelIds ?? "").Split(',').Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
                                         {
                                             Floor_Rev[j].level_Rev.GetParameters("模型ID集_TORBELOR").First().Set(Floor_Rev[j].ModelIds + "," + ModelId_Rev.ToString());
                                             Floor[i].levelId_Rev = Floor_Rev[j].levelId_Rev;
@@ -367,7 +367,7 @@ namespace MyProjectInfo
                                 {
                                     if (Floor_Rev[j].FloorLev == Floor[i].FloorLev)    //在其他标高找到与之相同
                                     {
-                                        if (Floor_Rev[j].ModelIds.Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
+                                        if ((Floor_Rev[j].ModelIds ?? "").Split(',').Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
                                         {
                                             Floor_Rev[j].level_Rev.GetParameters("模型ID集_TORBELOR").First().Set(Floor_Rev[j].ModelIds + "," + ModelId_Rev.ToString());
                                             Floor[i].levelId_Rev = Floor_Rev[j].levelId_Rev;
@@ -405,7 +405,7 @@ namespace MyProjectInfo
                         {
                             if (Floor_Rev[j].FloorLev == Floor[i].FloorLev)    //在其他标高找到与之相同
                             {
-                                if (Floor_Rev[j].ModelIds.Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
+                                if ((Floor_Rev[j].ModelIds ?? "").Split(',').Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
                                 {
                                     Floor_Rev[j].level_Rev.GetParameters("模型ID集_TORBELOR").First().Set(Floor_Rev[j].ModelIds + "," + ModelId_Rev.ToString());
                                     Floor[i].levelId_Rev = Floor_Rev[j].levelId_Rev;
@@ -420,12 +420,13 @@ namespace MyProjectInfo
                             //先判断标高集是否有相同
                             int Sign = 0;
                             // A floor whose height repeats an earlier imported floor is skipped,
-                            // so no duplicate level is created. That floor's levelId_Rev is left
-                            // unset.
+                            // so no duplicate level is created. That floor takes the earlier
+                            // floor's level.
                             for (int j = 0; j < i; j++)
                             {
                                 if (Floor[i].FloorLev == Floor[j].FloorLev)
                                 {
+                                    Floor[i].levelId_Rev = Floor[j].levelId_Rev;
                                     Sign++;
                                 }
                             }
@@ -453,7 +454,7 @@ namespace MyProjectInfo
                                 {
                                     if (Floor_Rev[j].FloorLev == Floor[i].FloorLev)    //在其他标高找到与之相同
                                     {
-                                        if (Floor_Rev[j].ModelIds.Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
+                                        if ((Floor_Rev[j].ModelIds ?? "").Split(',').Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
                                         {
                                             Floor_Rev[j].level_Rev.GetParameters("模型ID集_TORBELOR").First().Set(Floor_Rev[j].ModelIds + "," + ModelId_Rev.ToString());
                                             Floor[i].levelId_Rev = Floor_Rev[j].levelId_Rev;
@@ -488,7 +489,7 @@ namespace MyProjectInfo
                                 {
                                     if (Floor_Rev[j].FloorLev == Floor[i].FloorLev)    //在其他标高找到与之相同
                                     {
-                                        if (Floor_Rev[j].ModelIds.Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
+                                        if ((Floor_Rev[j].ModelIds ?? "").Split(',').Contains(ModelId_Rev.ToString()) == false)    //没有标记本模型ID
                                         {
                                             Floor_Rev[j].level_Rev.GetParameters("模型ID集_TORBELOR").First().Set(Floor_Rev[j].ModelIds + "," + ModelId_Rev.ToString());
                                             Floor[i].levelId_Rev = Floor_Rev[j].levelId_Rev;

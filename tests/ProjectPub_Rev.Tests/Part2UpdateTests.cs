@@ -173,6 +173,30 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(new[] { "h=150", "h=150" }, doc.Elements.OfType<Floor>().Select(f => f.FloorType.Name));
         }
 
+        // Model 1 beside a level 4.500 of model 12, then storey 2 raised to 6500, where the user has an untagged level.
+        [Fact]
+        public void UpdateRevitModelMatchesLevelsByWholeModelIds()
+        {
+            var data = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+            var level6 = doc.Elements.OfType<Level>().Single(l => l.Name == "6.000");
+            var other = Level.Create(doc, 4500 / 304.8);
+            other.LookupParameter("模型ID集_TORBELOR").Set("12");
+            Assert.Equal(Result.Succeeded, new UpdateRevitModel().Run(data, ref message));
+            // model 12's level is not taken for model 1's storey 2: 6.000 stays with its members
+            Assert.Same(level6, doc.GetElement(level6.Id));
+            Assert.Equal(3, doc.Elements.OfType<FamilyInstance>().Count(e => e.Category?.Name == "结构柱" && e.LevelId == level6.Id));
+            Assert.Equal("12", other.LookupParameter("模型ID集_TORBELOR").AsString());
+
+            var user = Level.Create(doc, 6500 / 304.8);
+            File.WriteAllText(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model",
+                Part2ModelTests.Export().Replace("Floor#2(3,0,0,3,1,1,3000,6000)", "Floor#2(3,0,0,3,1,1,3000,6500)"), Encoding.Default);
+            Assert.Equal(Result.Succeeded, new UpdateRevitModel().Run(data, ref message));
+            // storey 2 joins the untagged level at its new height
+            Assert.Contains("1", user.LookupParameter("模型ID集_TORBELOR").AsString().Split(','));
+        }
+
         // Storey 1's wall on x = 0 as a chain of four pieces, 200, 200, 300, 300 thick, whose joint C between the two
         // widths lies 25 off the line of the thin pieces (PKPM puts the joint half way between the two centre lines).
         [Theory]
