@@ -263,7 +263,7 @@ namespace MyProjectInfo
                         Floor_Rev[FloorNum].Wall_Rev[Floor_Rev[FloorNum].WallNum_Rev].TopLevelId = ele.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).AsElementId();
                         Floor_Rev[FloorNum].Wall_Rev[Floor_Rev[FloorNum].WallNum_Rev].BaseLevelId = ele.get_Parameter(BuiltInParameter.WALL_BASE_CONSTRAINT).AsElementId();
                         // This overload stores offsets in millimetres. The all-storey overload
-                        // below stores the same values in feet.
+                        // below stores the same values in millimetres too.
                         Floor_Rev[FloorNum].Wall_Rev[Floor_Rev[FloorNum].WallNum_Rev].TopOffset = ele.get_Parameter(BuiltInParameter.WALL_TOP_OFFSET).AsDouble() * 304.8;
                         Floor_Rev[FloorNum].Wall_Rev[Floor_Rev[FloorNum].WallNum_Rev].BaseOffset = ele.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble() * 304.8;
                     }
@@ -361,10 +361,10 @@ namespace MyProjectInfo
 
                         Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].TopLevelId = ele.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).AsElementId();
                         Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].BaseLevelId = ele.get_Parameter(BuiltInParameter.WALL_BASE_CONSTRAINT).AsElementId();
-                        // These offsets are left in feet, unlike the millimetre values in the
+                        // These offsets are stored in millimetres, like the values in the
                         // single-storey overload above.
-                        Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].TopOffset = ele.get_Parameter(BuiltInParameter.WALL_TOP_OFFSET).AsDouble();
-                        Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].BaseOffset = ele.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble();
+                        Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].TopOffset = ele.get_Parameter(BuiltInParameter.WALL_TOP_OFFSET).AsDouble() * 304.8;
+                        Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].BaseOffset = ele.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble() * 304.8;
                         // The break stops the search once a match is found, so each wall goes to
                         // one storey only, even if more than one storey shares that level.
                         break;

@@ -172,9 +172,9 @@ namespace MyProjectInfo
 
                             Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].TopLevelId = rv.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).AsElementId();
                             Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].BaseLevelId = rv.get_Parameter(BuiltInParameter.WALL_BASE_CONSTRAINT).AsElementId();
-                            // Offsets are left in feet, unlike the coordinates above.
-                            Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].TopOffset = rv.get_Parameter(BuiltInParameter.WALL_TOP_OFFSET).AsDouble();
-                            Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].BaseOffset = rv.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble();
+                            // Offsets are stored in millimetres, like the coordinates above.
+                            Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].TopOffset = rv.get_Parameter(BuiltInParameter.WALL_TOP_OFFSET).AsDouble() * 304.8;
+                            Floor_Rev[i].Wall_Rev[Floor_Rev[i].WallNum_Rev].BaseOffset = rv.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble() * 304.8;
                             // Pushing i past FloorNum_Rev ends the storey loop, so a wall is
                             // recorded at most once even if two storeys shared a level id.
                             i = FloorNum_Rev + 2;
