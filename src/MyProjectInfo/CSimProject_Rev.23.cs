@@ -527,6 +527,10 @@ namespace MyProjectInfo
                         }
 
                     }
+                    if (FinishCalOutLine)
+                    {
+                        IsValidPlate = true;
+                    }
                     // l advances only for valid plates. An invalid plate's slot is reused by the
                     // next floor element, which overwrites it.
                     if (IsValidPlate)
