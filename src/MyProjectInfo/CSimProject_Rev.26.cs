@@ -182,8 +182,8 @@ namespace MyProjectInfo
 
                     EleCategory.B = Convert.ToInt32(element.GetParameters("B").First().AsDouble() * 12 * 25.4);
                     EleCategory.H = Convert.ToInt32(element.GetParameters("H").First().AsDouble() * 12 * 25.4);
-                    EleCategory.Tw = Convert.ToInt32(element.GetParameters("H").First().AsDouble() * 12 * 25.4);
-                    EleCategory.Tf = Convert.ToInt32(element.GetParameters("H").First().AsDouble() * 12 * 25.4);
+                    EleCategory.Tw = Convert.ToInt32(element.GetParameters("Tw").First().AsDouble() * 12 * 25.4);
+                    EleCategory.Tf = Convert.ToInt32(element.GetParameters("Tf").First().AsDouble() * 12 * 25.4);
 
                     ZuCategory.Add(EleCategory);
                 }
@@ -194,8 +194,8 @@ namespace MyProjectInfo
 
                     EleCategory.B = Convert.ToInt32(element.GetParameters("B").First().AsDouble() * 12 * 25.4);
                     EleCategory.H = Convert.ToInt32(element.GetParameters("H").First().AsDouble() * 12 * 25.4);
-                    EleCategory.Tw = Convert.ToInt32(element.GetParameters("H").First().AsDouble() * 12 * 25.4);
-                    EleCategory.Tf = Convert.ToInt32(element.GetParameters("H").First().AsDouble() * 12 * 25.4);
+                    EleCategory.Tw = Convert.ToInt32(element.GetParameters("Tw").First().AsDouble() * 12 * 25.4);
+                    EleCategory.Tf = Convert.ToInt32(element.GetParameters("Tf").First().AsDouble() * 12 * 25.4);
 
                     ZuCategory.Add(EleCategory);
                 }
