@@ -90,9 +90,10 @@ namespace MyProjectInfo
 					{
 						Floor_Rev[i].Wall_Rev[Jd[Temp].Wall[0]].EndJdNum = NodeNum_Rev;
 					}
-					// The upper bound is Busy.Content, which is read again after each
-					// DataDecrease. Matched entries therefore shorten the scan while it runs.
-					for (int m = 1; m <= Busy.Content; m++)
+					// The count is taken once before the loop because DataDecrease shrinks
+					// Busy.Content while it runs.
+					int busyCount = Busy.Content;
+					for (int m = 1; m <= busyCount; m++)
 					{
 						int k1 = Busy.ShowData();
 						// When two wall ends coincide, both walls are recorded on the same node
@@ -269,7 +270,7 @@ namespace MyProjectInfo
 								// and the tolerance is 100 mm.
 								for (k = 1; k < plotFloor.LevelList.Count - 1; k++)//多塔中第一塔墙的层数个数，实际层数为plotFloor.LevelList.Count-1
 								{
-									if (MathCal.IsNumAlmostEqual(lt.Elevation * 304.8, plotFloor.LevelList[k] * 1000, 100))//根据构件标高匹配层号
+									if (lt != null && MathCal.IsNumAlmostEqual(lt.Elevation * 304.8, plotFloor.LevelList[k] * 1000, 100))//根据构件标高匹配层号
 									{
 										// On a match, k is pushed beyond the bound. The loop's own
 										// k++ then leaves k at exactly Count + 3. Example: with
@@ -686,9 +687,8 @@ namespace MyProjectInfo
 					}
 					else //如果该段墙被分割了，按分割的截面建立新的数组(先排序后形成大小的顺序)
 					{
-						// Only 10 distance slots are available, so a wall with more than 10 split
-						// nodes overruns this array.
-						double[] NewArr = new double[10];
+						// One distance slot is available for each split node of the wall.
+						double[] NewArr = new double[Floor_Rev[i].Wall_Rev[j].TotalAddJd];
 						int n = Floor_Rev[i].Wall_Rev[j].TotalAddJd;
 						for (int k = 0; k < n; k++)
 						{

@@ -229,6 +229,40 @@ namespace ProjectPub_Rev.Tests
                 "详图_图框 编号=GBZ3 标高区间=0.005~3.005 集中标注纵筋=4$25 集中标注箍筋=未注明箍筋或拉筋：$10@100", "一字形_详图_边缘构件", "一字形_详图_放样", "配筋文字_详图 注释内容=一字形_平面 As:900 ρv:0.00%" }, inDetail);
         }
 
+        // The model of PlanAndDetailJobsDrawTheSameStoreysMembers with storey 1's walls added in Revit: a wall on y = 9000
+        // from x 0 to 12000 that eleven walls end on, at x = 1000, 2000 … 11000 (eleven split nodes).
+        [Fact]
+        public void PlanJobDrawsAWallThatElevenWallsEndOn()
+        {
+            ExternalCommandData commandData = Part2ModelTests.Project(out Document doc, WallExport());
+            doc.ParameterBindings.Insert(new Definition("子规程"), new InstanceBinding(new CategorySet()));
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(commandData, ref message));
+            Family(doc, "普通墙身_平面", "宽度", "墙身编号");
+            Family(doc, "L字形_平面", "编号", "B1", "B2", "H1", "H2");
+            Family(doc, "T字形_平面", "编号", "B1", "B2", "B3", "H1", "H2", "H3");
+            Family(doc, "一字形_平面", "编号", "B", "H");
+            Family(doc, "非阴影区_平面", "宽度");
+            foreach (string tag in new[] { "边缘构件编号_截面注写", "边缘构件编号_列表注写", "普通墙身编号_平面" }) Family(doc, tag, "编号", "角度", "图纸名称", "横向开", "横线长", "附注信息");
+            var plan = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
+            doc.ActiveView = plan;
+            Wall model = doc.Elements.OfType<Wall>().First();
+            void Add(double x0, double y0, double x1, double y1)
+            {
+                Wall w = Wall.Create(doc, Line.CreateBound(new XYZ(x0 / 304.8, y0 / 304.8, 0), new XYZ(x1 / 304.8, y1 / 304.8, 0)), model.WallType.Id, model.LevelId, 10, 0, false, true);
+                w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(plan.GenLevel.Id);
+                w.LookupParameter("模型ID_TORBELOR").Set(1);
+            }
+            Add(0, 9000, 12000, 9000);
+            for (int k = 1; k <= 11; k++) Add(k * 1000, 10000, k * 1000, 9000);
+
+            Assert.Equal(Result.Succeeded, new WallMemberPlan().Run(commandData, ref message));
+            // a T where each of the eleven walls meets the long one
+            var tees = doc.Elements.OfType<FamilyInstance>().Where(f => f.OwnerViewId == plan.Id && f.Symbol.Name == "T字形_平面")
+                .Select(f => ((LocationPoint)f.Location).Point * 304.8).Where(p => System.Math.Round(p.Y) == 9000).Select(p => System.Math.Round(p.X));
+            Assert.Equal(Enumerable.Range(1, 11).Select(k => k * 1000.0), tees);
+        }
+
         [Fact]
         public void DetailJobPassesOverAColumnWithoutComputedSteel()
         {
