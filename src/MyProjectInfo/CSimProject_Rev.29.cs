@@ -340,9 +340,9 @@ namespace MyProjectInfo
 
                         // Segments pointing at 180° or more, within 0.1° of 180, are reversed so
                         // that every module points into the half-plane below 180°. For example, a
-                        // segment at 270° becomes one at 90°. Node indices, coordinates and As
-                        // values are swapped together so that start and end stay consistent with
-                        // each other.
+                        // segment at 270° becomes one at 90°. Node indices, coordinates, As
+                        // values and shade lengths are swapped together so that start and end stay
+                        // consistent with each other.
                         if ((az > 180 || Math.Abs(az - 180) < 0.1))
                         {
                             int temp = Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].StJdNum;
@@ -362,6 +362,10 @@ namespace MyProjectInfo
                             double tempint = Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].StAs;
                             Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].StAs = Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].EndAs;
                             Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].EndAs = tempint;
+
+                            var tempShade = Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].StShade;
+                            Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].StShade = Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].EndShade;
+                            Floor_Rev[ifn].WallMember_Rev[i].EWallModule[j].EndShade = tempShade;
 
 
 
