@@ -175,11 +175,11 @@ namespace MyProjectInfo
                 || InBeamSpan.EndSeatType == SeatTypeEnum.OutDoorCantilever && InBeamSpan.StSeatType == SeatTypeEnum.TowSideFixed)//外悬挑和两边固定
                 InBeamSpan.PriorityNum = 9;
             else if ((InBeamSpan.StSeatType == SeatTypeEnum.InDoorCantilever && InBeamSpan.EndSeatType == SeatTypeEnum.TowSideFixed) ||
-                (InBeamSpan.StSeatType == SeatTypeEnum.TowSideFixed || InBeamSpan.EndSeatType == SeatTypeEnum.InDoorCantilever))//内悬挑和两边固定
+                (InBeamSpan.StSeatType == SeatTypeEnum.TowSideFixed && InBeamSpan.EndSeatType == SeatTypeEnum.InDoorCantilever))//内悬挑和两边固定
                 InBeamSpan.PriorityNum = 10;
 
 
-            if (InBeamSpan.StSeatType == SeatTypeEnum.InDoorCantilever && InBeamSpan.StSeatType == SeatTypeEnum.InDoorCantilever)
+            if (InBeamSpan.StSeatType == SeatTypeEnum.InDoorCantilever && InBeamSpan.EndSeatType == SeatTypeEnum.InDoorCantilever)
             {
 
                 InBeamSpan.ifLonely = true;
@@ -499,7 +499,7 @@ namespace MyProjectInfo
                                         // RigidBeam.
                                         for (int bn1 = 0; bn1 < this.Node[EndJdNum].BeamNum; bn1++)
                                         {
-                                            if (this.Node[EndJdNum].Beam[bn1] != BeamNum)
+                                            if (this.Node[EndJdNum].Beam[bn1] != BeamNum && this.Node[EndJdNum].Beam[bn1] <= this.Floor[k].BeamNum)
                                             {
                                                 //定义零部号
                                                 if (this.Floor[k].Beam[this.Node[EndJdNum].Beam[bn1]].StJdNum == EndJdNum)

@@ -211,6 +211,23 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(36000000, pro.Floor[2].Plate[0].GetPlateS(), 0);
         }
 
+        // A short beam from column node 5 ends at node 13 inside that column (its rigid zone); node 13's record lists
+        // beam 9, past floor 1's four beams. The build goes on: the short beam is left out, the six others are made.
+        [Fact]
+        public void ANodeListingABeamPastTheFloorsCountDoesNotStopTheBuild()
+        {
+            string nl = System.Environment.NewLine, results = "";
+            foreach (string r in new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }) results += r + "(10,10,10,10,10,10,10,10,10)" + nl;
+            string export = Export().Replace("NodeNum:12", "NodeNum:13")
+                .Replace("Node#12(0,6000,6000,0,0,0,0,0)", "Node#12(0,6000,6000,0,0,0,0,0)" + nl + "Node#13(200,200,3000,1,9,0,0,0,0)")
+                .Replace("Floor#1(3,", "Floor#1(4,")
+                .Replace("Beam#2#1(", "Beam#1#4(5,13,1,0,0,0,3000,200,200,3000,0,0,3,1)" + nl + results + "Beam#2#1(");
+            var data = Project(out Document doc, export);
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+            Assert.Equal(6, doc.Elements.OfType<FamilyInstance>().Count(e => e.Category?.Name == "结构框架"));
+        }
+
         [Fact]
         public void CreateRevitModelStopsWithoutProjectModelOrExport()
         {
