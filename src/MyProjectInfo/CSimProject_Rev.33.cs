@@ -86,6 +86,7 @@ namespace MyProjectInfo
                     //获取用于判断连梁连接距离的点
                     int testBeamNum = 0;
                     bool testBeamLink = false;
+                    bool testBeamPl = false;
                     double distLink = 0;
                     // WallLinkPl picks which wall end touches the column: -1 uses the end data, 1
                     // the start data, 0 checks both and takes the end that does not hold this
@@ -94,6 +95,7 @@ namespace MyProjectInfo
                     {
                         testBeamNum = Floor_Rev[FloorNum].Wall_Rev[WallNum].EndBeamNum;
                         testBeamLink = Floor_Rev[FloorNum].Wall_Rev[WallNum].EndBeamLink;
+                        testBeamPl = Floor_Rev[FloorNum].Wall_Rev[WallNum].EndBeamLinkPl;
                         // distLink is the distance from the wall end to where the wall line
                         // crosses the column outline, i.e. how far the wall reaches past the
                         // column.
@@ -105,6 +107,7 @@ namespace MyProjectInfo
                     {
                         testBeamNum = Floor_Rev[FloorNum].Wall_Rev[WallNum].StBeamNum;
                         testBeamLink = Floor_Rev[FloorNum].Wall_Rev[WallNum].StBeamLink;
+                        testBeamPl = Floor_Rev[FloorNum].Wall_Rev[WallNum].StBeamLinkPl;
                         CMyPoint pt1 = GetCross(Floor_Rev[FloorNum].Wall_Rev[WallNum].GetLine(),
                             Floor_Rev[FloorNum].Column_Rev[CaoBan], Floor_Rev[FloorNum].Wall_Rev[WallNum].GetPt(true), true);
                         distLink = CalDist(pt1, Floor_Rev[FloorNum].Wall_Rev[WallNum].GetPt(true));
@@ -115,6 +118,7 @@ namespace MyProjectInfo
                         {
                             testBeamNum = Floor_Rev[FloorNum].Wall_Rev[WallNum].EndBeamNum;
                             testBeamLink = Floor_Rev[FloorNum].Wall_Rev[WallNum].EndBeamLink;
+                            testBeamPl = Floor_Rev[FloorNum].Wall_Rev[WallNum].EndBeamLinkPl;
                             CMyPoint pt1 = GetCross(Floor_Rev[FloorNum].Wall_Rev[WallNum].GetLine(),
                                 Floor_Rev[FloorNum].Column_Rev[CaoBan], Floor_Rev[FloorNum].Wall_Rev[WallNum].GetPt(false), true);
                             distLink = CalDist(pt1, Floor_Rev[FloorNum].Wall_Rev[WallNum].GetPt(false));
@@ -123,6 +127,7 @@ namespace MyProjectInfo
                         {
                             testBeamNum = Floor_Rev[FloorNum].Wall_Rev[WallNum].StBeamNum;
                             testBeamLink = Floor_Rev[FloorNum].Wall_Rev[WallNum].StBeamLink;
+                            testBeamPl = Floor_Rev[FloorNum].Wall_Rev[WallNum].StBeamLinkPl;
                             CMyPoint pt1 = GetCross(Floor_Rev[FloorNum].Wall_Rev[WallNum].GetLine(),
                                 Floor_Rev[FloorNum].Column_Rev[CaoBan], Floor_Rev[FloorNum].Wall_Rev[WallNum].GetPt(true), true);
                             distLink = CalDist(pt1, Floor_Rev[FloorNum].Wall_Rev[WallNum].GetPt(true));
@@ -145,7 +150,7 @@ namespace MyProjectInfo
                                 L1 <= (Floor_Rev[FloorNum].BeamSpan_Rev[testBeamNum].B + Floor_Rev[FloorNum].BeamSpan_Rev[BeamSpanNum].B) / 6)
                             {//连梁判读成功
                                 GetBeamNum = testBeamNum;
-                                GetLinkLoc = testBeamLink;
+                                GetLinkLoc = testBeamPl;
                                 // Setting j past the count ends the wall loop, so WallNum still
                                 // holds the matching wall when read below.
                                 j = Floor_Rev[FloorNum].Column_Rev[CaoBan].WallList.Count + 2;
