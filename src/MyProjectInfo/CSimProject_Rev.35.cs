@@ -602,6 +602,10 @@ namespace MyProjectInfo
                                             --k;
                                         }
                                     }
+                                    else
+                                    {
+                                        tc = tc + Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList[k].Long;
+                                    }
                                 }
 
                                 // Adjacent zones with identical stirrups collapse into one; --k
@@ -685,11 +689,10 @@ namespace MyProjectInfo
                                                 int endCount = Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList.Count;
                                                 int m__1 = CMyBeamSpanStirrSubInfo.GetIndexGap(Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList[endCount - 2], Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList.Last(), beam_001001, Floor_Rev[1].BeamSpan_Rev[j]);
                                                 double l1 = 0, l2 = 0;
-                                                // The length ordering here compares the
-                                                // second-to-last zone with index 1 rather than with
-                                                // the last zone, so l1 and l2 may not be the longer
-                                                // and shorter of the pair being merged.
-                                                if (Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList[endCount - 2].Long < Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList[1].Long)
+                                                // The length ordering compares the second-to-last
+                                                // zone with the last zone, so l1 and l2 are the
+                                                // longer and shorter of the pair being merged.
+                                                if (Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList[endCount - 2].Long < Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList.Last().Long)
                                                 {
                                                     l1 = Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList.Last().Long;
                                                     l2 = Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList[endCount - 2].Long;
@@ -939,6 +942,10 @@ namespace MyProjectInfo
                                                 Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList.RemoveAt(k + 1);
                                                 --k;
                                             }
+                                        }
+                                        else
+                                        {
+                                            tc = tc + Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList[k].Long;
                                         }
                                     }
                                     for (int k = 1; k < Floor_Rev[1].BeamSpan_Rev[j].beamSpanStirrSubList.Count; ++k)
