@@ -370,7 +370,7 @@ namespace MyProjectInfo
                         {
                             if (maxDia != 0)
                             {
-                                Floor_Rev[1].BeamComp[i].DiaList.Add(beam_001001.list_Num0.FindIndex(o => o == maxDia));
+                                Floor_Rev[1].BeamComp[i].DiaList.Add(Math.Max(beam_001001.list_Num0.FindIndex(o => o == maxDia), 0));
                             }
                             else
                             {
