@@ -94,8 +94,6 @@ namespace MyProjectInfo
                             }
                             else if (Floor_Rev[1].BeamSpan_Rev[indexOfBeamSpan].StAline == 3) // 左支承边为次梁
                             {
-                                // This end-1 branch and the one at line 118 both test StZuNum, so
-                                // both ends use the start-side double-stirrup count.
                                 if (Floor_Rev[1].BeamSpan_Rev[indexOfBeamSpan].StZuNum > 0) // 有双箍
                                 {
                                     deltaWidth = Floor_Rev[1].BeamSpan_Rev[indexOfBeamSpan].topText3.firWdith + 100;
@@ -127,7 +125,7 @@ namespace MyProjectInfo
                             }
                             else if (Floor_Rev[1].BeamSpan_Rev[indexOfBeamSpan].EndAline == 3) // 右支承边为次梁
                             {
-                                if (Floor_Rev[1].BeamSpan_Rev[indexOfBeamSpan].StZuNum > 0) // 有双箍
+                                if (Floor_Rev[1].BeamSpan_Rev[indexOfBeamSpan].EndZuNum > 0) // 有双箍
                                 {
                                     deltaWidth2 = Floor_Rev[1].BeamSpan_Rev[indexOfBeamSpan].topText4.firWdith + 100;
                                 }
@@ -139,7 +137,7 @@ namespace MyProjectInfo
                             }
                             else // 右支承边为框架梁和剪力墙
                             {
-                                if (Floor_Rev[1].BeamSpan_Rev[indexOfBeamSpan].StZuNum > 0)
+                                if (Floor_Rev[1].BeamSpan_Rev[indexOfBeamSpan].EndZuNum > 0)
                                 {
                                     deltaWidth2 = gap1 + 20 + Floor_Rev[1].BeamSpan_Rev[indexOfBeamSpan].topText4.firWdith + 50;
                                 }
