@@ -188,11 +188,11 @@ namespace MyProjectInfo
 							if(inStr!=null)
                             {
 								// The type note goes into the next free slot. From three notes on
-								// it goes into slot 3 with a leading space.
+								// it goes into slot 3, after any note already there, with a leading space.
 								if(theStr.Count<3)
                                 {	Floor_Rev[1].BeamSpan_Rev[id].beamText1.theStr[theStr.Count]=inStr;		}
                                 else
-                                {	Floor_Rev[1].BeamSpan_Rev[id].beamText1.theStr[3]=" "+inStr;			}
+                                {	Floor_Rev[1].BeamSpan_Rev[id].beamText1.theStr[3]=(theStr.Count>3 ? Floor_Rev[1].BeamSpan_Rev[id].beamText1.theStr[3] : "")+" "+inStr;			}
 							}
 
 						}
