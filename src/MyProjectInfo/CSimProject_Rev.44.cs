@@ -159,8 +159,8 @@ namespace MyProjectInfo
                             { 
                                 CMyLine line12 = MyMath.MathCal.GetTheLine(line11,line11.GetPoint(true), Floor_Rev[1].BeamSpan_Rev[j6].B / 2, 0);
                                 CMyLine line13 = MyMath.MathCal.GetTheLine(line11,line11.GetPoint(true), Floor_Rev[1].BeamSpan_Rev[j6].B / 2, 1);
-                                CMyPoint pt1 = MyMath.MathCal.GetPointOnLine(line12, true, (int)Floor_Rev[1].BeamSpan_Rev[j6].beamText3.textW / 2);
-                                CMyPoint pt2 = MyMath.MathCal.GetPointOnLine(line13, true, (int)Floor_Rev[1].BeamSpan_Rev[j6].beamText3.textW / 2); ;
+                                CMyPoint pt1 = MyMath.MathCal.GetPointOnLine(line12, true, (int)Floor_Rev[1].BeamSpan_Rev[j6].beamText4.textW / 2);
+                                CMyPoint pt2 = MyMath.MathCal.GetPointOnLine(line13, true, (int)Floor_Rev[1].BeamSpan_Rev[j6].beamText4.textW / 2); ;
                                 if (ang >= 0.0 && ang <= 45.0)
                                 {
                                     if (pt1.y < pt2.y)
