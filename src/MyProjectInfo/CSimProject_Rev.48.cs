@@ -126,9 +126,15 @@ namespace MyProjectInfo
                             XYZ temp_pt3 = new XYZ(Floor[i].WallEle[WhichWallEle].Endx / 304.8, Floor[i].WallEle[WhichWallEle].Endy / 304.8, Floor[i].WallEle[WhichWallEle].Endz / 304.8);
                             XYZ temp_pt4 = new XYZ(Floor[i].WallEle[WhichWallEle].Stx / 304.8, Floor[i].WallEle[WhichWallEle].Sty / 304.8, Floor[i].WallEle[WhichWallEle].Stz / 304.8);
                             Floor[i].Wall[Floor[i].WallNum].CurveRect.Add(Line.CreateBound(temp_pt1, temp_pt2));
-                            Floor[i].Wall[Floor[i].WallNum].CurveRect.Add(Line.CreateBound(temp_pt2, temp_pt3));
+                            if (MathCal.CalDist(temp_pt2, temp_pt3) > 0.01)
+                            {
+                                Floor[i].Wall[Floor[i].WallNum].CurveRect.Add(Line.CreateBound(temp_pt2, temp_pt3));
+                            }
                             Floor[i].Wall[Floor[i].WallNum].CurveRect.Add(Line.CreateBound(temp_pt3, temp_pt4));
-                            Floor[i].Wall[Floor[i].WallNum].CurveRect.Add(Line.CreateBound(temp_pt4, temp_pt1));
+                            if (MathCal.CalDist(temp_pt4, temp_pt1) > 0.01)
+                            {
+                                Floor[i].Wall[Floor[i].WallNum].CurveRect.Add(Line.CreateBound(temp_pt4, temp_pt1));
+                            }
                             // The normal is taken perpendicular to the bottom edge, from start to
                             // end.
                             Floor[i].Wall[Floor[i].WallNum].Normal = MathCal.GetVerticalDir(temp_pt2 - temp_pt1);

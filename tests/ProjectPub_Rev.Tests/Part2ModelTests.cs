@@ -229,6 +229,18 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
+        public void CreateRevitModelBuildsAWallSlopingDownToTheStoreyBelow()
+        {
+            // storey 1's wall falls from 3000 at its start (0,6000) to 0, the level below, at its end (0,0): its outline is a triangle
+            var data = Project(out Document doc, Export().Replace("Wall#1#1(8,5,4,1,1,0,3000,0,0,6000,3000,0,0,3000,", "Wall#1#1(8,5,4,1,1,0,3000,0,0,6000,3000,0,0,0,"));
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+            Wall wall = doc.Elements.OfType<Wall>().Single(w => w.Profile != null);
+            Assert.Equal(new[] { (0.0, 6000.0, 0.0, 0.0, 0.0, 0.0), (0, 0, 0, 0, 6000, 3000), (0, 6000, 3000, 0, 6000, 0) },
+                wall.Profile.Select(c => (Mm(c.GetEndPoint(0).X), Mm(c.GetEndPoint(0).Y), Mm(c.GetEndPoint(0).Z), Mm(c.GetEndPoint(1).X), Mm(c.GetEndPoint(1).Y), Mm(c.GetEndPoint(1).Z))));
+        }
+
+        [Fact]
         public void CreateRevitModelStopsWithoutProjectModelOrExport()
         {
             string message = "";
