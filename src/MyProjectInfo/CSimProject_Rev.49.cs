@@ -675,7 +675,8 @@ namespace MyProjectInfo
                 bool JudgeCd = true;
                 for (int i = 0; i < Node[NewStJdNum].BeamNum; i++)
                 {
-                    if (Node[NewStJdNum].Beam[i] != BeamNum
+                    if (Node[NewStJdNum].BeamFloor[i] == FloorNum
+                        && Node[NewStJdNum].Beam[i] != BeamNum
                         && Node[NewStJdNum].Beam[i] != minNum
                         && BeamBox.IsIn(Node[NewStJdNum].Beam[i]) == true)
                     {

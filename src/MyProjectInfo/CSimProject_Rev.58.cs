@@ -515,7 +515,7 @@ namespace MyProjectInfo
                                     }
                                     for (int a = 0; a < Node[n].BeamNum; a++)
                                     {
-                                        if (Node[n].Beam[a] != l && Node[n].Beam[a] != r)
+                                        if (Node[n].BeamFloor[a] == i && Node[n].Beam[a] != l && Node[n].Beam[a] != r)
                                         {
                                             // Any other beam at the node at least EH high counts
                                             // as a proper support. Pushing a past BeamNum ends the
