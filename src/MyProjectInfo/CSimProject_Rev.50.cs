@@ -1272,9 +1272,9 @@ namespace MyProjectInfo
                                         tmpPt = new CMyPoint();
                                         tmpPt.x = theWallMem_Rev.EJd[l1].x;
                                         tmpPt.y = theWallMem_Rev.EJd[l1].y;
-                                        // Dwall is measured to Line4 whether the wall crosses
-                                        // Line2 or Line4.
-                                        Dwall = Math.Max(Dwall, Convert.ToInt32(MathCal.GetDist(theWallMem_Rev.Column[theWallMem_Rev.EJd[l1].ZuJd].Line4, tmpPt)));//顶墙长
+                                        // Dwall is measured to the column side that the wall
+                                        // crosses.
+                                        Dwall = Math.Max(Dwall, Convert.ToInt32(MathCal.GetDist(theWallMem_Rev.Column[theWallMem_Rev.EJd[l1].ZuJd].Line2, tmpPt)));//顶墙长
                                     }
                                     if (MathCal.IfCross(tmpSeg, theWallMem_Rev.Column[theWallMem_Rev.EJd[l1].ZuJd].Line4))
                                     {
