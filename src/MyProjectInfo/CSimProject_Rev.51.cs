@@ -147,8 +147,9 @@ namespace MyProjectInfo
                             }
                             if (parameter.Definition.Name == "编号")
                             {
-                                // MemberName stays unset if the instance has no parameter named
-                                // 编号. The Contains test below relies on it being set.
+                                // MemberName keeps its default YBZxx if the instance has no
+                                // parameter named 编号, and is null if that parameter is empty.
+                                // The Contains test below treats a null name as not YBZ.
                                 Floor_Rev[1].WallMember_Rev[Floor_Rev[1].WallMemberNum_Rev].MemberName = parameter.AsString();
                             }
                         }
@@ -161,7 +162,7 @@ namespace MyProjectInfo
                         //获取角度
                         Floor_Rev[1].WallMember_Rev[Floor_Rev[1].WallMemberNum_Rev].WallMemberType.TheAng = theLoc.Rotation;
                         //判断编号中是否带Y
-                        if (Floor_Rev[1].WallMember_Rev[Floor_Rev[1].WallMemberNum_Rev].MemberName.Contains("YBZ"))
+                        if (Floor_Rev[1].WallMember_Rev[Floor_Rev[1].WallMemberNum_Rev].MemberName != null && Floor_Rev[1].WallMember_Rev[Floor_Rev[1].WallMemberNum_Rev].MemberName.Contains("YBZ"))
                         {
                             Floor_Rev[1].WallMember_Rev[Floor_Rev[1].WallMemberNum_Rev].YorG = 1;
                         }

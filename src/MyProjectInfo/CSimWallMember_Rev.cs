@@ -332,13 +332,13 @@ namespace MyProjectInfo
         /// </summary>
         public void GetMemberName()  //得到构件Name
         {
-            if (MemberName.Contains("GBZ"))
+            if (MemberName != null && MemberName.Contains("GBZ"))
             {
                 // Num_Sec is treated as starting at 1, so the letter call gets Num_Sec - 1. The
                 // default name "YBZxx" contains YBZ, so it is rewritten too.
                 MemberName = "GBZ" + Num_Fir.ToString() + MyFunction.Function.NumToLetter(Num_Sec - 1, false);
             }
-            else if (MemberName.Contains("YBZ"))
+            else if (MemberName != null && MemberName.Contains("YBZ"))
             {
                 MemberName = "YBZ" + Num_Fir.ToString() + MyFunction.Function.NumToLetter(Num_Sec - 1, false);
             }

@@ -130,6 +130,21 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
+        public void DetailReadsAndNamesAMemberWithAnEmptyMark()
+        {
+            // the detail job reads the plan's members and later renames them: one whose 编号 is empty is a GBZ and keeps no name
+            ExternalCommandData commandData = Session(out Document doc, out Level top);
+            FamilyInstance marked = Member(doc, "L字形_平面", 200, 400, 0, "YBZ1"), unmarked = Member(doc, "L字形_平面", 200, 400, 0, null);
+            marked.OwnerViewId = unmarked.OwnerViewId = doc.ActiveView.Id;
+            var project = new CSimProject_Rev(commandData);
+            project.GetTheFloorInfo_Rev(doc, doc.ActiveView.Name);
+            project.GetWallMemberInfor_Rev(doc);
+            var members = project.Floor_Rev[1].WallMember_Rev.Skip(1).ToList();
+            members.ForEach(m => m.GetMemberName());
+            Assert.Equal(new[] { ("YBZ0", 1), (null, 0) }, members.Select(m => (m.MemberName, m.YorG)));
+        }
+
+        [Fact]
         public void StirrupLoftPlacesTheLoftOfThePickedDetail()
         {
             ExternalCommandData commandData = Session(out Document doc, out Level top);
