@@ -897,14 +897,16 @@ namespace MyProjectInfo
                                 // example, with three 6000 mm tables, x reaches 18000 mm. A fourth
                                 // would end at 24000 mm, past the 20000 mm limit, so it wraps.
                                 BasePt.x = BasePt.x + Floor_Rev[FloorNo].WallMember_Rev[Floor_Rev[FloorNo].OutList[j]].TableWidth / 304.8;//布置下一个之前移，若下一个截面放不下则换行
-                                // The last member of a floor never wraps here, so the next floor's
-                                // first table starts on the same row if it fits.
-                                if (j < Floor_Rev[FloorNo].OutList.Count - 1)
+                                // After the last member of a floor, the next floor's first table
+                                // starts on the same row if it fits.
+                                double NextWidth = NextTableWidth(FloorNo, j, jj, theList.Count);
+                                if (NextWidth >= 0)
                                 {
-                                    // A wrap is decided by whether the next member's width fits,
-                                    // not by whether it will be shown. The check compares feet
+                                    // A wrap is decided by whether the next table's width fits: a
+                                    // later shown entry of this member, else the next member,
+                                    // whether or not it will be shown. The check compares feet
                                     // with feet.
-                                    if (BasePt.x + Floor_Rev[FloorNo].WallMember_Rev[Floor_Rev[FloorNo].OutList[j + 1]].TableWidth / 304.8 > DrawTableBase / 304.8)
+                                    if (BasePt.x + NextWidth / 304.8 > DrawTableBase / 304.8)
                                     {
                                         BasePt.x = 0;
                                         // Each row drops by the height of the table that ended it
@@ -932,6 +934,26 @@ namespace MyProjectInfo
                     }
                 }
             }
+        }
+
+        // Width in millimetres of the table drawn after entry jj of member j: a later shown entry
+        // of the same member, else the next member of this floor, else the first member of a
+        // following floor. Returns -1 when nothing follows.
+        private double NextTableWidth(int FloorNo, int j, int jj, int ReinCount)
+        {
+            for (int r = jj + 1; r < ReinCount; r++)
+            {
+                if (Floor_Rev[FloorNo].WallMember_Rev[Floor_Rev[FloorNo].OutList[j]].MemRein[r].ShowOrNo == 1)
+                    return Floor_Rev[FloorNo].WallMember_Rev[Floor_Rev[FloorNo].OutList[j]].TableWidth;
+            }
+            if (j < Floor_Rev[FloorNo].OutList.Count - 1)
+                return Floor_Rev[FloorNo].WallMember_Rev[Floor_Rev[FloorNo].OutList[j + 1]].TableWidth;
+            for (int f = FloorNo + 1; f <= FloorNum_Rev; f++)
+            {
+                if (Floor_Rev[f].OutList.Count > 0)
+                    return Floor_Rev[f].WallMember_Rev[Floor_Rev[f].OutList[0]].TableWidth;
+            }
+            return -1;
         }
 
 
