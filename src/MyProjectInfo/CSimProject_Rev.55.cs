@@ -181,7 +181,7 @@ namespace MyProjectInfo
                     // Only errors without an element id are tied to a floor view, using the first
                     // view of that floor. Errors outside the floor range keep their view
                     // unchanged.
-                    if (ImportErrorInfo[i].FloorNum > 0 && ImportErrorInfo[i].FloorNum <= Floor_Rev.Length)
+                    if (ImportErrorInfo[i].FloorNum > 0 && ImportErrorInfo[i].FloorNum < Floor_Rev.Length)
                     {
                         ImportErrorInfo[i].TheEleView = Floor_Rev[ImportErrorInfo[i].FloorNum].views_Rev[0];
                     }
@@ -195,7 +195,7 @@ namespace MyProjectInfo
             {
                 if (ErrorList[i].IsHasEleId == false)
                 {
-                    if (ErrorList[i].FloorNum > 0 && ErrorList[i].FloorNum <= Floor_Rev.Length)
+                    if (ErrorList[i].FloorNum > 0 && ErrorList[i].FloorNum < Floor_Rev.Length)
                     {
                         ErrorList[i].TheEleView = Floor_Rev[ErrorList[i].FloorNum].views_Rev[0];
                     }
