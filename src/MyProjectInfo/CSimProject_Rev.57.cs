@@ -250,7 +250,6 @@ namespace MyProjectInfo
                     PubMathMethod.SwapEach<int>(ref OnePlate.PlateNodeID[j], ref OnePlate.PlateNodeID[Order[j]]);
                     PubMathMethod.SwapEach<bool>(ref OnePlate.IsBeamNode[j], ref OnePlate.IsBeamNode[Order[j]]);
                     PubMathMethod.SwapEach<bool>(ref OnePlate.IsWallNode[j], ref OnePlate.IsWallNode[Order[j]]);
-                    PubMathMethod.SwapEach<bool>(ref OnePlate.IsWallNode[j], ref OnePlate.IsWallNode[Order[j]]);
                 }
 
             }

@@ -163,6 +163,21 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(500, System.Math.Abs(Mm(arc.Evaluate(0.5, true).X) - 6000));
         }
 
+        // Floor 1's slab lists its corners out of order (5, 6, 8, 7); they are reordered along the beams and the wall,
+        // so each storey's slab gets its four edges and its beams and wall carry it.
+        [Fact]
+        public void ASlabWithItsCornersOutOfOrderGetsItsOutline()
+        {
+            string export = Export().Replace("Plate#1#1(4,30,0,1,5,6,7,8,0,0,3000,6000,0,3000,6000,6000,3000,0,6000,3000)",
+                                             "Plate#1#1(4,30,0,1,5,6,8,7,0,0,3000,6000,0,3000,0,6000,3000,6000,6000,3000)");
+            var data = Project(out Document doc, export);
+            string message = "";
+            Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
+            Assert.Equal(new[] { "3.000", "6.000" }, doc.Elements.OfType<Floor>().Select(f => doc.GetElement(f.LevelId).Name));
+            Assert.All(doc.Elements.OfType<Floor>(), f => Assert.Equal(4, f.get_Geometry(new Options()).OfType<Solid>().SelectMany(g => g.Faces).SelectMany(g => g.EdgeLoops).Sum(l => l.Size)));
+            Assert.All(doc.Elements.Where(e => e is Wall || (e as FamilyInstance)?.Category?.Name == "结构框架"), e => Assert.NotEmpty(e.LookupParameter("关联楼板_TORBELOR").AsString()));
+        }
+
         // The export read on its own (no Revit): rules of DataLoading_Rev on a changed copy of the two-storey export.
         private static CSimProject_Rev Read(string export, CSimModelRelateInfo relate)
         {
