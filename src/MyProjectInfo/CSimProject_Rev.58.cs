@@ -249,6 +249,13 @@ namespace MyProjectInfo
                             }
                             else
                             {
+                                if (Floor[lO1].Wall[lO2].SimpWalls.Count == 0)
+                                {
+                                    CMySimpWall neS = new CMySimpWall();
+                                    neS.WallType = 3;
+                                    neS.endPt = Floor[lO1].Wall[lO2].ShadowPts.First();
+                                    Floor[lO1].Wall[lO2].SimpWalls.Add(neS);
+                                }
                                 Floor[lO1].Wall[lO2].SimpWalls.First().stPt = stPt;
                             }
                             if (MathCal.CalDist(endPt, Floor[lO1].Wall[lO2].ShadowPts.Last()) > totalL)
