@@ -26,6 +26,7 @@ namespace MyProjectInfo
             FilteredElementCollector collector = new FilteredElementCollector(Doc);
             List<Element> TemplateView = new List<Element>();
             ElementId TemplateId = null;
+            bool levelsCommitted = false;
             IList<Element> elements = collector.OfClass(typeof(ViewPlan)).ToElements();
             // The template is looked up by view name. If no plan view has that name, TemplateId
             // stays null.
@@ -210,6 +211,7 @@ namespace MyProjectInfo
                     }
 
                     transaction_Level.Commit();
+                    levelsCommitted = true;
                 }
                 // The template is applied in a second transaction, only after every level and view
                 // has been committed by the first.
@@ -247,9 +249,17 @@ namespace MyProjectInfo
             }
             catch (Exception ex)
             {
-                // Every failure is reported as a duplicate level name, whatever its actual cause.
+                // Every failure is reported with its own message.
                 ex.ToString();
-                MessageBox.Show("请检查标高是否命名重复！");
+                if (!levelsCommitted)
+                {
+                    for (int i = 0; i <= FloorNum; i++)
+                    {
+                        Floor[i].levelId_Rev = null;
+                        Floor[i].views_Rev.Clear();
+                    }
+                }
+                MessageBox.Show(ex.Message);
             }
 
 
@@ -661,9 +671,9 @@ namespace MyProjectInfo
 
                             int TempNum = 0;
 
-                            while (TempNum < SeedList.Content)
+                            while (TempNum < SeedList.Content || FlagForFure == false)
                             {
-                                int SeedNum = SeedList.Get();
+                                int SeedNum = FlagForFure ? SeedList.Get() : 0;
 
                                 if (FlagForFure == true)
                                 {
@@ -731,7 +741,7 @@ namespace MyProjectInfo
                                             Floor_Rev[FloorNum].Wall_Rev[FlipList[n]].DimLineIndex = 1;
                                         }
                                     }
-
+                                    break;
                                 }
 
                             }
