@@ -453,10 +453,11 @@ namespace MyProjectInfo
                                     // and the end is unchanged.
                                     int MaxWid = 0;
                                     int MaxBeam = -1;
-                                    // All beams at the node are scanned without a floor check.
-                                    // They are indexed into Floor[i].Beam as they stand.
+                                    // All beams at the node are scanned, but only entries recorded
+                                    // for this floor are indexed into Floor[i].Beam.
                                     for (int k = 0; k < Node[JNum].BeamNum; k++)
                                     {
+                                        if (Node[JNum].BeamFloor[k] != i) continue;
                                         MyClass.CMyLine Line = Floor[i].Beam[Node[JNum].Beam[k]].GetLine();
                                         if (MyMath.MathCal.IfVertical(AxisLine, Line))
                                         {
@@ -490,6 +491,7 @@ namespace MyProjectInfo
                                     int MaxBeam = -1;
                                     for (int k = 0; k < Node[JNum].BeamNum; k++)
                                     {
+                                        if (Node[JNum].BeamFloor[k] != i) continue;
                                         MyClass.CMyLine Line = Floor[i].Beam[Node[JNum].Beam[k]].GetLine();
                                         if (MyMath.MathCal.IfVertical(AxisLine, Line))
                                         {
@@ -534,10 +536,11 @@ namespace MyProjectInfo
                                 int wd = 0;
                                 List<int> indList = new List<int>();
                                 int w = Floor[i].BeamComp[j].BeamSpanList[y].BeamList[k];
-                                // Plate entries at the nodes are not filtered by floor here, while
-                                // the link methods below do filter them.
+                                // Plate entries at the nodes are filtered by floor here, as in
+                                // the link methods below.
                                 for (int z = 0; z < Node[Floor[i].Beam[w].StJdNum].PlateNum; z++)
                                 {
+                                    if (Node[Floor[i].Beam[w].StJdNum].FloorIndex[z] != i) continue;
                                     if (Floor[i].Plate[Node[Floor[i].Beam[w].StJdNum].PlateIndex[z]].CanbeCreate == true && Floor[i].Plate[Node[Floor[i].Beam[w].StJdNum].PlateIndex[z]].MdlPlateThick != 0)
                                     {
                                         // A plate already seen at the start node and found again
@@ -556,6 +559,7 @@ namespace MyProjectInfo
                                 }
                                 for (int z = 0; z < Node[Floor[i].Beam[w].EndJdNum].PlateNum; z++)
                                 {
+                                    if (Node[Floor[i].Beam[w].EndJdNum].FloorIndex[z] != i) continue;
                                     if (Floor[i].Plate[Node[Floor[i].Beam[w].EndJdNum].PlateIndex[z]].CanbeCreate == true && Floor[i].Plate[Node[Floor[i].Beam[w].EndJdNum].PlateIndex[z]].MdlPlateThick != 0)
                                     {
                                         if (indList.Contains(Node[Floor[i].Beam[w].EndJdNum].PlateIndex[z]))
