@@ -525,9 +525,9 @@ namespace MyProjectInfo
                             Floor_Rev[1].BeamSpan_Rev[kk].AddStirr_Old = new List<MyClass.CMyBeamSpanAddStirrInfo>();
                             string[] ss = Floor_Rev[1].BeamSpan_Rev[kk].AddStirrUniqueId.Split(new char[] { '/', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
                             // n1 comes from the stored string, and ss[m] is read for each m up to
-                            // n1.
+                            // n1 that the array actually holds.
                             int n1 = Convert.ToInt32(ss[0]);
-                            for (int m = 1; m <= n1; m++)
+                            for (int m = 1; m <= n1 && m < ss.Length; m++)
                             {
                                 var element = doc.GetElement(ss[m]) as FamilyInstance;
                                 if (element != null)
