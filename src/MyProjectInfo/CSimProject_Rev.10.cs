@@ -61,7 +61,7 @@ namespace MyProjectInfo
                 IList<Element> dimensionTypeList = dimensionCollector.OfClass(typeof(DimensionType)).ToElements();
                 DimensionType dimensionType = null;
                 // If several types are named "DIM_25", the last one found wins. If none exists,
-                // dimensionType stays null and that null is assigned to every new dimension.
+                // dimensionType stays null and every new dimension keeps its default type.
                 foreach (Element ele in dimensionTypeList)
                 {
                     DimensionType dimtype = ele as DimensionType;
@@ -141,7 +141,7 @@ namespace MyProjectInfo
                                             XYZ p2 = new XYZ(x+1, y, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             Autodesk.Revit.DB.Dimension newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             // adjustDimension is called after the type is set, so
                                             // it works on the final style.
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
@@ -170,7 +170,7 @@ namespace MyProjectInfo
                                             p2 = new XYZ(x , y  -1, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
                                         }
                                         if (Floor_Rev[1].WallMember_Rev[i].WallMemberType.TypeName == "T字形_平面") //T字型左、右墙标注
@@ -197,7 +197,7 @@ namespace MyProjectInfo
                                             XYZ p2 = new XYZ(x+1, y , z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             Autodesk.Revit.DB.Dimension newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
 
                                             offset = 0;
@@ -220,7 +220,7 @@ namespace MyProjectInfo
                                             p2 = new XYZ(x , y  -1, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
                                         }
                                         if (Floor_Rev[1].WallMember_Rev[i].WallMemberType.TypeName == "Z字形_平面"
@@ -245,7 +245,7 @@ namespace MyProjectInfo
                                             XYZ p2 = new XYZ(x + 1, y, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             Autodesk.Revit.DB.Dimension newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
 
                                             offset = 0;
@@ -264,7 +264,7 @@ namespace MyProjectInfo
                                             p2 = new XYZ(x , y - 1, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
                                         }
                                         if (Floor_Rev[1].WallMember_Rev[i].WallMemberType.TypeName == "类F字形_平面"
@@ -290,7 +290,7 @@ namespace MyProjectInfo
                                             XYZ p2 = new XYZ(x + 1, y, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             Autodesk.Revit.DB.Dimension newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
 
                                             offset = 0;
@@ -309,7 +309,7 @@ namespace MyProjectInfo
                                             p2 = new XYZ(x , y - 1, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
                                         }
                                         if (Floor_Rev[1].WallMember_Rev[i].WallMemberType.TypeName == "F字形_平面"
@@ -341,7 +341,7 @@ namespace MyProjectInfo
                                             XYZ p2 = new XYZ(x + 1, y, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             Autodesk.Revit.DB.Dimension newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
 
                                             offset = 0;
@@ -360,7 +360,7 @@ namespace MyProjectInfo
                                             p2 = new XYZ(x , y  -1, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
                                         }
                                         if (Floor_Rev[1].WallMember_Rev[i].WallMemberType.TypeName == "十字形_平面") //十字型生成到这边
@@ -382,7 +382,7 @@ namespace MyProjectInfo
                                             XYZ p2 = new XYZ(x + 1, y, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             Autodesk.Revit.DB.Dimension newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
 
                                             offset = 0;
@@ -401,7 +401,7 @@ namespace MyProjectInfo
                                             p2 = new XYZ(x , y  -1, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
                                         }
                                         if (Floor_Rev[1].WallMember_Rev[i].WallMemberType.TypeName == "T字形+端柱_平面") //T字型+端柱生成到这边
@@ -435,7 +435,7 @@ namespace MyProjectInfo
                                             XYZ p2 = new XYZ(x + 1, y , z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             Autodesk.Revit.DB.Dimension newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
 
                                             offset = 0;
@@ -459,7 +459,7 @@ namespace MyProjectInfo
                                             p2 = new XYZ(x , y  -1, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
                                         }
                                         if (Floor_Rev[1].WallMember_Rev[i].WallMemberType.TypeName == "一字形_平面") //一字型生成到这边
@@ -480,7 +480,7 @@ namespace MyProjectInfo
                                             XYZ p2 = new XYZ(x+1, y, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             Autodesk.Revit.DB.Dimension newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
 
                                             offset = 0;
@@ -499,7 +499,7 @@ namespace MyProjectInfo
                                             p2 = new XYZ(x  , y - 1, z);
                                             line = Autodesk.Revit.DB.Line.CreateBound(p1, p2);
                                             newDimension = Doc.Create.NewDimension(Doc.ActiveView, line, Refs);
-                                            newDimension.DimensionType = dimensionType;
+                                            if (dimensionType != null) newDimension.DimensionType = dimensionType;
                                             MyMath.MathCal.adjustDimension(Doc, newDimension, Doc.ActiveView);
                                         }
                                         // Setting n past MemberRefer.Count ends the inner search

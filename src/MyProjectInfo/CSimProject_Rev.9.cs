@@ -86,7 +86,7 @@ namespace MyProjectInfo
                 return;
             }
             // The last DimensionType named "DIM_100" wins. If none exists, symbol stays null and
-            // is still assigned to the wall dimension below.
+            // the wall dimension below keeps its default type.
             FilteredElementCollector collector = new FilteredElementCollector(Doc);
             list = collector.OfClass(typeof(DimensionType)).ToElements();
             DimensionType symbol = null;
@@ -705,7 +705,10 @@ namespace MyProjectInfo
                         transaction.SetFailureHandlingOptions(failureHandlingOptions);
                         transaction.Start();
                         dimension = Doc.Create.NewDimension(Doc.ActiveView, line, refArray);
-                        dimension.DimensionType = symbol;
+                        if (symbol != null)
+                        {
+                            dimension.DimensionType = symbol;
+                        }
                         // Failures while adjusting are swallowed, so the dimension is still
                         // committed unadjusted.
                         try
