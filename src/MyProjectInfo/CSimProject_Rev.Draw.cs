@@ -43,7 +43,7 @@ namespace MyProjectInfo
 						FamilyInstance gussetElement;
 						LocationPoint pt;
 						// 一个构件
-						if (Floor_Rev[1].BeamComp[i].IfDraw && Floor_Rev[1].BeamComp[i].MergeTo == 0)
+						if (Floor_Rev[k].BeamComp[i].IfDraw && Floor_Rev[k].BeamComp[i].MergeTo == 0)
 						{
 
 							// Spans are visited in the component's BeamSpanIndexList order, and
@@ -586,7 +586,7 @@ namespace MyProjectInfo
 						}
 
 						// 梁截面
-						if (Floor_Rev[1].BeamComp[i].IfDraw)
+						if (Floor_Rev[k].BeamComp[i].IfDraw)
 						{
 
 							// 梁截面
@@ -779,7 +779,7 @@ namespace MyProjectInfo
 					// UniqueIds from neighbouring spans already exist when they are linked.
 					for (int i =1;i<=Floor_Rev[k].BeamCompNum;i++)
 					{
-						if (Floor_Rev[1].BeamComp[i].IfDraw)
+						if (Floor_Rev[k].BeamComp[i].IfDraw)
 						{
 							//支座负筋尺寸线
 							for (int l = 0; l < Floor_Rev[k].BeamComp[i].BeamSeatList.Count; l++)
@@ -820,7 +820,7 @@ namespace MyProjectInfo
 								str += Floor_Rev[k].BeamSpan_Rev[num].beamText2.UniqueId + ",";
 								str += Floor_Rev[k].BeamSpan_Rev[num].beamText3.UniqueId + ",";
 								str += Floor_Rev[k].BeamSpan_Rev[num].beamText4.UniqueId + ",";
-								str += Floor_Rev[1].BeamComp[i].BeamText.UniqueId + ",";
+								str += Floor_Rev[k].BeamComp[i].BeamText.UniqueId + ",";
 								str += Floor_Rev[k].BeamSpan_Rev[num].SubStriiUniqueId + ",";
 								str += Floor_Rev[k].BeamSpan_Rev[num].AddStirrUniqueId;
 								if (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == false)
