@@ -222,7 +222,7 @@ namespace MyFunction
             if (detailCurves.Count > 0)
             {
                 ICollection<ElementId> eleId = detailCurves[0].GetLineStyleIds();
-                Element roomElement = null;
+                Element roomElement = detailCurves[0].LineStyle;
                 foreach (ElementId id in eleId)
                 {
                     Element ele = Doc.GetElement(id);
@@ -306,7 +306,7 @@ namespace MyFunction
             if (detailCurves.Count > 0)
             {
                 ICollection<ElementId> eleId = detailCurves[0].GetLineStyleIds();
-                Element roomElement = null;
+                Element roomElement = detailCurves[0].LineStyle;
                 foreach (ElementId id in eleId)
                 {
                     Element ele = Doc.GetElement(id);

@@ -364,12 +364,12 @@ namespace MyFunction
                 lineStyleName = "细线";
             }
             ICollection<ElementId> ids = detailCurve.GetLineStyleIds();
-            Element line = null;
+            Element line = detailCurve.LineStyle;
             foreach (ElementId id in ids)
             {
                 Element e = doc.GetElement(id);
-                // If several styles share the name the last one wins; if none matches, line stays
-                // null when it is assigned.
+                // If several styles share the name the last one wins; if none matches, the curve
+                // keeps its own style.
                 if (e.Name == lineStyleName)
                 {
                     line = e;

@@ -402,7 +402,7 @@ namespace MyProjectInfo
                         // The style is looked up among those valid for the new curve by its exact
                         // name "钢筋". If several match, the last one wins.
                         ICollection<ElementId> eleTypes = dc1.GetLineStyleIds();
-                        Element lineStyle = null;
+                        Element lineStyle = dc1.LineStyle;
                         foreach (ElementId eleId in eleTypes)
                         {
                             Element ele = Doc.GetElement(eleId);
@@ -421,7 +421,7 @@ namespace MyProjectInfo
                         DetailCurve dc1 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle1.StPt.ToXYZ(), MemRein[i].WallEle1.EndPt.ToXYZ()));
                         DetailCurve dc2 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle2.StPt.ToXYZ(), MemRein[i].WallEle2.EndPt.ToXYZ()));
                         ICollection<ElementId> eleTypes = dc1.GetLineStyleIds();
-                        Element lineStyle = null;
+                        Element lineStyle = dc1.LineStyle;
                         foreach (ElementId eleId in eleTypes)
                         {
                             Element ele = Doc.GetElement(eleId);
@@ -434,13 +434,13 @@ namespace MyProjectInfo
                         dc1.LineStyle = lineStyle;
                         dc2.LineStyle = lineStyle;
                     }
-                    else if (WallMemberType.TypeName == "Z字形_平面")
+                    else if (WallMemberType.TypeName == "Z字形_平面" || WallMemberType.TypeName == "Z字形_平面(镜像)")
                     {
                         DetailCurve dc1 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle1.StPt.ToXYZ(), MemRein[i].WallEle1.EndPt.ToXYZ()));
                         DetailCurve dc2 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle2.StPt.ToXYZ(), MemRein[i].WallEle2.EndPt.ToXYZ()));
                         DetailCurve dc3 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle3.StPt.ToXYZ(), MemRein[i].WallEle3.EndPt.ToXYZ()));
                         ICollection<ElementId> eleTypes = dc1.GetLineStyleIds();
-                        Element lineStyle = null;
+                        Element lineStyle = dc1.LineStyle;
                         foreach (ElementId eleId in eleTypes)
                         {
                             Element ele = Doc.GetElement(eleId);
@@ -453,13 +453,13 @@ namespace MyProjectInfo
                         dc2.LineStyle = lineStyle;
                         dc3.LineStyle = lineStyle;
                     }
-                    else if (WallMemberType.TypeName == "类F字形_平面")
+                    else if (WallMemberType.TypeName == "类F字形_平面" || WallMemberType.TypeName == "类F字形_平面(镜像)")
                     {
                         DetailCurve dc1 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle1.StPt.ToXYZ(), MemRein[i].WallEle1.EndPt.ToXYZ()));
                         DetailCurve dc2 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle2.StPt.ToXYZ(), MemRein[i].WallEle2.EndPt.ToXYZ()));
                         DetailCurve dc3 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle3.StPt.ToXYZ(), MemRein[i].WallEle3.EndPt.ToXYZ()));
                         ICollection<ElementId> eleTypes = dc1.GetLineStyleIds();
-                        Element lineStyle = null;
+                        Element lineStyle = dc1.LineStyle;
                         foreach (ElementId eleId in eleTypes)
                         {
                             Element ele = Doc.GetElement(eleId);
@@ -472,13 +472,13 @@ namespace MyProjectInfo
                         dc2.LineStyle = lineStyle;
                         dc3.LineStyle = lineStyle;
                     }
-                    else if(WallMemberType.TypeName=="F字形_平面")
+                    else if(WallMemberType.TypeName=="F字形_平面" || WallMemberType.TypeName=="F字形_平面(镜像)")
                     {
                         DetailCurve dc1 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle1.StPt.ToXYZ(), MemRein[i].WallEle1.EndPt.ToXYZ()));
                         DetailCurve dc2 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle2.StPt.ToXYZ(), MemRein[i].WallEle2.EndPt.ToXYZ()));
                         DetailCurve dc3 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle3.StPt.ToXYZ(), MemRein[i].WallEle3.EndPt.ToXYZ()));
                         ICollection<ElementId> eleTypes = dc1.GetLineStyleIds();
-                        Element lineStyle = null;
+                        Element lineStyle = dc1.LineStyle;
                         foreach (ElementId eleId in eleTypes)
                         {
                             Element ele = Doc.GetElement(eleId);
@@ -496,7 +496,7 @@ namespace MyProjectInfo
                         DetailCurve dc1 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle1.StPt.ToXYZ(), MemRein[i].WallEle1.EndPt.ToXYZ()));
                         DetailCurve dc2 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle2.StPt.ToXYZ(), MemRein[i].WallEle2.EndPt.ToXYZ()));
                         ICollection<ElementId> eleTypes = dc1.GetLineStyleIds();
-                        Element lineStyle = null;
+                        Element lineStyle = dc1.LineStyle;
                         foreach (ElementId eleId in eleTypes)
                         {
                             Element ele = Doc.GetElement(eleId);
@@ -513,7 +513,7 @@ namespace MyProjectInfo
                         DetailCurve dc1 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle1.StPt.ToXYZ(), MemRein[i].WallEle1.EndPt.ToXYZ()));
                         DetailCurve dc2 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle2.StPt.ToXYZ(), MemRein[i].WallEle2.EndPt.ToXYZ()));
                         ICollection<ElementId> eleTypes = dc1.GetLineStyleIds();
-                        Element lineStyle = null;
+                        Element lineStyle = dc1.LineStyle;
                         foreach (ElementId eleId in eleTypes)
                         {
                             Element ele = Doc.GetElement(eleId);
@@ -529,7 +529,7 @@ namespace MyProjectInfo
                     {
                         DetailCurve dc1 = Doc.Create.NewDetailCurve(Doc.ActiveView, Line.CreateBound(MemRein[i].WallEle1.StPt.ToXYZ(), MemRein[i].WallEle1.EndPt.ToXYZ()));
                         ICollection<ElementId> eleTypes = dc1.GetLineStyleIds();
-                        Element lineStyle = null;
+                        Element lineStyle = dc1.LineStyle;
                         foreach (ElementId eleId in eleTypes)
                         {
                             Element ele = Doc.GetElement(eleId);
