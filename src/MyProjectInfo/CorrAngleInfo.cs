@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
+using System.Globalization;
 using MyMath;
 using MyClass;
 namespace MyProjectInfo
@@ -36,18 +37,18 @@ namespace MyProjectInfo
                 stWriter.Write("\r\n");
                 for (int i = 0; i < wallBaseLines.Count; i++)
                 {
-                    // Each line is stored as "angle  (stx,sty,endx,endy)". Numbers use the current
-                    // culture, so a decimal comma would break the comma split on reload.
-                    stWriter.Write(wallBaseLines[i].LineAng.ToString() + "  ");
-                    stWriter.Write("(" + wallBaseLines[i].Stx.ToString() + "," + wallBaseLines[i].Sty.ToString() + "," + wallBaseLines[i].Endx.ToString() + "," + wallBaseLines[i].Endy.ToString() + ")");
+                    // Each line is stored as "angle  (stx,sty,endx,endy)". Numbers use the invariant
+                    // culture so the comma split on reload stays valid.
+                    stWriter.Write(wallBaseLines[i].LineAng.ToString(CultureInfo.InvariantCulture) + "  ");
+                    stWriter.Write("(" + wallBaseLines[i].Stx.ToString(CultureInfo.InvariantCulture) + "," + wallBaseLines[i].Sty.ToString(CultureInfo.InvariantCulture) + "," + wallBaseLines[i].Endx.ToString(CultureInfo.InvariantCulture) + "," + wallBaseLines[i].Endy.ToString(CultureInfo.InvariantCulture) + ")");
                     stWriter.Write("\r\n");
                 }
                 stWriter.Write("beamBaseLineNum" + "[" + (beamBaseLines.Count).ToString() + "]     ");//1
                 stWriter.Write("\r\n");
                 for (int i = 0; i < beamBaseLines.Count; i++)
                 {
-                    stWriter.Write(beamBaseLines[i].LineAng.ToString() + "  ");
-                    stWriter.Write("(" + beamBaseLines[i].Stx.ToString() + "," + beamBaseLines[i].Sty.ToString() + "," + beamBaseLines[i].Endx.ToString() + "," + beamBaseLines[i].Endy.ToString() + ")");
+                    stWriter.Write(beamBaseLines[i].LineAng.ToString(CultureInfo.InvariantCulture) + "  ");
+                    stWriter.Write("(" + beamBaseLines[i].Stx.ToString(CultureInfo.InvariantCulture) + "," + beamBaseLines[i].Sty.ToString(CultureInfo.InvariantCulture) + "," + beamBaseLines[i].Endx.ToString(CultureInfo.InvariantCulture) + "," + beamBaseLines[i].Endy.ToString(CultureInfo.InvariantCulture) + ")");
                     stWriter.Write("\r\n");
                 }
                 stWriter.Close();
@@ -76,11 +77,11 @@ namespace MyProjectInfo
                         InvAxisLine addLine = new InvAxisLine();
                         str = f.ReadLine();
                         arr1 = str.Split(new Char[] { '\t', '(', ')', ',' }, StringSplitOptions.RemoveEmptyEntries);
-                        addLine.LineAng = Convert.ToDouble(arr1[0]);
-                        addLine.Stx = Convert.ToDouble(arr1[1]);
-                        addLine.Sty = Convert.ToDouble(arr1[2]);
-                        addLine.Endx = Convert.ToDouble(arr1[3]);
-                        addLine.Endy = Convert.ToDouble(arr1[4]);
+                        addLine.LineAng = Convert.ToDouble(arr1[0], CultureInfo.InvariantCulture);
+                        addLine.Stx = Convert.ToDouble(arr1[1], CultureInfo.InvariantCulture);
+                        addLine.Sty = Convert.ToDouble(arr1[2], CultureInfo.InvariantCulture);
+                        addLine.Endx = Convert.ToDouble(arr1[3], CultureInfo.InvariantCulture);
+                        addLine.Endy = Convert.ToDouble(arr1[4], CultureInfo.InvariantCulture);
                         this.wallBaseLines.Add(addLine);
                     }
 
@@ -93,11 +94,11 @@ namespace MyProjectInfo
                         InvAxisLine addLine = new InvAxisLine();
                         str = f.ReadLine();
                         arr1 = str.Split(new Char[] { '\t', '(', ')', ',' }, StringSplitOptions.RemoveEmptyEntries);
-                        addLine.LineAng = Convert.ToDouble(arr1[0]);
-                        addLine.Stx = Convert.ToDouble(arr1[1]);
-                        addLine.Sty = Convert.ToDouble(arr1[2]);
-                        addLine.Endx = Convert.ToDouble(arr1[3]);
-                        addLine.Endy = Convert.ToDouble(arr1[4]);
+                        addLine.LineAng = Convert.ToDouble(arr1[0], CultureInfo.InvariantCulture);
+                        addLine.Stx = Convert.ToDouble(arr1[1], CultureInfo.InvariantCulture);
+                        addLine.Sty = Convert.ToDouble(arr1[2], CultureInfo.InvariantCulture);
+                        addLine.Endx = Convert.ToDouble(arr1[3], CultureInfo.InvariantCulture);
+                        addLine.Endy = Convert.ToDouble(arr1[4], CultureInfo.InvariantCulture);
                         this.beamBaseLines.Add(addLine);
                     }
                     // An exception while parsing leaves the reader unclosed.

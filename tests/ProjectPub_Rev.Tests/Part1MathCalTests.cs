@@ -223,6 +223,32 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
+        public void CorrAngleInfoReloadsBaseLinesUnderADecimalCommaCulture()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            string model = System.IO.Path.Combine(dir, "m");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var info = new CorrAngleInfo(model, "P");
+                info.wallBaseLines.Add(new InvAxisLine { LineAng = 30.5, Stx = 0, Sty = 0, Endx = 1000.25, Endy = 577.5 });
+                info.SaveData();
+                var back = new CorrAngleInfo(model, "P");
+                Assert.True(back.LoadData());
+                Assert.Single(back.wallBaseLines);
+                var w = back.wallBaseLines[0];
+                Assert.Equal(new[] { 30.5, 0, 0, 1000.25, 577.5 }, new[] { w.LineAng, w.Stx, w.Sty, w.Endx, w.Endy });
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                System.IO.Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void ColumnsOfTheModelOnTheLevelAreReadForMatching()
         {
             var doc = new Document();
