@@ -163,7 +163,7 @@ namespace MyProjectInfo
             // Orientation is normalised so that the start and end comparisons below follow a
             // counter-clockwise arc.
             UpDateDir(ref Arc1);
-            UpDateDir(ref Arc1);
+            UpDateDir(ref Arc2);
             if ((Arc1.Radius / Arc2.Radius) > Time || (Arc1.Radius / Arc2.Radius) < (1 / Time))
             {
                 return r;
@@ -456,11 +456,11 @@ namespace MyProjectInfo
                     {
                         PlateLine.InsertInPointArry(ref plateArcPArr, r[j]);
                     }
-                    if (platelinePArr[j] != null)
+                    if (platelinePArr[i] != null)
                     {
                         // A list whose last entry is null ends the whole collection at once, not
                         // just this line.
-                        if (platelinePArr[j][platelinePArr[j].Length - 1] == null)//最后一位是null 
+                        if (platelinePArr[i][platelinePArr[i].Length - 1] == null)//最后一位是null 
                         {
                             return;
                         }
@@ -820,9 +820,11 @@ namespace MyProjectInfo
                             }
                         }
 
-                        // The recursion works on local arrays, so PLArr and PArcArr keep their
-                        // values from before this call.
+                        // The recursion works on local arrays, and its result is then written
+                        // back to PLArr and PArcArr.
                         GetBigLoop(ref plr, ref parr);
+                        PLArr = plr;
+                        PArcArr = parr;
                     }
                 }
                 else
