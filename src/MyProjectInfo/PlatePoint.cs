@@ -126,7 +126,7 @@ namespace MyProjectInfo
             }
         }
          
-        public string  ToString()
+        public override string  ToString()
         {
 
             string s = "(" + Math.Round(this.x, 2).ToString() + "," + Math.Round(this.y, 2).ToString() + "," + Math.Round(this.z, 2).ToString() + ")";
