@@ -51,7 +51,6 @@ namespace PubConflict
                     using (Transaction trans = new Transaction(Doc, "填加云线标记"))
                     {
                         trans.Start();
-                        Revision revision = Revision.Create(Doc);
                         List<Curve> curvList = new List<Curve>();
                         for (int j = 0; j < CheckErrorList[i].CloudL.Length; j++)
                         {
@@ -133,7 +132,6 @@ namespace PubConflict
                             continue;
                         //获取多段线段的点
                         XYZ Center = CheckErrorList[i].CenterP;
-                        Revision revision = Revision.Create(Doc);
                         List<Curve> curvList = new List<Curve>();
                         for (int j = 0; j < CheckErrorList[i].CloudL.Length; j++)
                         {
