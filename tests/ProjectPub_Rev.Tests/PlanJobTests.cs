@@ -8,7 +8,7 @@ namespace ProjectPub_Rev.Tests
 {
     /// <summary>The plan tools run as Revit runs them: the command opens the window, the window raises the handler.</summary>
     [Collection("Revit session")]
-    public class Part5PlanJobTests
+    public class PlanJobTests
     {
         private static FloorType AddFloorType(Document doc, string name, double thickMm)
         {
@@ -39,7 +39,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void PlaneQuickWindowRunsEachMode()
         {
-            UIApplication uiApp = Part5PlanToolsTests.NewSession(out Document doc, out ViewPlan view);
+            UIApplication uiApp = PlanToolsTests.NewSession(out Document doc, out ViewPlan view);
             Autodesk.Revit.UI.Selection.Selection picks = uiApp.ActiveUIDocument.Selection;
             FloorType cast = AddFloorType(doc, "h=120", 120);
             Floor floor = AddFloor(doc, cast);
@@ -125,7 +125,7 @@ namespace ProjectPub_Rev.Tests
         public void MemReNewWindowLocksAndUnlocksMembers()
         {
             // a beam and a column of the two-storey model built by CreateRevitModel, on the plan of level 3.000
-            ExternalCommandData data = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
+            ExternalCommandData data = ModelTests.Project(out Document doc, ModelTests.Export());
             string message = "";
             Assert.Equal(Result.Succeeded, new ProjectPub_Rev.CreateRevitModel().Run(data, ref message));
             UIApplication uiApp = ExternalEvent.Host = data.Application;
@@ -167,7 +167,7 @@ namespace ProjectPub_Rev.Tests
         {
             // the two-storey model built by CreateRevitModel; the plan of level 3.000 shows storey 1's beams and slab and
             // storey 2's wall, which stands on that level
-            ExternalCommandData data = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
+            ExternalCommandData data = ModelTests.Project(out Document doc, ModelTests.Export());
             string message = "";
             Assert.Equal(Result.Succeeded, new ProjectPub_Rev.CreateRevitModel().Run(data, ref message));
             UIApplication uiApp = data.Application;
@@ -203,7 +203,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void MatchCADWindowLinksPicksLayerHidesAndRemovesDwg()
         {
-            UIApplication uiApp = Part5PlanToolsTests.NewSession(out Document doc, out ViewPlan view);
+            UIApplication uiApp = PlanToolsTests.NewSession(out Document doc, out ViewPlan view);
             const string path = "D:\\图纸\\二层结构.dwg";
             var command = new ProjectPub_Rev.MatchCADCommand();
             string message = "";
@@ -241,7 +241,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void MatchCADWindowFindsItsLinkBesideAnImportedDwg()
         {
-            UIApplication uiApp = Part5PlanToolsTests.NewSession(out Document doc, out ViewPlan view);
+            UIApplication uiApp = PlanToolsTests.NewSession(out Document doc, out ViewPlan view);
             // an imported (not linked) drawing, found before the link: its type has no file
             var importedType = doc.AddElement(new CADLinkType { Name = "底图.dwg" });
             var imported = doc.AddElement(new ImportInstance { TypeId = importedType.Id, LevelId = view.GenLevel.Id });
@@ -291,7 +291,7 @@ namespace ProjectPub_Rev.Tests
         public void PlaneCheckReportsBeamThatMissesItsColumn()
         {
             // the two-storey model built by CreateRevitModel (model 1, PKPM, the project's active one), checked on the plan of level 3.000
-            ExternalCommandData commandData = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
+            ExternalCommandData commandData = ModelTests.Project(out Document doc, ModelTests.Export());
             string message = "";
             Assert.Equal(Result.Succeeded, new ProjectPub_Rev.CreateRevitModel().Run(commandData, ref message));
             doc.ActiveView = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    public class Part6RebarSeatTests
+    public class RebarSeatTests
     {
         private static CutLine L(double x1, double y1, double x2, double y2) => new CutLine { Stx = x1, Sty = y1, Endx = x2, Endy = y2 };
 

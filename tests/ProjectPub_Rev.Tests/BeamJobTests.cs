@@ -11,8 +11,8 @@ using Xunit;
 namespace ProjectPub_Rev.Tests
 {
     /// <summary>The beam drawing job on a floor of 6 m frame beams (250x600) between 500x500 columns, built by CreateRevitModel.</summary>
-    [Collection("Part3 settings files")]
-    public class Part3BeamJobTests : IDisposable
+    [Collection("Settings files")]
+    public class BeamJobTests : IDisposable
     {
         private Document doc;
         private ExternalCommandData data;
@@ -43,7 +43,7 @@ namespace ProjectPub_Rev.Tests
                 foreach (string r in new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }) m.AppendLine(r + "(10,10,10,10,10,10,10,10,10)");
             }
             m.AppendLine("-").AppendLine("-");
-            data = Part2ModelTests.Project(out doc, edit?.Invoke(m.ToString()) ?? m.ToString());
+            data = ModelTests.Project(out doc, edit?.Invoke(m.ToString()) ?? m.ToString());
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
             view = doc.Elements.OfType<ViewPlan>().First(v => v.GenLevel?.Name == "3.000");

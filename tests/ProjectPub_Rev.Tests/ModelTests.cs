@@ -9,13 +9,13 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    /// <summary>Part 2's jobs share the shared-parameter file in SoftPath, which other tests replace and delete: they run apart.</summary>
-    [CollectionDefinition("Part2 model jobs", DisableParallelization = true)]
-    public class Part2ModelJobs { }
+    /// <summary>The model jobs share the shared-parameter file in SoftPath, which other tests replace and delete: they run apart.</summary>
+    [CollectionDefinition("Model jobs", DisableParallelization = true)]
+    public class ModelJobs { }
 
-    /// <summary>Part 2: reading the analysis export and building the Revit model from it.</summary>
-    [Collection("Part2 model jobs")]
-    public class Part2ModelTests
+    /// <summary>Reading the analysis export and building the Revit model from it.</summary>
+    [Collection("Model jobs")]
+    public class ModelTests
     {
         // Two storeys (levels 3000 and 6000 mm), a 6 m square bay: nodes 1-4 at z 0, 5-8 at 3000, 9-12 at 6000.
         // Each storey: columns at three corners, a 200 wall on x = 0, beams 5-6, 6-7, 7-8 and one slab.
@@ -71,7 +71,7 @@ namespace ProjectPub_Rev.Tests
                 "ModelRelateNum[1]\r\n(1,PKPM,True,0,0,0)\r\nModeFloorNum[2]\r\n(1F,True)\r\n(2F,True)\r\nMember(True,True,True,True)\r\n", Encoding.Default);
             File.WriteAllText(data + "\\ID1.Model", export, Encoding.Default);
             string shared = MyFunction.Function.SoftPath + "\\ShareParameters.txt";
-            try { File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Part2ModelTests).Assembly.Location), "ShareParameters.txt"), shared, true); }
+            try { File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ModelTests).Assembly.Location), "ShareParameters.txt"), shared, true); }
             catch (IOException) when (File.Exists(shared)) { }
             using (var t = new Transaction(doc, "template"))
             {

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    public class Part1PlateLineTests
+    public class PlateLineTests
     {
         static PlatePoint P(double x, double y) => new PlatePoint(x, y, 0);
         static PlateLine L(double x1, double y1, double x2, double y2) => new PlateLine(P(x1, y1), P(x2, y2));

@@ -9,7 +9,7 @@ namespace ProjectPub_Rev.Tests
 {
     /// <summary>Tests that raise external events share ExternalEvent.Host, so they run one at a time.</summary>
     [Collection("Revit session")]
-    public class Part5PlanToolsTests
+    public class PlanToolsTests
     {
         internal static UIApplication NewSession(out Document doc, out ViewPlan view)
         {

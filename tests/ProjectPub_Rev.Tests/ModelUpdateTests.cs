@@ -7,9 +7,9 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    /// <summary>Part 2: updating the Revit model from a changed export (MemberMerge1).</summary>
-    [Collection("Part2 model jobs")]
-    public class Part2UpdateTests
+    /// <summary>Updating the Revit model from a changed export (MemberMerge1).</summary>
+    [Collection("Model jobs")]
+    public class ModelUpdateTests
     {
         private static double Mm(double feet) => System.Math.Round(feet * 304.8);
 
@@ -20,7 +20,7 @@ namespace ProjectPub_Rev.Tests
         // beams along y = 0 and y = 6000, which the analysis model splits at its ends; it parts the slab in two.
         private static string SecondaryBeamExport()
         {
-            string nl = System.Environment.NewLine, export = Part2ModelTests.Export();
+            string nl = System.Environment.NewLine, export = ModelTests.Export();
             string Beam(int b, int st, int end, int sec, int x1, int y1, int x2, int y2) => $"Beam#1#{b}({st},{end},{sec},0,{x1},{y1},3000,{x2},{y2},3000,0,0,3,1)" + nl + Results;
             // the secondary beam's shear runs from +10 to -10 (simply supported at both ends)
             string storey1 = Beam(1, 5, 13, 1, 0, 0, 3000, 0) + Beam(2, 13, 6, 1, 3000, 0, 6000, 0) + Beam(3, 6, 7, 1, 6000, 0, 6000, 6000)
@@ -41,7 +41,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void UpdateRevitModelCreatesMovesAndDeletes()
         {
-            var data = Part2ModelTests.Project(out Document doc, SecondaryBeamExport());
+            var data = ModelTests.Project(out Document doc, SecondaryBeamExport());
             doc.Elements.OfType<FloorType>().Single().FamilyName = "楼板";
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
@@ -101,7 +101,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void UpdateRevitModelKeepsLockedBeamsAndCloudsTheirDifference()
         {
-            var data = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
+            var data = ModelTests.Project(out Document doc, ModelTests.Export());
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
             // the user's S05_梁配筋平面 plan of each level, and the marker family with its width B, as its .rfa has it
@@ -123,7 +123,7 @@ namespace ProjectPub_Rev.Tests
             uiApp.RunRaisedEvents();
             lockCommand.Window.Close();
 
-            string export = Part2ModelTests.Export()
+            string export = ModelTests.Export()
                 .Replace("Beam#1#1(5,6,1,0,0,0,3000,6000,0,3000,", "Beam#1#1(5,6,1,0,0,-200,3000,6000,-200,3000,")
                 .Replace("Beam#2#1(9,10,1,0,0,0,6000,6000,0,6000,", "Beam#2#1(9,10,1,0,0,-200,6000,6000,-200,6000,");
             File.WriteAllText(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model", export, Encoding.Default);
@@ -141,9 +141,9 @@ namespace ProjectPub_Rev.Tests
         public void BracesAreTurnedByTheirAngle()
         {
             string nl = System.Environment.NewLine;
-            string export = Part2ModelTests.Export().Replace("Floor#1(3,0,0,3,", "Floor#1(3,0,0,4,")
+            string export = ModelTests.Export().Replace("Floor#1(3,0,0,3,", "Floor#1(3,0,0,4,")
                 .Replace("Column#1#3(7,3,1,0,0,6000,6000,3000,6000,6000,0,3,6)" + nl, "Column#1#3(7,3,1,0,0,6000,6000,3000,6000,6000,0,3,6)" + nl + "Column#1#4(8,2,1,30,1,0,6000,3000,6000,0,0,3,6)" + nl);
-            var data = Part2ModelTests.Project(out Document doc, export);
+            var data = ModelTests.Project(out Document doc, export);
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
             File.WriteAllText(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model", export.Replace("Floor#2(3,0,0,3,", "Floor#2(3,0,0,4,")
@@ -160,8 +160,8 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void ZeroBasedSlabTypesAreCreatedAndUpdated()
         {
-            string export = Part2ModelTests.Export().Replace("PlateType#1(1,120)", "PlateType#0(0,120)").Replace("(4,30,0,1,", "(4,30,0,0,");
-            var data = Part2ModelTests.Project(out Document doc, export);
+            string export = ModelTests.Export().Replace("PlateType#1(1,120)", "PlateType#0(0,120)").Replace("(4,30,0,1,", "(4,30,0,0,");
+            var data = ModelTests.Project(out Document doc, export);
             doc.Elements.OfType<FloorType>().Single().FamilyName = "楼板";
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
@@ -177,7 +177,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void UpdateRevitModelMatchesLevelsByWholeModelIds()
         {
-            var data = Part2ModelTests.Project(out Document doc, Part2ModelTests.Export());
+            var data = ModelTests.Project(out Document doc, ModelTests.Export());
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
             var level6 = doc.Elements.OfType<Level>().Single(l => l.Name == "6.000");
@@ -191,7 +191,7 @@ namespace ProjectPub_Rev.Tests
 
             var user = Level.Create(doc, 6500 / 304.8);
             File.WriteAllText(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model",
-                Part2ModelTests.Export().Replace("Floor#2(3,0,0,3,1,1,3000,6000)", "Floor#2(3,0,0,3,1,1,3000,6500)"), Encoding.Default);
+                ModelTests.Export().Replace("Floor#2(3,0,0,3,1,1,3000,6000)", "Floor#2(3,0,0,3,1,1,3000,6500)"), Encoding.Default);
             Assert.Equal(Result.Succeeded, new UpdateRevitModel().Run(data, ref message));
             // storey 2 joins the untagged level at its new height
             Assert.Contains("1", user.LookupParameter("模型ID集_TORBELOR").AsString().Split(','));
@@ -206,7 +206,7 @@ namespace ProjectPub_Rev.Tests
         {
             string nl = System.Environment.NewLine;
             var nodes = new[] { "0,4500,3000", "25,3000,3000", "50,1500,3000", "50,0,3000", "0,4500,0", "25,3000,0", "50,1500,0", "50,0,0" };
-            string export = Part2ModelTests.Export(modelType)
+            string export = ModelTests.Export(modelType)
                 .Replace("NodeNum:12", "NodeNum:20")
                 .Replace("Node#12(0,6000,6000,0,0,0,0,0)" + nl, "Node#12(0,6000,6000,0,0,0,0,0)" + nl + string.Concat(nodes.Select((n, i) => $"Node#{i + 13}({n},0,0,0,0,0)" + nl)))
                 .Replace("WallSecNum:1" + nl + "Sec#1(1,200,0,0,0,0,0)", "WallSecNum:2" + nl + "Sec#1(1,200,0,0,0,0,0)" + nl + "Sec#2(1,300,0,0,0,0,0)")
@@ -216,7 +216,7 @@ namespace ProjectPub_Rev.Tests
                     "Wall#1#2(13,14,17,18,1,0,3000,0,0,4500,3000,25,3000,3000,0,0,0,0,0)" + nl +
                     "Wall#1#3(14,15,18,19,2,0,3000,0,25,3000,3000,50,1500,3000,0,0,0,0,0)" + nl +
                     "Wall#1#4(15,16,19,20,2,0,3000,0,50,1500,3000,50,0,3000,0,0,0,0,0)");
-            var data = Part2ModelTests.Project(out Document doc, export);
+            var data = ModelTests.Project(out Document doc, export);
             var plane = new MyProjectInfo.PLANE001001();
             plane.GetRevitModelPath(doc, data, false);
             plane.LoadModelRelateData();

@@ -9,12 +9,12 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    public class Part6StyleAndParameterTests
+    public class StyleAndParameterTests
     {
         private readonly Document doc;
         private readonly ExternalCommandData commandData;
 
-        public Part6StyleAndParameterTests()
+        public StyleAndParameterTests()
         {
             var app = new Autodesk.Revit.ApplicationServices.Application();
             doc = new Document(app);
@@ -56,7 +56,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void BindsTheSharedParametersOfShareParametersTxt()
         {
-            var data = Part2ModelTests.Project(out Document model, Part2ModelTests.Export());
+            var data = ModelTests.Project(out Document model, ModelTests.Export());
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateShareParameters().Run(data, ref message));
             Assert.Equal(Function.SoftPath + "\\ShareParameters.txt", model.Application.SharedParametersFilename);
@@ -64,7 +64,7 @@ namespace ProjectPub_Rev.Tests
 
             // On the model built from the export, each category carries only the parameters bound to it.
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
-            string[] names = File.ReadLines(Path.Combine(Path.GetDirectoryName(typeof(Part2ModelTests).Assembly.Location), "ShareParameters.txt")).Where(l => l.StartsWith("PARAM")).Select(l => l.Split('\t')[2]).ToArray();
+            string[] names = File.ReadLines(Path.Combine(Path.GetDirectoryName(typeof(ModelTests).Assembly.Location), "ShareParameters.txt")).Where(l => l.StartsWith("PARAM")).Select(l => l.Split('\t')[2]).ToArray();
             Element Of(string category) => model.Elements.First(e => e.Category?.Name == category && !(e is ElementType));
             Assert.Equal(new[] { 24, 23, 7, 8, 1, 0, 0 }, new[] { Of("结构柱"), Of("结构框架"), Of("墙"), Of("楼板"), Of("标高"), Of("轴网"), model.Elements.OfType<ViewPlan>().First() }
                 .Select(e => names.Count(n => e.LookupParameter(n) != null)));

@@ -8,8 +8,8 @@ using Xunit;
 namespace ProjectPub_Rev.Tests
 {
     /// <summary>The beam rebar tables (beam.set … beam6.set in GetBIMIPath) and the rebar choices that read them.</summary>
-    [Collection("Part3 settings files")]
-    public class Part3RebarTableTests
+    [Collection("Settings files")]
+    public class RebarTableTests
     {
         private static ExternalCommandData Command() =>
             new ExternalCommandData(new UIApplication(new Autodesk.Revit.ApplicationServices.Application()));

@@ -5,7 +5,7 @@ using Xunit;
 namespace ProjectPub_Rev.Tests
 {
     /// <summary>Rules of the shear-wall edge members (CSimMemRein) under the default WALL001001.</summary>
-    public class Part4EdgeMemberTests
+    public class EdgeMemberTests
     {
         // L member, legs 200 thick: B1 = H1 = 200, B2 = H2 = 400; wall 1 (R leg) needs 1000 mm², wall 2 (D leg) 800 mm².
         private static CSimWallMemberType_Rev LType() =>

@@ -9,14 +9,14 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    public class Part6SlabEdgeDetailTests : IDisposable
+    public class SlabEdgeDetailTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "part6-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "slabedge-" + Guid.NewGuid().ToString("N"));
         private readonly Document doc;
         private readonly UIApplication uiApp;
         private readonly Level level;
 
-        public Part6SlabEdgeDetailTests()
+        public SlabEdgeDetailTests()
         {
             Directory.CreateDirectory(dir);
             var app = new Autodesk.Revit.ApplicationServices.Application();

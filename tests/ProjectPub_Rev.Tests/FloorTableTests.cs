@@ -12,9 +12,9 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    public class Part6FloorTableTests : IDisposable
+    public class FloorTableTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "part6-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "floortable-" + Guid.NewGuid().ToString("N"));
 
         public void Dispose() { Directory.Delete(dir, true); }
 

@@ -9,15 +9,15 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    /// <summary>Rules of the beam reinforcement drawings (part 3) under the default BEAM001001.</summary>
-    [Collection("Part3 settings files")]
-    public class Part3BeamReinTests
+    /// <summary>Rules of the beam reinforcement drawings under the default BEAM001001.</summary>
+    [Collection("Settings files")]
+    public class BeamReinTests
     {
         // The drawing job stops with a message before it draws when its inputs are missing.
         [Fact]
         public void BeamDrawingNeedsAPlanASavedProjectTheAnalysisExportAndTheTables()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "part3-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "beamrein-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             try
             {

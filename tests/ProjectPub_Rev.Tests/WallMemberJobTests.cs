@@ -9,9 +9,9 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    /// <summary>The shear-wall jobs on a stand-in document (part 4).</summary>
+    /// <summary>The shear-wall jobs on a stand-in document.</summary>
     [Collection("Revit session")]
-    public class Part4JobTests
+    public class WallMemberJobTests
     {
         // Analysis export after LoadingWallInfo_Rev / LoadingColumnInfo_Rev: one floor at 3000 with two columns (at 0,0 and 5000,0) and one wall (0,1000)-(3000,1000).
         private const string Head = "PKPM\n总信息#MBASE,0,SWH,0,Intensity,8\n节点信息\n编号,x,y,z\n节点数:2\n节点#1(0,0,3000)\n节点#2(5000,0,3000)\n"
@@ -203,7 +203,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void PlanAndDetailJobsDrawTheSameStoreysMembers()
         {
-            ExternalCommandData commandData = Part2ModelTests.Project(out Document doc, WallExport());
+            ExternalCommandData commandData = ModelTests.Project(out Document doc, WallExport());
             doc.ParameterBindings.Insert(new Definition("子规程"), new InstanceBinding(new CategorySet()));
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(commandData, ref message));
@@ -249,7 +249,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void PlanJobDrawsAWallThatElevenWallsEndOn()
         {
-            ExternalCommandData commandData = Part2ModelTests.Project(out Document doc, WallExport());
+            ExternalCommandData commandData = ModelTests.Project(out Document doc, WallExport());
             doc.ParameterBindings.Insert(new Definition("子规程"), new InstanceBinding(new CategorySet()));
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(commandData, ref message));
@@ -281,7 +281,7 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void DetailJobPassesOverAColumnWithoutComputedSteel()
         {
-            ExternalCommandData commandData = Part2ModelTests.Project(out Document doc, WallExport());
+            ExternalCommandData commandData = ModelTests.Project(out Document doc, WallExport());
             doc.ParameterBindings.Insert(new Definition("子规程"), new InstanceBinding(new CategorySet()));
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(commandData, ref message));

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ProjectPub_Rev.Tests
 {
-    public class Part1MathCalTests
+    public class MathCalTests
     {
         static CMyPoint P(double x, double y) => new CMyPoint(x, y, 0);
         static CMyLine L(double x1, double y1, double x2, double y2) => new CMyLine(P(x1, y1), P(x2, y2));
