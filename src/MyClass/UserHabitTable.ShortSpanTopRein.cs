@@ -64,13 +64,13 @@ namespace MyClass
             double maxRein = Math.Max(theRein_L, theRein_R);
             double minRein = Math.Min(theRein_L, theRein_R);
 
-            // This holds pi/4, not pi, so PI * d * d is the area of one bar of diameter d.
-            const double PI = Math.PI / 4;  // 圆面积系数
+            // QuarterPi * d * d is the area of one bar of diameter d.
+            const double QuarterPi = Math.PI / 4;  // 圆面积系数
 
             // Bar count needed at the larger support with the chosen diameter. For example, 20 cm²
             // with 20 mm bars gives ceil(2000 / 314.16) = 7.
-            int maxRowUsing = (int)Math.Ceiling((maxRein * 100) / (PI * diaindexUsing * diaindexUsing));
-            int minRowUsing = (int)Math.Ceiling((minRein * 100) / (PI * diaindexUsing * diaindexUsing));
+            int maxRowUsing = (int)Math.Ceiling((maxRein * 100) / (QuarterPi * diaindexUsing * diaindexUsing));
+            int minRowUsing = (int)Math.Ceiling((minRein * 100) / (QuarterPi * diaindexUsing * diaindexUsing));
 
             // At least half the needed bars must fit in one row, so that two rows can carry them.
             // With 7 bars, minRow becomes at least 4.
@@ -174,13 +174,13 @@ namespace MyClass
                     for (int row = minRow; row <= maxRowUsing1; row++)
                     {
                         // 1. 计算满足单排配置的钢筋
-                        if ((PI * diaindexUsing * diaindexUsing * row) >= maxRein * 100)
+                        if ((QuarterPi * diaindexUsing * diaindexUsing * row) >= maxRein * 100)
                         {
                             // 左侧直径相同的单排钢筋
                             str_L.Str = $"{row}{GradeStr}{diaindexUsing}";
                             // Provided area in mm². It is divided by 100 for comparison with the
                             // required cm².
-                            str_L.dou_num0 = PI * diaindexUsing * diaindexUsing * row;
+                            str_L.dou_num0 = QuarterPi * diaindexUsing * diaindexUsing * row;
 
                             // int_Num0 records which arrangement was chosen. int_Num9 is used
                             // whenever the excess over the requirement reaches int_Num12 cm².
@@ -203,7 +203,7 @@ namespace MyClass
                                 {
                                     // First attempt: the full first row plus 2 bars in a second
                                     // row.
-                                    if (PI * diaindexUsing * diaindexUsing * row + PI * beam_001001.list_Num0[theDiaIndex] * beam_001001.list_Num0[theDiaIndex] * 2 >= maxRein * 100)
+                                    if (QuarterPi * diaindexUsing * diaindexUsing * row + QuarterPi * beam_001001.list_Num0[theDiaIndex] * beam_001001.list_Num0[theDiaIndex] * 2 >= maxRein * 100)
                                     {
                                         if (theDiaIndex == diaIndex)
                                         {
@@ -211,7 +211,7 @@ namespace MyClass
                                             // the notation gives the total count and then "row/2",
                                             // for example "7…20 5/2".
                                             str_L.Str = $"{row+2}{GradeStr}{diaindexUsing} {row}/2";
-                                            str_L.dou_num0 = PI * diaindexUsing * diaindexUsing * (row + 2);
+                                            str_L.dou_num0 = QuarterPi * diaindexUsing * diaindexUsing * (row + 2);
                                             if (((int)str_L.dou_num0 / 100) - maxRein < beam_001001.int_Num12)
                                             {
                                                 str_L.int_Num0 = beam_001001.int_Num4;
@@ -227,7 +227,7 @@ namespace MyClass
                                             // With a smaller second-row diameter, the notation
                                             // names both diameters separately.
                                             str_L.Str = $"{row }{GradeStr}{diaindexUsing}/2{GradeStr}{beam_001001.list_Num0[theDiaIndex]}";
-                                            str_L.dou_num0 = PI * diaindexUsing * diaindexUsing * row + PI * beam_001001.list_Num0[theDiaIndex] * beam_001001.list_Num0[theDiaIndex] * 2;
+                                            str_L.dou_num0 = QuarterPi * diaindexUsing * diaindexUsing * row + QuarterPi * beam_001001.list_Num0[theDiaIndex] * beam_001001.list_Num0[theDiaIndex] * 2;
                                             if (((int)str_L.dou_num0 / 100) - maxRein < beam_001001.int_Num12)
                                             {
                                                 str_L.int_Num0 = beam_001001.int_Num5;
@@ -254,12 +254,12 @@ namespace MyClass
                                             // The second row never holds more bars than the first.
                                             for (int j = 3; j <= row; j++)
                                             {
-                                                if (PI * diaindexUsing * diaindexUsing * row + PI * beam_001001.list_Num0[i] * beam_001001.list_Num0[i] * j >= maxRein * 100)
+                                                if (QuarterPi * diaindexUsing * diaindexUsing * row + QuarterPi * beam_001001.list_Num0[i] * beam_001001.list_Num0[i] * j >= maxRein * 100)
                                                 {
                                                     if (i == diaIndex)
                                                     {
                                                         str_L.Str = $"{row + j}{GradeStr}{diaindexUsing} {row}/{j}";
-                                                        str_L.dou_num0 = PI * diaindexUsing * diaindexUsing * (row + j);
+                                                        str_L.dou_num0 = QuarterPi * diaindexUsing * diaindexUsing * (row + j);
                                                         if (((int)str_L.dou_num0 / 100) - maxRein < beam_001001.int_Num12)
                                                         {
                                                             str_L.int_Num0 = beam_001001.int_Num6;
@@ -274,7 +274,7 @@ namespace MyClass
                                                     else
                                                     {
                                                         str_L.Str = $"{row }{GradeStr}{diaindexUsing}/{j}{GradeStr}{beam_001001.list_Num0[i]}";
-                                                        str_L.dou_num0 = PI * diaindexUsing * diaindexUsing * row + PI * beam_001001.list_Num0[i] * beam_001001.list_Num0[i] * j;
+                                                        str_L.dou_num0 = QuarterPi * diaindexUsing * diaindexUsing * row + QuarterPi * beam_001001.list_Num0[i] * beam_001001.list_Num0[i] * j;
                                                         if (((int)str_L.dou_num0 / 100) - maxRein < beam_001001.int_Num12)
                                                         {
                                                             str_L.int_Num0 = beam_001001.int_Num7;
@@ -310,11 +310,11 @@ namespace MyClass
                         if (str_L.Str != null)
                         {
                             // 2. 计算满足单排配置的钢筋
-                            if ((PI * diaindexUsing * diaindexUsing * row) >= minRein * 100)
+                            if ((QuarterPi * diaindexUsing * diaindexUsing * row) >= minRein * 100)
                             {
                                 // 右侧直径相同的单排钢筋
                                 str_R.Str = $"{row}{GradeStr}{diaindexUsing}";
-                                str_R.dou_num0 = PI * diaindexUsing * diaindexUsing * row;
+                                str_R.dou_num0 = QuarterPi * diaindexUsing * diaindexUsing * row;
 
                                 if ((int)(str_R.dou_num0 / 100) - minRein < beam_001001.int_Num12)
                                 {
@@ -334,12 +334,12 @@ namespace MyClass
                                 {
                                     if (beam_001001.list_Num0[theDiaIndex] >= theMinDia)
                                     {
-                                        if ((PI * diaindexUsing * diaindexUsing * row) + (PI * beam_001001.list_Num0[theDiaIndex] * beam_001001.list_Num0[theDiaIndex] * 2) >= minRein * 100)
+                                        if ((QuarterPi * diaindexUsing * diaindexUsing * row) + (QuarterPi * beam_001001.list_Num0[theDiaIndex] * beam_001001.list_Num0[theDiaIndex] * 2) >= minRein * 100)
                                         {
                                             if (theDiaIndex == diaIndex)
                                             {
                                                 str_R.Str = $"{row+2}{GradeStr}{diaindexUsing} {row}/2";
-                                                str_R.dou_num0 = PI * diaindexUsing * diaindexUsing * (row + 2);
+                                                str_R.dou_num0 = QuarterPi * diaindexUsing * diaindexUsing * (row + 2);
                                                 if (((int)str_R.dou_num0 / 100) - minRein < beam_001001.int_Num12)
                                                 {
                                                     str_R.int_Num0 = beam_001001.int_Num4;
@@ -353,7 +353,7 @@ namespace MyClass
                                             else
                                             {
                                                 str_R.Str = $"{row }{GradeStr}{diaindexUsing}/2{GradeStr}{beam_001001.list_Num0[theDiaIndex]}";
-                                                str_R.dou_num0 = PI * diaindexUsing * diaindexUsing * row + PI * beam_001001.list_Num0[theDiaIndex] * beam_001001.list_Num0[theDiaIndex] * 2;
+                                                str_R.dou_num0 = QuarterPi * diaindexUsing * diaindexUsing * row + QuarterPi * beam_001001.list_Num0[theDiaIndex] * beam_001001.list_Num0[theDiaIndex] * 2;
                                                 if (((int)str_R.dou_num0 / 100) - minRein < beam_001001.int_Num12)
                                                 {
                                                     str_R.int_Num0 = beam_001001.int_Num5;
@@ -375,12 +375,12 @@ namespace MyClass
                                             {
                                                 for (int j = 3; j <= row; j++)
                                                 {
-                                                    if ((PI * diaindexUsing * diaindexUsing * row + PI * beam_001001.list_Num0[i] * beam_001001.list_Num0[i] * j) >= minRein * 100)
+                                                    if ((QuarterPi * diaindexUsing * diaindexUsing * row + QuarterPi * beam_001001.list_Num0[i] * beam_001001.list_Num0[i] * j) >= minRein * 100)
                                                     {
                                                         if (i == diaIndex)
                                                         {
                                                             str_R.Str = $"{row + j}{GradeStr}{diaindexUsing} {row}/{j}";
-                                                            str_R.dou_num0 = PI * diaindexUsing * diaindexUsing * (row + j);
+                                                            str_R.dou_num0 = QuarterPi * diaindexUsing * diaindexUsing * (row + j);
                                                             if (((int)str_R.dou_num0 / 100) - minRein < beam_001001.int_Num12)
                                                             {
                                                                 str_R.int_Num0 = beam_001001.int_Num6;
@@ -394,7 +394,7 @@ namespace MyClass
                                                         else
                                                         {
                                                             str_R.Str = $"{row }{GradeStr}{diaindexUsing}/{j}{GradeStr}{beam_001001.list_Num0[i]}";
-                                                            str_R.dou_num0 = PI * diaindexUsing * diaindexUsing * row + PI * beam_001001.list_Num0[i] * beam_001001.list_Num0[i] * j;
+                                                            str_R.dou_num0 = QuarterPi * diaindexUsing * diaindexUsing * row + QuarterPi * beam_001001.list_Num0[i] * beam_001001.list_Num0[i] * j;
                                                             if (((int)str_R.dou_num0 / 100) - minRein < beam_001001.int_Num12)
                                                             {
                                                                 str_R.int_Num0 = beam_001001.int_Num7;
