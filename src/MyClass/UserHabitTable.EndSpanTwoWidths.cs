@@ -121,7 +121,7 @@ namespace MyClass
                 // extra bars cover what one full layer of main bars leaves short on the right. A
                 // negative remainder gives NaN, which no list diameter can meet, so mg then falls
                 // back to the main diameter.
-                double theMaxArea = Math.Sqrt((theRein_mid_R * 100 - 0.7853981633974483 * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex] * theMaxCount_R) / theMaxCount_R / 0.25 / 3.141592653589793);//附加筋的直径
+                double theMaxArea = Math.Sqrt((theRein_mid_R * 100 - 0.7853981633974483 * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex] * theMaxCount_R) / theMaxCount_R / 0.25 / Math.PI);//附加筋的直径
                 // This takes the first diameter, in list order, that is at least theMinDia and at
                 // least the needed diameter. Setting i past the count ends the loop.
                 for (int i = 0; i < beam_001001.list_Num0.Count; i++)
@@ -342,10 +342,10 @@ namespace MyClass
                                             // The single layer replaces the two-layer result only
                                             // if its area is no larger, or if both have the same
                                             // whole cm².
-                                            if (intNum * 0.25 * 3.141592653589793 * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex] <= extendStr_mid_L.dou_num0 || (int)(intNum * 0.25 * 3.141592653589793 * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex] / 100.0) == (int)(extendStr_mid_L.dou_num0 / 100.0))//取根数大，不出现当两位数加时，根数增加
+                                            if (intNum * 0.25 * Math.PI * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex] <= extendStr_mid_L.dou_num0 || (int)(intNum * 0.25 * Math.PI * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex] / 100.0) == (int)(extendStr_mid_L.dou_num0 / 100.0))//取根数大，不出现当两位数加时，根数增加
                                             {
                                                 extendStr_mid_L.Str = intNum.ToString() + GradeStr + beam_001001.list_Num0[diaIndex].ToString();
-                                                extendStr_mid_L.dou_num0 = intNum * 0.25 * 3.141592653589793 * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex];
+                                                extendStr_mid_L.dou_num0 = intNum * 0.25 * Math.PI * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex];
                                                 if ((int)extendStr_mid_L.dou_num0 / 100 - theRein_mid_L < beam_001001.int_Num12)
                                                 {
                                                     extendStr_mid_L.int_Num0 = beam_001001.int_Num2;
@@ -743,10 +743,10 @@ namespace MyClass
                                     int intNum = (int)Math.Ceiling(num);
                                     if (intNum <= theMaxCount_L)
                                     {
-                                        if (intNum * 0.25 * 3.141592653589793 * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex] <= extendStr_tip.dou_num0 || (int)(intNum * 0.25 * 3.141592653589793 * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex] / 100.0) == (int)(extendStr_tip.dou_num0 / 100.0))//取根数大，不出现当两位数加时，根数增加
+                                        if (intNum * 0.25 * Math.PI * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex] <= extendStr_tip.dou_num0 || (int)(intNum * 0.25 * Math.PI * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex] / 100.0) == (int)(extendStr_tip.dou_num0 / 100.0))//取根数大，不出现当两位数加时，根数增加
                                         {
                                             extendStr_tip.Str = intNum.ToString() + GradeStr + beam_001001.list_Num0[diaIndex].ToString();
-                                            extendStr_tip.dou_num0 = intNum * 0.25 * 3.141592653589793 * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex];
+                                            extendStr_tip.dou_num0 = intNum * 0.25 * Math.PI * beam_001001.list_Num0[diaIndex] * beam_001001.list_Num0[diaIndex];
                                             if ((int)extendStr_tip.dou_num0 / 100 - theRein_tip < beam_001001.int_Num12)
                                             {
                                                 extendStr_tip.int_Num0 = beam_001001.int_Num2;

@@ -184,7 +184,7 @@ namespace MyProjectInfo
                         // Steel area per 100 along the wall is rows × π/4 × d² × 100/spacing. For
                         // example, 2 rows of diameter 8 at spacing 200 give about 50.3, which is
                         // compared with Ash.
-                        if ((double)this.HorRow * 0.25 * 3.141592653589793 * wall_001001.list_Num5[i] * wall_001001.list_Num5[i] * (100.0 / (double)wall_001001.list_Num6[j]) >= this.Ash)
+                        if (this.HorRow * 0.25 * System.Math.PI * wall_001001.list_Num5[i] * wall_001001.list_Num5[i] * (100.0 / (double)wall_001001.list_Num6[j]) >= this.Ash)
                         {
                             this.HorDia = wall_001001.list_Num5[i];
                             this.HorDist = wall_001001.list_Num6[j];
@@ -210,7 +210,7 @@ namespace MyProjectInfo
                     {
                         // Required vertical area per 100 is ratio × width × 100. For example, 2.5‰
                         // on a 200 wall needs 50.
-                        if ((double)this.VerRow * 0.25 * 3.141592653589793 * wall_001001.list_Num3[i] * wall_001001.list_Num3[i] * (100.0 / (double)wall_001001.list_Num4[j]) >= this.CommonWallRatio * ((double)this.Width) * 100)
+                        if (this.VerRow * 0.25 * System.Math.PI * wall_001001.list_Num3[i] * wall_001001.list_Num3[i] * (100.0 / (double)wall_001001.list_Num4[j]) >= this.CommonWallRatio * ((double)this.Width) * 100)
                         {
                             this.VerDia = wall_001001.list_Num3[i];
                             this.VerDist = wall_001001.list_Num4[j];
