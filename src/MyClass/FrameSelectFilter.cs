@@ -20,8 +20,7 @@ namespace MyClass
         public bool AllowElement(Element elem)
         {
             // Any element passes, so a pick under this filter is unrestricted at element level.
-            bool exist = true;
-            return exist;
+            return true;
         }
         public bool AllowReference(Reference reference, XYZ position)
         {

@@ -34,7 +34,7 @@ namespace MyProjectInfo
                 for (int i = 0; i < Node[OnePlate.PlateNodeID[j]].BeamNum; i++)
                 {
                     OnePlate.IsBeamNode[j] = true;
-                    OnePlate.Beamindex[j].Add(Node[(int)OnePlate.PlateNodeID[j]].Beam[i]);
+                    OnePlate.Beamindex[j].Add(Node[OnePlate.PlateNodeID[j]].Beam[i]);
                     // A slab corner on a beam is snapped to that beam's start or end coordinates,
                     // whichever end its node ID matches. Beam coordinates are in millimetres, and
                     // dividing by 304.8 gives feet, Revit's internal length unit. When a node
@@ -52,7 +52,7 @@ namespace MyProjectInfo
                 for (int i = 0; i < Node[OnePlate.PlateNodeID[j]].WallEleNum; i++)
                 {
                     OnePlate.IsWallNode[j] = true;
-                    OnePlate.Wallindex[j].Add(Node[(int)OnePlate.PlateNodeID[j]].WallEle[i]);
+                    OnePlate.Wallindex[j].Add(Node[OnePlate.PlateNodeID[j]].WallEle[i]);
                     if (OnePlate.PlateNodeID[j] == Floor[iFloor].WallEle[(int)Node[OnePlate.PlateNodeID[j]].WallEle[i]].StJdNum)
                     {
                         OnePlate.MdlLocArr[j] = new PlatePoint(Floor[iFloor].WallEle[(int)Node[OnePlate.PlateNodeID[j]].WallEle[i]].Stx / 304.8, Floor[iFloor].WallEle[(int)Node[OnePlate.PlateNodeID[j]].WallEle[i]].Sty / 304.8, OnePlate.MdlLocArr[j].z);

@@ -1125,8 +1125,8 @@ namespace MyProjectInfo
                                         for (int i21 = 0; i21 < beam_001001.list_Num3.Count; ++i21)
                                         {
                                             // Example: n 2 and d 16 give 2·π/4·256 = 402 mm².
-                                            if ((double)beam_001001.list_Num3[i21] > (double)maxDia && (double)beam_001001.list_Num3[i21] <= (double)num31 &&
-                                                (double)Math.PI/ 4.0 * (double)beam_001001.list_Num3[i21] * (double)beam_001001.list_Num3[i21] * (double)num32 >= val44 && (double)beam_001001.list_Num3[i21] >= val43)
+                                            if (beam_001001.list_Num3[i21] > maxDia && beam_001001.list_Num3[i21] <= num31 &&
+                                                Math.PI/ 4.0 * beam_001001.list_Num3[i21] * beam_001001.list_Num3[i21] * num32 >= val44 && beam_001001.list_Num3[i21] >= val43)
                                             {
                                                 if (num31 - beam_001001.list_Num3[i21] > 3)
                                                 {
@@ -1165,7 +1165,7 @@ namespace MyProjectInfo
                                         {
                                             if (beam_001001.list_Num0[i22] > beamStrPart2.Dia && beam_001001.list_Num0[i22] <= beamStrPart.Dia)
                                             {
-                                                double num33 = beamStrPart.Area + (double)Math.PI / 4.0 * (double)beam_001001.list_Num0[i22] * (double)beam_001001.list_Num0[i22] * (double)beamStrPart2.Num;
+                                                double num33 = beamStrPart.Area + Math.PI / 4.0 * beam_001001.list_Num0[i22] * beam_001001.list_Num0[i22] * beamStrPart2.Num;
                                                 if (num33 >= val44 && beam_001001.list_Num0[i22] >= val43)
                                                 {
                                                     // If the new total is within the weaker support it
