@@ -72,7 +72,7 @@ namespace MyProjectInfo
             }
         }
         public ElementId FamilyInsId_P;
-        public void test1(Document Doc)
+        public void PlaceAshNote(Document Doc)
         {
             using (Transaction trans = new Transaction(Doc, "写配筋数据"))
             {

@@ -25,7 +25,7 @@ namespace MyProjectInfo
         /// </summary>
         public void GetMemGeo(int FloorNum)  //计算图元几何信息
         {
-            // FloorNum of zero or less adds nothing. test1 then has no entries to read.
+            // FloorNum of zero or less adds nothing. DrawMemReinLines then has no entries to read.
             for (int i = 0; i < FloorNum; i++)
             {
 
@@ -355,7 +355,7 @@ namespace MyProjectInfo
 
         #region //墙内图元信息
         /// <summary>
-        /// Filled by GetMemGeo, one entry per floor per call. test1 reads it by index and test2
+        /// Filled by GetMemGeo, one entry per floor per call. DrawMemReinLines reads it by index and PlaceSegmentAsNotes
         /// reads only the last entry.
         /// </summary>
         public List<CSimMemRein> MemRein = new List<CSimMemRein>();
@@ -383,7 +383,7 @@ namespace MyProjectInfo
         /// inside one transaction. MemRein must hold at least FloorNum entries. With fewer, the
         /// index throws, and the transaction is disposed without Commit, so nothing is kept.
         /// </summary>
-        public void test1(int FloorNum, Document Doc, Autodesk.Revit.UI.ExternalCommandData CommandData)
+        public void DrawMemReinLines(int FloorNum, Document Doc, Autodesk.Revit.UI.ExternalCommandData CommandData)
         {
             // One transaction covers every floor, so the drawing is kept or dropped as a whole.
             using (Transaction trans = new Transaction(Doc, "绘制节点详图"))
@@ -551,7 +551,7 @@ namespace MyProjectInfo
         /// the active view's level height, and writes that segment's As into it. Last() throws when
         /// MemRein is empty, so GetMemGeo must run first.
         /// </summary>
-        public void test2(Document Doc)
+        public void PlaceSegmentAsNotes(Document Doc)
         {
             using (Transaction trans = new Transaction(Doc, "写配筋数据"))
             {
