@@ -176,6 +176,26 @@ namespace ProjectPub_Rev.Tests
             return symbol;
         }
 
+        // The families the plan job places: the members, the common wall and their tags.
+        private static void PlanFamilies(Document doc)
+        {
+            Family(doc, "普通墙身_平面", "宽度", "墙身编号");
+            Family(doc, "L字形_平面", "编号", "B1", "B2", "H1", "H2");
+            Family(doc, "T字形_平面", "编号", "B1", "B2", "B3", "H1", "H2", "H3");
+            Family(doc, "一字形_平面", "编号", "B", "H");
+            foreach (string tag in new[] { "边缘构件编号_截面注写", "边缘构件编号_列表注写", "普通墙身编号_平面" }) Family(doc, tag, "编号", "角度", "图纸名称", "横向开", "横线长", "附注信息");
+        }
+
+        // The drafting view type and the families the detail job places.
+        private static void DetailFamilies(Document doc)
+        {
+            doc.AddElement(new ViewFamilyType { ViewFamily = ViewFamily.Drafting, Name = "绘图视图" });
+            Family(doc, "详图_图框", "编号", "标高区间", "集中标注纵筋", "集中标注箍筋");
+            Family(doc, "配筋文字_详图", "注释内容");
+            Family(doc, "墙身配筋表_表头", "列表行数");
+            Family(doc, "墙身配筋表_内容", "编号", "标高(m)", "墙厚(mm)", "水平分布筋", "垂直分布筋", "拉筋");
+        }
+
         /// <summary>Family name and the parameters set (lengths in mm).</summary>
         private static string Describe(FamilyInstance f) => string.Join(" ", new[] { f.Symbol.Name }.Concat(f.Parameters.Cast<Parameter>().Where(p => p.HasValue)
             .Select(p => p.Definition.Name + "=" + (p.StorageType == StorageType.Double ? (p.AsDouble() * 304.8).ToString("f0") : p.AsString()))));
@@ -210,16 +230,8 @@ namespace ProjectPub_Rev.Tests
             // the walls' computed steel as the mapping writes it from the data service, which refuses here (fields: Nfw,Rcw,Fy,Fyv,Fyw,Rsh,Rwv,Uc,UcMax,As,Ash): storey 1 As 900, storey 2 As 300
             foreach (Wall w in doc.Elements.OfType<Wall>())
                 w.LookupParameter("计算配筋_TORBELOR").Set("2,40,360,360,360,0.25,0.25,0.3,0.3," + (doc.GetElement(w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).AsElementId()).Name == "3.000" ? 900 : 300) + ",0");
-            Family(doc, "普通墙身_平面", "宽度", "墙身编号");
-            Family(doc, "L字形_平面", "编号", "B1", "B2", "H1", "H2");
-            Family(doc, "T字形_平面", "编号", "B1", "B2", "B3", "H1", "H2", "H3");
-            Family(doc, "一字形_平面", "编号", "B", "H");
-            foreach (string tag in new[] { "边缘构件编号_截面注写", "边缘构件编号_列表注写", "普通墙身编号_平面" }) Family(doc, tag, "编号", "角度", "图纸名称", "横向开", "横线长", "附注信息");
-            doc.AddElement(new ViewFamilyType { ViewFamily = ViewFamily.Drafting, Name = "绘图视图" });
-            Family(doc, "详图_图框", "编号", "标高区间", "集中标注纵筋", "集中标注箍筋");
-            Family(doc, "配筋文字_详图", "注释内容");
-            Family(doc, "墙身配筋表_表头", "列表行数");
-            Family(doc, "墙身配筋表_内容", "编号", "标高(m)", "墙厚(mm)", "水平分布筋", "垂直分布筋", "拉筋");
+            PlanFamilies(doc);
+            DetailFamilies(doc);
             // the plan of level 3.000 shows storey 1, the walls topped at 3.000
             var plan = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
             doc.ActiveView = plan;
@@ -253,12 +265,8 @@ namespace ProjectPub_Rev.Tests
             doc.ParameterBindings.Insert(new Definition("子规程"), new InstanceBinding(new CategorySet()));
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(commandData, ref message));
-            Family(doc, "普通墙身_平面", "宽度", "墙身编号");
-            Family(doc, "L字形_平面", "编号", "B1", "B2", "H1", "H2");
-            Family(doc, "T字形_平面", "编号", "B1", "B2", "B3", "H1", "H2", "H3");
-            Family(doc, "一字形_平面", "编号", "B", "H");
+            PlanFamilies(doc);
             Family(doc, "非阴影区_平面", "宽度");
-            foreach (string tag in new[] { "边缘构件编号_截面注写", "边缘构件编号_列表注写", "普通墙身编号_平面" }) Family(doc, tag, "编号", "角度", "图纸名称", "横向开", "横线长", "附注信息");
             var plan = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
             doc.ActiveView = plan;
             Wall model = doc.Elements.OfType<Wall>().First();
@@ -287,16 +295,8 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(commandData, ref message));
             foreach (Wall w in doc.Elements.OfType<Wall>())
                 w.LookupParameter("计算配筋_TORBELOR").Set("2,40,360,360,360,0.25,0.25,0.3,0.3,900,0");
-            Family(doc, "L字形_平面", "编号", "B1", "B2", "H1", "H2");
-            Family(doc, "T字形_平面", "编号", "B1", "B2", "B3", "H1", "H2", "H3");
-            Family(doc, "一字形_平面", "编号", "B", "H");
-            Family(doc, "普通墙身_平面", "宽度", "墙身编号");
-            foreach (string tag in new[] { "边缘构件编号_截面注写", "边缘构件编号_列表注写", "普通墙身编号_平面" }) Family(doc, tag, "编号", "角度", "图纸名称", "横向开", "横线长", "附注信息");
-            doc.AddElement(new ViewFamilyType { ViewFamily = ViewFamily.Drafting, Name = "绘图视图" });
-            Family(doc, "详图_图框", "编号", "标高区间", "集中标注纵筋", "集中标注箍筋");
-            Family(doc, "配筋文字_详图", "注释内容");
-            Family(doc, "墙身配筋表_表头", "列表行数");
-            Family(doc, "墙身配筋表_内容", "编号", "标高(m)", "墙厚(mm)", "水平分布筋", "垂直分布筋", "拉筋");
+            PlanFamilies(doc);
+            DetailFamilies(doc);
             var plan = doc.Elements.OfType<ViewPlan>().Single(v => v.Name == "S02-3.000");
             doc.ActiveView = plan;
             Assert.Equal(Result.Succeeded, new WallMemberPlan().Run(commandData, ref message));
