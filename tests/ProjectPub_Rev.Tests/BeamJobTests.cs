@@ -40,7 +40,7 @@ namespace ProjectPub_Rev.Tests
             for (int i = 0; i < spans; i++)
             {
                 m.AppendLine("Beam#1#" + (i + 1) + "(" + (spans + 2 + i) + "," + (spans + 3 + i) + ",1,0," + At(i) + ",3000," + At(i + 1) + ",3000,0,0,3,1)");
-                foreach (string r in new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }) m.AppendLine(r + "(10,10,10,10,10,10,10,10,10)");
+                m.Append(ModelTests.BeamResults);
             }
             m.AppendLine("-").AppendLine("-");
             data = ModelTests.Project(out doc, edit?.Invoke(m.ToString()) ?? m.ToString());
@@ -194,9 +194,8 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void ABeamRestingOnAnotherGetsItsAdditionalStirrups()
         {
-            string nl = Environment.NewLine, results = "";
-            foreach (string r in new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }) results += r + "(10,10,10,10,10,10,10,10,10)" + nl;
-            string Beam(int n, int st, int end, string from, string to) => "Beam#1#" + n + "(" + st + "," + end + ",1,0," + from + ",3000," + to + ",3000,0,0,3,1)" + nl + results;
+            string nl = Environment.NewLine;
+            string Beam(int n, int st, int end, string from, string to) => "Beam#1#" + n + "(" + st + "," + end + ",1,0," + from + ",3000," + to + ",3000,0,0,3,1)" + nl + ModelTests.BeamResults;
             FamilyInstance[] beams = Floor(1, 1500, edit: m => m.Replace("NodeNum:4", "NodeNum:7")
                 .Replace("Node#4(6000,0,3000,0,0,0,0,0)", "Node#4(6000,0,3000,0,0,0,0,0)" + nl + "Node#5(3000,0,3000,0,0,0,0,0)" + nl + "Node#6(3000,4000,0,0,0,0,0,0)" + nl + "Node#7(3000,4000,3000,0,0,0,0,0)")
                 .Replace("Floor#1(1,0,0,2,", "Floor#1(3,0,0,3,")

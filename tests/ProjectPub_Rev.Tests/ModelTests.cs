@@ -17,6 +17,10 @@ namespace ProjectPub_Rev.Tests
     [Collection("Model jobs")]
     public class ModelTests
     {
+        // A beam's twelve result lines (moments, steel areas, shears … at its nine sections), as each beam of an export has them.
+        internal static readonly string BeamResults = string.Concat(new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }
+            .Select(r => r + "(10,10,10,10,10,10,10,10,10)" + System.Environment.NewLine));
+
         // Two storeys (levels 3000 and 6000 mm), a 6 m square bay: nodes 1-4 at z 0, 5-8 at 3000, 9-12 at 6000.
         // Each storey: columns at three corners, a 200 wall on x = 0, beams 5-6, 6-7, 7-8 and one slab.
         internal static string Export(string modelType = "PKPM")
@@ -46,8 +50,7 @@ namespace ProjectPub_Rev.Tests
                 {
                     int st = f * 4 + b + 1;
                     L($"Beam#{f}#{b + 1}({st},{st + 1},1,0,{xy[b][0]},{xy[b][1]},{f * 3000},{xy[b + 1][0]},{xy[b + 1][1]},{f * 3000},0,0,3,1)");
-                    foreach (string r in new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" })
-                        L(r + "(10,10,10,10,10,10,10,10,10)");
+                    s.Append(BeamResults);
                 }
             L("-"); L("-");
             for (int f = 1; f <= 2; f++)
@@ -150,12 +153,12 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void CreateRevitModelBowsACurvedBeamByItsOwnRise()
         {
-            string nl = System.Environment.NewLine, results = string.Concat(new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }.Select(r => r + "(10,10,10,10,10,10,10,10,10)" + nl));
+            string nl = System.Environment.NewLine;
             string export = Export()
                 .Replace("NodeNum:12", "NodeNum:13").Replace("Node#12(0,6000,6000,0,0,0,0,0)" + nl, "Node#12(0,6000,6000,0,0,0,0,0)" + nl + "Node#13(3000,0,3000,0,0,0,0,0)" + nl)
                 .Replace("Floor#1(3,0,0,3,1,1,", "Floor#1(4,0,0,3,1,1,")
                 .Replace("Beam#1#3(", "Beam#1#4(").Replace("Beam#1#2(6,7,1,0,", "Beam#1#3(6,7,1,500,")
-                .Replace("Beam#1#1(5,6,1,0,0,0,3000,6000,0,3000,", "Beam#1#1(5,13,1,0,0,0,3000,3000,0,3000,0,0,3,1)" + nl + results + "Beam#1#2(13,6,1,0,3000,0,3000,6000,0,3000,");
+                .Replace("Beam#1#1(5,6,1,0,0,0,3000,6000,0,3000,", "Beam#1#1(5,13,1,0,0,0,3000,3000,0,3000,0,0,3,1)" + nl + BeamResults + "Beam#1#2(13,6,1,0,3000,0,3000,6000,0,3000,");
             var data = Project(out Document doc, export);
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));
@@ -231,12 +234,11 @@ namespace ProjectPub_Rev.Tests
         [Fact]
         public void ANodeListingABeamPastTheFloorsCountDoesNotStopTheBuild()
         {
-            string nl = System.Environment.NewLine, results = "";
-            foreach (string r in new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }) results += r + "(10,10,10,10,10,10,10,10,10)" + nl;
+            string nl = System.Environment.NewLine;
             string export = Export().Replace("NodeNum:12", "NodeNum:13")
                 .Replace("Node#12(0,6000,6000,0,0,0,0,0)", "Node#12(0,6000,6000,0,0,0,0,0)" + nl + "Node#13(200,200,3000,1,9,0,0,0,0)")
                 .Replace("Floor#1(3,", "Floor#1(4,")
-                .Replace("Beam#2#1(", "Beam#1#4(5,13,1,0,0,0,3000,200,200,3000,0,0,3,1)" + nl + results + "Beam#2#1(");
+                .Replace("Beam#2#1(", "Beam#1#4(5,13,1,0,0,0,3000,200,200,3000,0,0,3,1)" + nl + BeamResults + "Beam#2#1(");
             var data = Project(out Document doc, export);
             string message = "";
             Assert.Equal(Result.Succeeded, new CreateRevitModel().Run(data, ref message));

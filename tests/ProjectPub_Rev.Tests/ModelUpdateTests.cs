@@ -13,15 +13,12 @@ namespace ProjectPub_Rev.Tests
     {
         private static double Mm(double feet) => System.Math.Round(feet * 304.8);
 
-        private static readonly string Results = string.Concat(new[] { "TM", "TAst", "BM", "BAst", "V", "Asv", "TRatio", "BRatio", "DLM", "DLV", "LLM", "LLV" }
-            .Select(r => r + "(10,10,10,10,10,10,10,10,10)" + System.Environment.NewLine));
-
         // The two-storey export with a secondary beam 13-14 (200x600) on storey 1 along x = 3000, resting on the
         // beams along y = 0 and y = 6000, which the analysis model splits at its ends; it parts the slab in two.
         private static string SecondaryBeamExport()
         {
             string nl = System.Environment.NewLine, export = ModelTests.Export();
-            string Beam(int b, int st, int end, int sec, int x1, int y1, int x2, int y2) => $"Beam#1#{b}({st},{end},{sec},0,{x1},{y1},3000,{x2},{y2},3000,0,0,3,1)" + nl + Results;
+            string Beam(int b, int st, int end, int sec, int x1, int y1, int x2, int y2) => $"Beam#1#{b}({st},{end},{sec},0,{x1},{y1},3000,{x2},{y2},3000,0,0,3,1)" + nl + ModelTests.BeamResults;
             // the secondary beam's shear runs from +10 to -10 (simply supported at both ends)
             string storey1 = Beam(1, 5, 13, 1, 0, 0, 3000, 0) + Beam(2, 13, 6, 1, 3000, 0, 6000, 0) + Beam(3, 6, 7, 1, 6000, 0, 6000, 6000)
                 + Beam(4, 7, 14, 1, 6000, 6000, 3000, 6000) + Beam(5, 14, 8, 1, 3000, 6000, 0, 6000)
@@ -69,7 +66,7 @@ namespace ProjectPub_Rev.Tests
                 .Replace("Wall#1#1(8,5,4,1,1,0,3000,0,0,6000,3000,0,0,3000,", "Wall#1#1(8,5,4,1,1,0,3000,0,100,6000,3000,100,0,3000,")
                 .Replace("Beam#2#2(10,11,1,0,6000,0,6000,6000,6000,6000,", "Beam#2#2(10,11,1,0,6300,0,6000,6300,6000,6000,")
                 .Replace("Wall#2#1(12,9,8,5,1,0,3000,0,0,6000,6000,0,0,6000,0,0,0,0,0)" + nl, "")
-                .Replace("-" + nl + "-" + nl + "Plate#1#1(", "Beam#2#4(12,9,1,0,0,6000,6000,0,0,6000,0,0,3,1)" + nl + Results + "-" + nl + "-" + nl + "Plate#1#1(");
+                .Replace("-" + nl + "-" + nl + "Plate#1#1(", "Beam#2#4(12,9,1,0,0,6000,6000,0,0,6000,0,0,3,1)" + nl + ModelTests.BeamResults + "-" + nl + "-" + nl + "Plate#1#1(");
             File.WriteAllText(Path.GetDirectoryName(doc.PathName) + "\\proj[ProData]\\ID1.Model", export, Encoding.Default);
             Assert.Equal(Result.Succeeded, new UpdateRevitModel().Run(data, ref message));
 
