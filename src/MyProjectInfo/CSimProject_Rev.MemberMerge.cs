@@ -1556,11 +1556,11 @@ namespace MyProjectInfo
 						{
 							if (!list4.Contains(list19[num114]))
 							{
-								int mdlPlateTypeIndex = Floor[k].Plate[list19[num114]].MdlPlateTypeIndex;
+								int mdlPlateTypeIndex = Floor[k].Plate[list19[num114]].MdlPlateTypeIndex - PlateTypeIndexOffset();
 								// The type change is skipped when the slab type has no element id.
-								if (PlateType[mdlPlateTypeIndex - PlateTypeIndexOffset()].PlateEleID != null)
+								if (PlateType[mdlPlateTypeIndex].PlateEleID != null)
 								{
-									global::Autodesk.Revit.DB.FloorType floorType = Doc.GetElement(PlateType[mdlPlateTypeIndex - PlateTypeIndexOffset()].PlateEleID) as global::Autodesk.Revit.DB.FloorType;
+									global::Autodesk.Revit.DB.FloorType floorType = Doc.GetElement(PlateType[mdlPlateTypeIndex].PlateEleID) as global::Autodesk.Revit.DB.FloorType;
 									global::Autodesk.Revit.DB.Floor floor = Floor[k].Plate[list19[num114]].PlateElement as global::Autodesk.Revit.DB.Floor;
 									floor.FloorType = floorType;
 								}

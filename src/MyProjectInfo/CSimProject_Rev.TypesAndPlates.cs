@@ -581,26 +581,8 @@ namespace MyProjectInfo
             // This stays 1 (indices are 1-based, so subtract 1) unless some plate has an index
             // below 1. A plate with index 0 shows the indices are already 0-based, so the flag
             // drops to 0 and no offset is applied.
-            int NeedNoOrderDel = 1;
-
             //判断是否需要按照板类型数组中首位是否为空处理
-            for (int i = 1; i <= FloorNum; i++)
-            {
-                for (int j = 0; j < Floor[i].PlateNum; j++)
-                {
-                    if (Floor[i].Plate[j].MdlPlateTypeIndex < NeedNoOrderDel)
-                    {
-                        NeedNoOrderDel -= 1;
-                        break;
-                    }
-                }
-                // Finding a single index of 0 is enough to decide the convention for the whole
-                // model.
-                if (NeedNoOrderDel == 0)
-                {
-                    break;
-                }
-            }
+            int NeedNoOrderDel = PlateTypeIndexOffset();
 
             for (int i = 1; i <= FloorNum; i++)
             {
@@ -855,6 +837,8 @@ namespace MyProjectInfo
             Floor[FloorNum].Plate[PlateNum].PlateElement.get_Parameter(BuiltInParameter.STRUCTURAL_ANALYTICAL_MODEL).Set(0);
         }
 
+        // 1 when the model's slab-type indices are 1-based (subtract 1 to index PlateType), 0 when
+        // some slab has index 0: a single one decides the convention for the whole model.
         private int PlateTypeIndexOffset()
         {
             for (int i = 1; i <= FloorNum; i++)
