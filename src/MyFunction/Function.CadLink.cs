@@ -34,12 +34,8 @@ namespace MyFunction
                 {
                     // Import instances whose type is not a CADLinkType, or has no external file
                     // (an imported drawing), are skipped, so only linked drawings are ever matched.
-                    if (!(doc.GetElement(element.GetTypeId()) as CADLinkType != null))
-                    {
-                        continue;
-                    }
                     cadType = doc.GetElement(element.GetTypeId()) as CADLinkType;
-                    if (!cadType.IsExternalFileReference())
+                    if (cadType == null || !cadType.IsExternalFileReference())
                     {
                         continue;
                     }
@@ -147,12 +143,8 @@ namespace MyFunction
                     .OfClass(typeof(ImportInstance));
                 foreach (Element element in collector)
                 {
-                    if (!(doc.GetElement(element.GetTypeId()) as CADLinkType != null))
-                    {
-                        continue;
-                    }
                     cadType = doc.GetElement(element.GetTypeId()) as CADLinkType;
-                    if (!cadType.IsExternalFileReference())
+                    if (cadType == null || !cadType.IsExternalFileReference())
                     {
                         continue;
                     }
