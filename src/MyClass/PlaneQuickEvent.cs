@@ -574,6 +574,7 @@ namespace MyClass
                         }
                         catch
                         {
+                            isRunning = false;
                             progressWindow.Close();
                         }
                     }
