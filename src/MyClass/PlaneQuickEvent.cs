@@ -721,6 +721,7 @@ namespace MyClass
                         }
                         catch
                         {
+                            isRunning = false;
                             progressWindow.Close();
                         }
                     }
