@@ -910,10 +910,13 @@ namespace MyClass
                             int_theMaxNum = (beamWidth - 100 + Math.Max(25, int_meterDia)) / ((int_meterDia) + Math.Max(25, int_meterDia));
                         }
                         // One bar fewer than the geometric fit is used per row, matching the check
-                        // on the first row above. The row division below assumes at least one bar
-                        // still fits after this step. A narrow width with a large diameter can
-                        // leave zero, and the division then throws.
+                        // on the first row above. A narrow width with a large diameter can leave
+                        // no bar a row, and that diameter is then skipped.
                         int_theMaxNum--;
+                        if (int_theMaxNum < 1)
+                        {
+                            continue;
+                        }
                         // Number of bars needed. beamRein * 100 is divided by the area of one bar
                         // and rounded up, with a tolerance of 0.00001. Example: beamRein = 12.5
                         // and d = 20 give 1250 / 314.16 = 3.98, which becomes 4 bars.
