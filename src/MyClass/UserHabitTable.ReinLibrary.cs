@@ -855,10 +855,11 @@ namespace MyClass
                                 }
                                 else
                                 {
-                                    // When the table layout is too wide, the smallest diameter the
-                                    // fallback may use in multiple rows is raised to the largest
-                                    // bar in that layout. This stops the fallback from choosing
-                                    // thinner bars than the table did.
+                                    // When the table layout is too wide, it is dropped, and the
+                                    // smallest diameter the fallback may use in multiple rows is
+                                    // raised to the largest bar in that layout. This stops the
+                                    // fallback from choosing thinner bars than the table did.
+                                    extendStr.Str = null;
                                     minDia = new_text.maxDia;
                                 }
 

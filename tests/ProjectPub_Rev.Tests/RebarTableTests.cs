@@ -157,6 +157,7 @@ namespace ProjectPub_Rev.Tests
         // one bar fewer a row than fit; topNum -1 is a main beam, whose failed lookup is fitted as well.
         [Theory]
         [InlineData(150, 12, 4, 12, "!!!!!", "!!!!!")]      // d32 fits once in 150, so no bar a row: no layout
+        [InlineData(200, 30, 4, 12, "8d25 4/4", "!!!!!")]   // the row's first row of 4 exceeds 2 a row; no d25 and up fits in 2 rows, nor d32 in 3
         public void BottomBarsComeFromTheTableOrAreFittedToTheWidth(int width, double rein, int topNum, int minDia, string row, string expected)
         {
             var table = new UserHabitTable();
