@@ -555,10 +555,9 @@ namespace MyClass
                 // bars.
                 if (extendStr.Str == null)
                 {
-                    // The sixth positional argument here fills topNum, not minDia, so this retry
-                    // takes the width-fitting branch whenever that value is not -1, and minDia
-                    // falls back to its default of 12. The width-fitting branch then either builds
-                    // a layout or returns "!!!!!", so the retry does not recurse again.
+                    // With six arguments this call binds to the overload whose sixth parameter
+                    // is minDia (it needs no default), not to this method: the layout is computed
+                    // from the diameters of at least minDia, and Str stays null when none fits.
                     extendStr = GetReinStr(beam_001001,beamWidth,beamRein,Type,ifSec, minDia);
                 }
 
