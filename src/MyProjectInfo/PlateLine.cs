@@ -168,7 +168,7 @@ namespace MyProjectInfo
                         {
                             if (!(p1.StP.IsSame(p2.StP,1,1)))
                             {
-                                result = new PlateLine(p2.EndP, p1.EndP);
+                                result = new PlateLine(p1.StP, p2.StP);
                             }
                             else
                             {

@@ -38,6 +38,13 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
+        public void SubtractingACollinearLineKeepsWhatItLeavesOfTheFirst()
+        {
+            // 6→14 runs past the end of 0→10: 0→6 is left.
+            AssertLine(L(0, 0, 10, 0) - L(6, 0, 14, 0), 0, 0, 6, 0);
+        }
+
+        [Fact]
         public void SubPointSplitsOnlyAtInnerPointsOnTheLine()
         {
             var arr = new[] { L(0, 0, 10, 0) };
