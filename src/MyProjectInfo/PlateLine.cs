@@ -179,7 +179,7 @@ namespace MyProjectInfo
                         {
                             if (!(p1.EndP.IsSame(p2.EndP,1,1)))
                             {
-                                result = new PlateLine(p1.StP, p1.StP);
+                                result = new PlateLine(p2.EndP, p1.EndP);
                             }
                             else
                             {

@@ -42,6 +42,8 @@ namespace ProjectPub_Rev.Tests
         {
             // 6→14 runs past the end of 0→10: 0→6 is left.
             AssertLine(L(0, 0, 10, 0) - L(6, 0, 14, 0), 0, 0, 6, 0);
+            // -4→4 starts before 0→10 and ends inside it: 4→10 is left.
+            AssertLine(L(0, 0, 10, 0) - L(-4, 0, 4, 0), 4, 0, 10, 0);
         }
 
         [Fact]
