@@ -3062,7 +3062,7 @@ namespace MyProjectInfo
             for (int i = FirstPlateNum; i < LineArr.Length; i++)
             {
                 PlatePoint p1 = new PlatePoint(LineArr[i].StP);
-                if (RelationWithOutLine(Result, p1) == -1)
+                if (RelationWithOutLine(Result, p1) != -1)
                 {
                     int Bool1 = 0;
                     for (int j = 0; j < ResultPs.Length; j++)

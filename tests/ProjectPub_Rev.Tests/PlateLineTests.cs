@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using MyProjectInfo;
 using Xunit;
 
@@ -44,6 +45,17 @@ namespace ProjectPub_Rev.Tests
             AssertLine(L(0, 0, 10, 0) - L(6, 0, 14, 0), 0, 0, 6, 0);
             // -4→4 starts before 0→10 and ends inside it: 4→10 is left.
             AssertLine(L(0, 0, 10, 0) - L(-4, 0, 4, 0), 4, 0, 10, 0);
+        }
+
+        [Fact]
+        public void OutlineTakesInTheOuterEndsOfTheFurtherLines()
+        {
+            var square = new[] { L(0, 0, 10, 0), L(10, 0, 10, 10), L(10, 10, 0, 10), L(0, 10, 0, 0) };
+            // A start on the bottom edge's line past its end moves that corner; the inner end is left out.
+            var outline = PlateLine.GetSigleOutLine(new List<PlateLine>(square) { L(12, 0, 5, 5) }.ToArray(), 4);
+            Assert.Equal(4, outline.Length);
+            AssertLine(outline[0], 0, 0, 12, 0);
+            AssertLine(outline[1], 12, 0, 10, 10);
         }
 
         [Fact]
