@@ -56,6 +56,11 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(4, outline.Length);
             AssertLine(outline[0], 0, 0, 12, 0);
             AssertLine(outline[1], 12, 0, 10, 10);
+
+            // Ends off every edge split the nearest one: the start (5,-1) the bottom edge.
+            outline = PlateLine.GetSigleOutLine(new List<PlateLine>(square) { L(5, -1, 13, 5) }.ToArray(), 4);
+            AssertLine(outline[0], 0, 0, 5, -1);
+            AssertLine(outline[1], 5, -1, 10, 0);
         }
 
         [Fact]
