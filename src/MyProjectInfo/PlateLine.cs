@@ -3220,8 +3220,8 @@ namespace MyProjectInfo
                             {
                                 Result[j] = new PlateLine(Result[j - 1]);
                             }
+                            Result[Index + 1] = new PlateLine(p1, Result[Index].EndP);
                             Result[Index] = new PlateLine(Result[Index].StP, p1);
-                            Result[Index + 1] = new PlateLine(p1, Result[Index].StP);
                         }
                         if (CP == 0)
                         {

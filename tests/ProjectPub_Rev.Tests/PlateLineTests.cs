@@ -57,10 +57,13 @@ namespace ProjectPub_Rev.Tests
             AssertLine(outline[0], 0, 0, 12, 0);
             AssertLine(outline[1], 12, 0, 10, 10);
 
-            // Ends off every edge split the nearest one: the start (5,-1) the bottom edge.
+            // Ends off every edge split the nearest one: the start (5,-1) the bottom edge, the end (13,5) the right one.
             outline = PlateLine.GetSigleOutLine(new List<PlateLine>(square) { L(5, -1, 13, 5) }.ToArray(), 4);
+            Assert.Equal(6, outline.Length);
             AssertLine(outline[0], 0, 0, 5, -1);
             AssertLine(outline[1], 5, -1, 10, 0);
+            AssertLine(outline[2], 10, 0, 13, 5);
+            AssertLine(outline[3], 13, 5, 10, 10);
         }
 
         [Fact]
