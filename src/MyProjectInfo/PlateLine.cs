@@ -544,10 +544,10 @@ namespace MyProjectInfo
                         // Projects each line's ends onto the other line. The overlap of a line
                         // with the projection of its partner is the length the two share.
                         PlatePoint[] GetPoints = new PlatePoint[4];
-                        GetPoints[0] = PlateLine.GetVertJoint(Pl3, Pl2.StP);
-                        GetPoints[1] = PlateLine.GetVertJoint(Pl3, Pl2.EndP);
-                        GetPoints[2] = PlateLine.GetVertJoint(Pl4, Pl1.StP);
-                        GetPoints[3] = PlateLine.GetVertJoint(Pl4, Pl1.EndP);
+                        GetPoints[0] = PlateLine.GetVertJoint(Pl3, Pl4.StP);
+                        GetPoints[1] = PlateLine.GetVertJoint(Pl3, Pl4.EndP);
+                        GetPoints[2] = PlateLine.GetVertJoint(Pl4, Pl3.StP);
+                        GetPoints[3] = PlateLine.GetVertJoint(Pl4, Pl3.EndP);
                         PlateLine TempLine1 = new PlateLine(GetPoints[0], GetPoints[1]);
                         PlateLine TempLine2 = new PlateLine(GetPoints[2], GetPoints[3]);
                         PlateLine OverLapLine1 = PlateLine.GetOverLapLine(Pl3, TempLine1);

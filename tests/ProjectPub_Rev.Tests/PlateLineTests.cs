@@ -67,6 +67,15 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
+        public void ConjugateCheckLeavesTheLinesHeights()
+        {
+            var a = new PlateLine(new PlatePoint(0, 0, 5), new PlatePoint(10, 0, 5));
+            var b = new PlateLine(new PlatePoint(0, 3, 5), new PlatePoint(10, 3, 5));
+            Assert.True(PlateLine.IsConjugate(a, b, 4));
+            Assert.Equal(new[] { 5.0, 5, 5, 5 }, new[] { a.StP.z, a.EndP.z, b.StP.z, b.EndP.z });
+        }
+
+        [Fact]
         public void SubPointSplitsOnlyAtInnerPointsOnTheLine()
         {
             var arr = new[] { L(0, 0, 10, 0) };
