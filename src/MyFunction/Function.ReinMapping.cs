@@ -381,6 +381,7 @@ namespace MyFunction
                 catch
                 {
                     MidPro.MyWinPro.Close();
+                    TotalFloorHeightList.RemoveAll(o => o.ModeId == ModeId);
                 }
             }
             return TotalFloorHeightList;
