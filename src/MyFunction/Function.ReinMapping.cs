@@ -389,8 +389,9 @@ namespace MyFunction
 
         /// <summary>
         /// Maps column results for a single model into the given MidPro and returns the data query
-        /// status. A value from 1 to 99 means the mapping was attempted. 404 is a network error and
-        /// above 10000 a license error. Zero or less returns without any message.
+        /// status. A value from 1 to 99 means the columns were mapped; a failure while loading or
+        /// mapping them returns 0. 404 is a network error and above 10000 a license error. Zero or
+        /// less returns without any message.
         /// </summary>
         public static int ColumnReinMappedToRev(Document doc, ExternalCommandData commandData, ref CSimProject_Rev MidPro, PLANE001001 plane_001001, CSimModelRelateInfo ModelRelate,int ModeId)
         {
@@ -506,6 +507,7 @@ namespace MyFunction
                 catch
                 {
                     MidPro.MyWinPro.Close();
+                    i = 0;
                 }
             }
             else if (i == 404)
