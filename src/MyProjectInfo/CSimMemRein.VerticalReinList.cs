@@ -1104,11 +1104,11 @@ namespace MyProjectInfo
                         VerReinList.Add(verInfo_R);
                     }
                 }
-                // Every end group in this shape uses rowS1Num as its short-side term.
+                // The web end group D takes the web's short-side bars rowS2Num.
                 if (VerRow_D > 0)//端部
                 {
-                    CSimVerReinInfo verInfo_D = new CSimVerReinInfo(VerRow_D * 2 + rowS1Num, VerDia_D);
-                    countNum += VerRow_D * 2 + rowS1Num;
+                    CSimVerReinInfo verInfo_D = new CSimVerReinInfo(VerRow_D * 2 + rowS2Num, VerDia_D);
+                    countNum += VerRow_D * 2 + rowS2Num;
                     bool isAdd = false;
                     foreach (var item in VerReinList)
                     {

@@ -143,13 +143,21 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
-        public void CrossMemberEndGroupsTakeTheirArmsShortSideBars()
+        public void EndGroupsTakeTheirArmsShortSideBars()
         {
             // B2 200 gives the H arms no bar across their width, H2 400 gives the B arms one (ceil(300/200) − 1):
             // each B arm's end group is a pair of Φ16 rows plus that bar, each H arm's a pair of Φ18; 22 bars in all
             var rein = CrossRein(new[] { 400, 200, 400, 400, 400, 400 }, 500, 500, new[] { 0, 0, 0, 0 }, 201, 201);
             Assert.Equal((1, 16, 1, 16), (rein.VerRow_U, rein.VerDia_U, rein.VerRow_D, rein.VerDia_D));
             Assert.Equal("12$14+6$16+4$18", rein.VerReinStr);
+
+            // T with end column, flange 200 and web 400 thick: the web's end group is 3 pairs of Φ28 and its one bar across the web, none across the flange
+            var t = new CSimMemRein();
+            t.WallEle1.IfUse = t.WallEle2.IfUse = true;
+            t.WallEle1.As = 100; t.WallEle2.As = 4000;
+            t.GetMemRein(new CSimWallMemberType_Rev { TypeName = "T字形+端柱_平面", B1 = 300, B2 = 200, B3 = 300, B4 = 1000, H1 = 600, H2 = 300, H3 = 400, H4 = 300, H5 = 600 }, new WALL001001());
+            Assert.Equal((3, 28), (t.VerRow_D, t.VerDia_D));
+            Assert.Equal("45$18+7$28", t.VerReinStr);
         }
 
         [Theory]
