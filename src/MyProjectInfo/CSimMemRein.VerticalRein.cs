@@ -484,7 +484,7 @@ namespace MyProjectInfo
 
                     // Along H1 the count starts at the clear-length minimum plus one, as in the B1
                     // count of the other column branch.
-                    var dist = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal((wallMemberType.H1-2* EdgeDist) / WallEle1.MaxDistL)));
+                    var dist = Convert.ToInt32(Math.Ceiling(Convert.ToDecimal((wallMemberType.H1-2* EdgeDist) / WallEle2.MaxdistS)));
                     var num = dist + 1;
                     bool bool2 = true;
                     while (bool2)
