@@ -72,8 +72,7 @@ namespace MyFunction
                 DetailWall.RebarSeat.LeftToRightL = Convert.ToInt32(MyMath.MathCal.CalDist(SeatEle.Line4, DetailWall.CenterLine, 0.001) + DetailWall.Thick / 2);
                 DetailWall.RebarSeat.RightToLeftL = Convert.ToInt32(MyMath.MathCal.CalDist(SeatEle.Line2, DetailWall.CenterLine, 0.001) + DetailWall.Thick / 2);
                 DetailWall.RebarSeat.RightToRightL = Convert.ToInt32(MyMath.MathCal.CalDist(SeatEle.Line4, DetailWall.CenterLine, 0.001) - DetailWall.Thick / 2);
-                // IfTurnup is only checked in this branch. The Line1-only branch and the
-                // two-crossing branches always apply the turn-up hook rules.
+                // IfTurnup chooses the hook rules here and in the branches below.
                 if (IfTurnup)
                 {
                     // Hook types change only for a short wall (Long no more than MaxHeight_W)
@@ -135,7 +134,12 @@ namespace MyFunction
                 DetailWall.RebarSeat.RightToRightL = Convert.ToInt32(MyMath.MathCal.CalDist(SeatEle.Line4, DetailWall.CenterLine, 0.001) - DetailWall.Thick / 2);
                 if (DetailWall.Long <= RebarSet.MaxHeight_W && MyMath.MathCal.CalDist(DetailWall.Line4, SeatEle.Line4, 0.001) < 10)
                 {
-                    if (SeatEle.EleRebar.VerRebarRows == 1)
+                    if (!IfTurnup)
+                    {
+                        DetailWall.EleRebar.StiffEndType_W = 2;
+                        SeatEle.EleRebar.FreeEndType_P = 5;
+                    }
+                    else if (SeatEle.EleRebar.VerRebarRows == 1)
                     {
                         DetailWall.EleRebar.StiffEndType_W = 2;
                         SeatEle.EleRebar.FreeEndType_P = 6;
@@ -200,7 +204,12 @@ namespace MyFunction
                     DetailWall.Long = Convert.ToInt32(DetailWall.CenterLine.GetLineLong() - DetailWall.RebarSeat.StraightL);
                     if (DetailWall.Long <= RebarSet.MaxHeight_W && MyMath.MathCal.CalDist(DetailWall.Line4, SeatEle.Line4, 0.001) < 10)
                     {
-                        if (SeatEle.EleRebar.VerRebarRows == 1)
+                        if (!IfTurnup)
+                        {
+                            DetailWall.EleRebar.StiffEndType_W = 2;
+                            SeatEle.EleRebar.FreeEndType_P = 5;
+                        }
+                        else if (SeatEle.EleRebar.VerRebarRows == 1)
                         {
                             DetailWall.EleRebar.StiffEndType_W = 2;
                             SeatEle.EleRebar.FreeEndType_P = 6;
@@ -237,7 +246,12 @@ namespace MyFunction
                     DetailWall.Long = Convert.ToInt32(DetailWall.CenterLine.GetLineLong() - DetailWall.RebarSeat.StraightL);
                     if (DetailWall.Long <= RebarSet.MaxHeight_W && MyMath.MathCal.CalDist(DetailWall.Line4, SeatEle.Line4, 0.001) < 10)
                     {
-                        if (SeatEle.EleRebar.VerRebarRows == 1)
+                        if (!IfTurnup)
+                        {
+                            DetailWall.EleRebar.StiffEndType_W = 2;
+                            SeatEle.EleRebar.FreeEndType_P = 5;
+                        }
+                        else if (SeatEle.EleRebar.VerRebarRows == 1)
                         {
                             DetailWall.EleRebar.StiffEndType_W = 2;
                             SeatEle.EleRebar.FreeEndType_P = 6;

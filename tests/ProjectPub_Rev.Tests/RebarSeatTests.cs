@@ -63,6 +63,23 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
+        public void AWallWithoutTurnUpOnTheSlabEdgeTakesTheNoTurnUpEnds()
+        {
+            // A 120 slab x 0..1000, top at y 0, two bar rows; walls 100 thick flush with its free end at x 1000
+            var set = new CSimRebarSet_Rev { MaxHeight_W = 500 };
+            var slab = new CSimDetailPlate_Rev { Line1 = L(0, 0, 1000, 0), Line2 = L(0, 0, 0, -120), Line3 = L(0, -120, 1000, -120), Line4 = L(1000, 0, 1000, -120) };
+            slab.EleRebar.VerRebarRows = 2;
+            // one rising from the slab top, crossing Line1 only; one hanging up to the slab top, crossing Line3 and Line1
+            foreach (CutLine centre in new[] { L(950, 0, 950, 300), L(950, -300, 950, 0) })
+            {
+                var wall = new CSimDetailWall_Rev { Thick = 100, CenterLine = centre, Line4 = L(1000, centre.Sty, 1000, centre.Endy) };
+                wall.EleRebar.VerRebarRows = 2;
+                Assert.True(Function.GetRebarSeat(ref slab, ref wall, set, false));
+                Assert.Equal((2, 5), (wall.EleRebar.StiffEndType_W, slab.EleRebar.FreeEndType_P));
+            }
+        }
+
+        [Fact]
         public void CheckPlateSeatExtendsBarsOnlyAtTheSameLevel()
         {
             var plate = new CSimDetailPlate_Rev();
