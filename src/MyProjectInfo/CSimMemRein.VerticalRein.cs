@@ -491,11 +491,11 @@ namespace MyProjectInfo
                     {
                         if (Math.PI*correbarnum1*correbarnum1*0.25*num>= ColumnEle1.BAs&&Math.PI*correbarnum1*correbarnum1*0.25*(num*2-2)>=(ColumnEle1.BAs*2+ ColumnEle1.HAs*2- ColumnEle1.CorAs*4 +area_D)/2)
                         {
-                            // Dist_HL is rewritten only when more bars were needed than the
+                            // Dist_BS is rewritten only when more bars were needed than the
                             // starting value gave.
                             if (num > dist + 1)
                             {
-                                Dist_HL= Convert.ToInt32(Math.Ceiling(Convert.ToDecimal((wallMemberType.H1- 2 * EdgeDist) / (num - 1))));
+                                Dist_BS= Convert.ToInt32(Math.Ceiling(Convert.ToDecimal((wallMemberType.H1- 2 * EdgeDist) / (num - 1))));
                                 if ((wallMemberType.H1) / (num - 1) < wall_001001.int_Num5)
                                 {
                                     WarnInfo = "纵筋配筋过大，请检查计算！";

@@ -47,6 +47,18 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
+        public void LMemberWhoseDLegIsAColumnSpacesTheBarsAcrossThatLeg()
+        {
+            // the column's side across the D leg (H1, 100 clear) needs 3 bars, 50 apart; the R leg's rows along H2 keep 200
+            var rein = LRein();
+            CSimWallMemberType_Rev type = LType();
+            type.IfZu2 = 1;
+            rein.GetMemRein(type, new WALL001001());
+            Assert.Equal((50, 200), (rein.Dist_BS, rein.Dist_HL));
+            Assert.Equal("5$12+7$14+2$28", rein.VerReinStr);
+        }
+
+        [Fact]
         public void LMemberStirrupsReachVolumeRatio()
         {
             var rein = LRein();
