@@ -67,7 +67,7 @@ namespace MyProjectInfo
 										if (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == false && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == false || Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 0 && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == false)
 										{
 
-											gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText1.strPt.ToXYZ(), Fs2, Floor_Rev[1].view_Rev);
+											gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText1.strPt.ToXYZ(), Fs2, Floor_Rev[k].view_Rev);
 											Floor_Rev[k].BeamSpan_Rev[num].beamText1.UniqueId = gussetElement.UniqueId;
 
 											pt = gussetElement.Location as LocationPoint;
@@ -119,7 +119,7 @@ namespace MyProjectInfo
 											if ((Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == false && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == true) || (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 0 && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == true) || (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 1))
 											{
 
-												gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText1.strPt.ToXYZ(), Fs2, Floor_Rev[1].view_Rev);
+												gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText1.strPt.ToXYZ(), Fs2, Floor_Rev[k].view_Rev);
 												Floor_Rev[k].BeamSpan_Rev[num].beamText1.UniqueId = gussetElement.UniqueId;
 
 												pt = gussetElement.Location as LocationPoint;
@@ -172,7 +172,7 @@ namespace MyProjectInfo
 										if (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == false && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == false || Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 0 && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == false)
 										{
 
-											gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText2.strPt.ToXYZ(), Fs1, Floor_Rev[1].view_Rev);
+											gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText2.strPt.ToXYZ(), Fs1, Floor_Rev[k].view_Rev);
 											Floor_Rev[k].BeamSpan_Rev[num].beamText2.UniqueId = gussetElement.UniqueId;
 
 											pt = gussetElement.Location as LocationPoint;
@@ -199,7 +199,7 @@ namespace MyProjectInfo
 											if ((Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == false && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == true) || (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 0 && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == true) || (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 1))
 											{
 
-												gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText2.strPt.ToXYZ(), Fs1, Floor_Rev[1].view_Rev);
+												gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText2.strPt.ToXYZ(), Fs1, Floor_Rev[k].view_Rev);
 												Floor_Rev[k].BeamSpan_Rev[num].beamText2.UniqueId = gussetElement.UniqueId;
 
 												pt = gussetElement.Location as LocationPoint;
@@ -228,7 +228,7 @@ namespace MyProjectInfo
 										if (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == false && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == false || Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 0 && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == false)
 										{
 
-											gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText3.strPt.ToXYZ(), Fs1, Floor_Rev[1].view_Rev);
+											gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText3.strPt.ToXYZ(), Fs1, Floor_Rev[k].view_Rev);
 											Floor_Rev[k].BeamSpan_Rev[num].beamText3.UniqueId = gussetElement.UniqueId;
 
 											pt = gussetElement.Location as LocationPoint;
@@ -258,7 +258,7 @@ namespace MyProjectInfo
 											if ((Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == false && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == true) || (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 0 && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == true) || (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 1))
 											{
 
-												gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText3.strPt.ToXYZ(), Fs1, Floor_Rev[1].view_Rev);
+												gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText3.strPt.ToXYZ(), Fs1, Floor_Rev[k].view_Rev);
 												Floor_Rev[k].BeamSpan_Rev[num].beamText3.UniqueId = gussetElement.UniqueId;
 
 												pt = gussetElement.Location as LocationPoint;
@@ -288,7 +288,7 @@ namespace MyProjectInfo
 										if (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == false && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == false || Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 0 && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == false)
 										{
 
-											gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText4.strPt.ToXYZ(), Fs1, Floor_Rev[1].view_Rev);
+											gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText4.strPt.ToXYZ(), Fs1, Floor_Rev[k].view_Rev);
 											Floor_Rev[k].BeamSpan_Rev[num].beamText4.UniqueId = gussetElement.UniqueId;
 
 											pt = gussetElement.Location as LocationPoint;
@@ -315,7 +315,7 @@ namespace MyProjectInfo
 											if ((Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == false && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == true) || (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 0 && Floor_Rev[k].BeamSpan_Rev[num].IsCyclic == true) || (Floor_Rev[k].BeamSpan_Rev[num].ifMultSec == true && Floor_Rev[k].BeamSpan_Rev[num].ifBend == 1))
 											{
 
-												gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText4.strPt.ToXYZ(), Fs1, Floor_Rev[1].view_Rev);
+												gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamSpan_Rev[num].beamText4.strPt.ToXYZ(), Fs1, Floor_Rev[k].view_Rev);
 												Floor_Rev[k].BeamSpan_Rev[num].beamText4.UniqueId = gussetElement.UniqueId;
 
 												pt = gussetElement.Location as LocationPoint;
@@ -386,7 +386,7 @@ namespace MyProjectInfo
 													// Revit's internal unit. For example, a 3000 mm
 													// segment at scale 100 gives 3000/100/2/304.8 ≈
 													// 0.049 ft, which is 15 mm on paper on each side.
-													double len = Floor_Rev[k].BeamSpan_Rev[num].beamSpanStirrSubList[l].GetLine().GetLineLong() / Floor_Rev[1].view_Rev.Scale / 2 / 304.8;
+													double len = Floor_Rev[k].BeamSpan_Rev[num].beamSpanStirrSubList[l].GetLine().GetLineLong() / Floor_Rev[k].view_Rev.Scale / 2 / 304.8;
 													Floor_Rev[k].BeamSpan_Rev[num].beamSpanStirrSubList[l].SubLongL = len;
 													Floor_Rev[k].BeamSpan_Rev[num].beamSpanStirrSubList[l].SubLongR = len;
 													// Mark height is 3 mm on paper, expressed in feet.
@@ -403,7 +403,7 @@ namespace MyProjectInfo
 														Floor_Rev[k].BeamSpan_Rev[num].beamSpanStirrSubList[l].thePt = Floor_Rev[k].BeamSpan_Rev[num].beamSpanStirrSubList[l].GetMidPt();
 													}
 													XYZ pos = Floor_Rev[k].BeamSpan_Rev[num].beamSpanStirrSubList[l].thePt.ToXYZ();
-													gussetElement = Doc.Create.NewFamilyInstance(pos, Fs4, Floor_Rev[1].view_Rev);
+													gussetElement = Doc.Create.NewFamilyInstance(pos, Fs4, Floor_Rev[k].view_Rev);
 													// Ids are collected as "/id1/id2…". The leading
 													// slash comes from concatenating onto a null string.
 													strUniqueId = strUniqueId + "/" + gussetElement.UniqueId;
@@ -456,12 +456,12 @@ namespace MyProjectInfo
 										// The splice mark sits 100 units along CutLine, measured
 										// from the start end (true) or the end end (false).
 										var pi = MathCal.GetPointOnLine(Floor_Rev[k].BeamSpan_Rev[num].CutLine, true, 100);
-										Doc.Create.NewFamilyInstance(pi.ToXYZ(), Fs7, Floor_Rev[1].view_Rev);
+										Doc.Create.NewFamilyInstance(pi.ToXYZ(), Fs7, Floor_Rev[k].view_Rev);
 									}
 									if (Floor_Rev[k].BeamSpan_Rev[num].EndSplice == 1)
 									{
 										var pi = MathCal.GetPointOnLine(Floor_Rev[k].BeamSpan_Rev[num].CutLine, false, 100);
-										Doc.Create.NewFamilyInstance(pi.ToXYZ(), Fs7, Floor_Rev[1].view_Rev);
+										Doc.Create.NewFamilyInstance(pi.ToXYZ(), Fs7, Floor_Rev[k].view_Rev);
 									}
 								}
 
@@ -475,7 +475,7 @@ namespace MyProjectInfo
 									// 绘制
 									if (Floor_Rev[k].BeamComp[i].BeamSeatList[l].IfAng)
 									{
-										FamilyInstance angSymbol = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamComp[i].BeamSeatList[l].SeatPt.ToXYZ(), Fs6, Floor_Rev[1].view_Rev);
+										FamilyInstance angSymbol = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamComp[i].BeamSeatList[l].SeatPt.ToXYZ(), Fs6, Floor_Rev[k].view_Rev);
 										foreach (Parameter p in angSymbol.Parameters)
 										{
 											if (p.Definition.Name == "角度1")
@@ -516,7 +516,7 @@ namespace MyProjectInfo
 								{
 									strCount++;
 									XYZ pos = Floor_Rev[k].BeamSpan_Rev[num].beamSpanAddStirrList[l].Pt.ToXYZ();
-									gussetElement = Doc.Create.NewFamilyInstance(pos, Fs5, Floor_Rev[1].view_Rev);
+									gussetElement = Doc.Create.NewFamilyInstance(pos, Fs5, Floor_Rev[k].view_Rev);
 									strUniqueId = strUniqueId + "/" + gussetElement.UniqueId;
 									pt = gussetElement.Location as LocationPoint;
 									Line axis = Line.CreateBound(pos, pos + new XYZ(0, 0, 1));
@@ -687,7 +687,7 @@ namespace MyProjectInfo
 
 							// One leader label is placed per drawn component, carrying the
 							// relation string built above in its "关联" parameter.
-							gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamComp[i].BeamText.strPt.ToXYZ(), Fs3, Floor_Rev[1].view_Rev);
+							gussetElement = Doc.Create.NewFamilyInstance(Floor_Rev[k].BeamComp[i].BeamText.strPt.ToXYZ(), Fs3, Floor_Rev[k].view_Rev);
 							Floor_Rev[k].BeamComp[i].BeamText.UniqueId = gussetElement.UniqueId;
 
 							pt = gussetElement.Location as LocationPoint;
@@ -760,7 +760,7 @@ namespace MyProjectInfo
 								}
 								else if (p.Definition.Name == "圆点直径")
 								{
-									p.Set(Floor_Rev[1].view_Rev.Scale * Floor_Rev[k].BeamComp[i].BeamText.dou4 / 30479.99995367);
+									p.Set(Floor_Rev[k].view_Rev.Scale * Floor_Rev[k].BeamComp[i].BeamText.dou4 / 30479.99995367);
 								}
 								else if (p.Definition.Name == "关联")
 								{
