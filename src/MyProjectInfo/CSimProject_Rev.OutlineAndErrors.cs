@@ -82,8 +82,8 @@ namespace MyProjectInfo
 
                                 // Decides which wall drives the H dimensions and which drives the
                                 // B dimensions. The first wall's azimuth, in radians, is compared
-                                // exactly against the rotation.
-                                if (Math.PI * d_ang0 / 180 == jd_Ang)
+                                // against the rotation, within rounding.
+                                if (Math.Abs(Math.PI * d_ang0 / 180 - jd_Ang) < 0.0001)
                                 {
                                     // The 304.8 divisor turns millimetres into feet, which is the
                                     // unit Parameter.Set expects for lengths. Each leg length is
