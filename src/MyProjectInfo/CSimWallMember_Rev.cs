@@ -557,9 +557,8 @@ namespace MyProjectInfo
             {
                 trans.Start();
 
-                // The family symbol is fetched by a fixed element id. The as-cast gives null if
-                // that element is not a FamilySymbol.
-                Element elem = Doc.GetElement(new ElementId(3728449));
+                // The note family is the library's line-based 注释线, whose 注释内容 takes the text.
+                Element elem = MyFunction.Function.LoadFamilySym(Doc, MyFunction.Function.SoftPath + "\\Familys_Rev\\通用模块", "注释线", "注释线");
                 FamilySymbol familySymbol = elem as FamilySymbol;
                 if (MemRein.Last().WallEle1.IfUse)
                 {

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using Autodesk.Revit.DB;
 using MyProjectInfo;
 using Xunit;
 
@@ -220,6 +222,22 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(1, d.ShowOrNo);
             Assert.Equal(1000, c.MemRein[0].WallEle1.As);
             Assert.Equal("2$12+2$25+4$28+4$32", d.MemRein[0].VerReinStr);
+        }
+
+        [Fact]
+        public void SegmentNotesAreTheLibrarysNoteLinesCarryingEachLegsSteel()
+        {
+            // the library's line note 注释线 with its text 注释内容, as its .rfa has it; an active plan at level 0
+            var doc = new Document(new Autodesk.Revit.ApplicationServices.Application());
+            var note = doc.AddElement(new FamilySymbol { Family = doc.AddElement(new Family { Name = "注释线" }), Name = "注释线", FamilyName = "注释线" });
+            note.Add(new Parameter("注释内容"));
+            doc.ActiveView = ViewPlan.Create(doc, ElementId.InvalidElementId, Level.Create(doc, 0).Id);
+            var member = new CSimWallMember_Rev { WallMemberType = LType() };
+            member.GetMemGeo(1);
+            member.MemRein[0].WallEle1.As = 1000;
+            member.MemRein[0].WallEle2.As = 800;
+            member.PlaceSegmentAsNotes(doc);
+            Assert.Equal(new[] { "1000", "800" }, doc.Elements.OfType<FamilyInstance>().Where(f => f.TypeId == note.Id).Select(f => f.LookupParameter("注释内容").AsString()));
         }
 
         [Theory]
