@@ -77,7 +77,7 @@ namespace MyProjectInfo
             using (Transaction trans = new Transaction(Doc, "写配筋数据"))
             {
                 trans.Start();
-                Element element = Doc.GetElement(new ElementId(4914696));
+                Element element = MyFunction.Function.LoadFamilySym(Doc, MyFunction.Function.SoftPath + "\\Familys_Rev\\通用模块", "注释线", "注释线");
                 FamilySymbol sym3 = element as FamilySymbol;
                 XYZ pPt = this.GetPt(true).ToXYZ();
                 XYZ st = new XYZ(pPt.X, pPt.Y, Doc.ActiveView.GenLevel.Elevation);

@@ -225,7 +225,7 @@ namespace ProjectPub_Rev.Tests
         }
 
         [Fact]
-        public void SegmentNotesAreTheLibrarysNoteLinesCarryingEachLegsSteel()
+        public void SteelNotesAreTheLibrarysNoteLines()
         {
             // the library's line note 注释线 with its text 注释内容, as its .rfa has it; an active plan at level 0
             var doc = new Document(new Autodesk.Revit.ApplicationServices.Application());
@@ -237,7 +237,8 @@ namespace ProjectPub_Rev.Tests
             member.MemRein[0].WallEle1.As = 1000;
             member.MemRein[0].WallEle2.As = 800;
             member.PlaceSegmentAsNotes(doc);
-            Assert.Equal(new[] { "1000", "800" }, doc.Elements.OfType<FamilyInstance>().Where(f => f.TypeId == note.Id).Select(f => f.LookupParameter("注释内容").AsString()));
+            new CSimCommonMember_Rev { Endx = 1000, Ash = 0.25 }.PlaceAshNote(doc);
+            Assert.Equal(new[] { "1000", "800", "0.25" }, doc.Elements.OfType<FamilyInstance>().Where(f => f.TypeId == note.Id).Select(f => f.LookupParameter("注释内容").AsString()));
         }
 
         [Theory]
