@@ -153,16 +153,16 @@ namespace ProjectPub_Rev.Tests
             Assert.Equal(new[] { "2$25+3$20", "2$25+3$20", "2$25+3$20" }, new[] { tip.Str, top.Str, mid.Str });
         }
 
-        // Bottom bars, Type 4 (60 kept), from the table row of the area or, failing that, fitted to the width with
-        // one bar fewer a row than fit; topNum -1 is a main beam, whose failed lookup is fitted as well.
+        // Bottom bars, Type 4 (60 kept), top bars 4, from the table row of the area or, failing that, fitted to the
+        // width with one bar fewer a row than fit.
         [Theory]
-        [InlineData(150, 12, 4, 12, "!!!!!", "!!!!!")]      // d32 fits once in 150, so no bar a row: no layout
-        [InlineData(200, 30, 4, 12, "8d25 4/4", "!!!!!")]   // the row's first row of 4 exceeds 2 a row; no d25 and up fits in 2 rows, nor d32 in 3
-        public void BottomBarsComeFromTheTableOrAreFittedToTheWidth(int width, double rein, int topNum, int minDia, string row, string expected)
+        [InlineData(150, 12, "!!!!!", "!!!!!")]      // d32 fits once in 150, so no bar a row: no layout
+        [InlineData(200, 30, "8d25 4/4", "!!!!!")]   // the row's first row of 4 exceeds 2 a row; no d25 and up fits in 2 rows, nor d32 in 3
+        public void BottomBarsComeFromTheTableOrAreFittedToTheWidth(int width, double rein, string row, string expected)
         {
             var table = new UserHabitTable();
             for (int i = 0; i <= 40; i++) table.beamDownStr1.Add(Row(i, i == (int)rein ? row : "!!!!!"));
-            Assert.Equal(expected, table.GetReinStr(new BEAM001001(), width, rein, 4, false, topNum, minDia).Str);
+            Assert.Equal(expected, table.GetReinStr(new BEAM001001(), width, rein, 4, false, 4, 12).Str);
         }
 
         // Support bars carried over to the next span: bars are taken from the source row by row until the area and
